@@ -8,7 +8,6 @@ using System.IO;
 using ZalneTix.DrawText;
 using ZalneTix.CalsazaLogicAnlysis;
 using ZalneTix.CGeometry;
-using ZalneTix.DrawCalsaZa;
 using ZalneTix.CalsaZaData.ReadBasic;
 using System.Drawing.Drawing2D;
 

@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using ZalneTix.Calsaza.Basic;
 using ZalneTix.CGeometry;
-using ZalneTix.CDatastruct;
 using ZalneTix.CPhysics;
-using ZalneTix.CMath;
 using ZalneTix.DrawText;
 
 
@@ -53,7 +51,7 @@ namespace ZalneTix.NewCalsaza05
         /// <summary>
         /// 坐标系统类型
         /// </summary>
-        public e_Style style = e_Style.two_dimensional;
+        public e_Style style = e_Style.XY;
 
         /// <summary>
         /// TP图类型

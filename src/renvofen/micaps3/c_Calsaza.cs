@@ -8,7 +8,7 @@ namespace renvofen.micaps3 {
     using System.Windows.Forms;
     using ZalneTix.CPhysics;
     using ZalneTix.CalsaZaData.ReadBasic;
-    using ZalneTix.CalsaZaData.ReadBasic.CalsazaDT;
+    using static ZalneTix.CalsaZaData.ReadBasic.CalsazaDT;
     using ZalneTix.CalsazaLogicAnlysis;
 
     /// <summary>
