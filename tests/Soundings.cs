@@ -2,6 +2,7 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Windows.Forms;
 
 namespace Tests
 {
@@ -21,6 +22,19 @@ namespace Tests
             new double[] { 200, 1230, -52, -60, 270, 30 },
             new double[] { 100, 1650, -70, -78, 270, 20 },
         };
+
+        /// <summary>
+        /// The plug-in reads its settings from "&lt;Application.StartupPath&gt;\modual\calsaza". Under the test runner
+        /// that is the test host's folder, not this output folder: the shipped settings are copied there.
+        /// </summary>
+        public static void InstallSettings()
+        {
+            string from = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "modual", "calsaza");
+            string to = Path.Combine(Application.StartupPath, "modual", "calsaza");
+            Directory.CreateDirectory(to);
+            foreach (string file in Directory.GetFiles(from))
+                File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+        }
 
         public static string NewFolder()
         {
