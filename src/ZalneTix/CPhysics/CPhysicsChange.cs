@@ -37,9 +37,10 @@ namespace ZalneTix.CPhysics
         static public double Td_FromRh(float sT, float sRH)
         {
             // Bisection on E between -180 and 60 for the temperature whose saturation pressure
-            // equals sRH*E(sT), so sRH is a fraction (0..1), not a percent. A target outside
-            // E(-180)..E(60) never falls within 0.0001 and the loop does not end.
+            // equals sRH*E(sT), so sRH is a fraction (0..1), not a percent. A target above E(60),
+            // as from a missing T or RH, gives the missing value 99999.
             double y = sRH*E(sT), c_left = -180, c_right = 60, c_midle = (c_left + c_right) / 2, chazhi,temp;
+            if (y > E(c_right)) return 99999;
             temp = E(c_midle);
             chazhi = y - temp;
             // The stop test is on the vapour-pressure difference in hPa, not on the temperature
@@ -62,6 +63,7 @@ namespace ZalneTix.CPhysics
         static public double Td_FromRh(double sT, double sRH)
         {
             double y = sRH * E(sT), c_left = -180, c_right = 60, c_midle = (c_left + c_right) / 2, chazhi, temp;
+            if (y > E(c_right)) return 99999;
             temp = E(c_midle);
             chazhi = y - temp;
             while (!(chazhi > -0.0001) || !(chazhi < 0.0001))

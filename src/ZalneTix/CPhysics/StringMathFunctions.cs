@@ -124,21 +124,21 @@ namespace ZalneTix.CPhysics
             double iValue;
             for (int j = 1; j < HPoint.Count; j++)
             {
-                // k ends up as the last index whose H is at or above StartH, reached before EndH
-                // is met. This assumes heights increase with index.
-                if (StartH <= HPoint[j].H) { k = j; v_GetSIndex = true; }
+                // k is the first index whose H is at or above StartH, and n the last one below
+                // EndH. This assumes heights increase with index.
+                if (k == 0 && StartH <= HPoint[j].H) { k = j; v_GetSIndex = true; }
                 if (v_GetSIndex && EndH <= HPoint[j].H) { n = j - 1; v_GetSIndex = false; break; }
             }
-            for (int j = k; j <= n; j++)
+            for (int j = k; j < n; j++)
             {
-                // Trapezoid rule over whole layers. It reads j+1, so n must be below Count-1.
+                // Trapezoid rule over the whole layers between k and n.
                 i = i + (HPoint[j].Value + HPoint[j + 1].Value) * (HPoint[j + 1].H - HPoint[j].H) * 0.5;
 
             }
 
             i = i + (HPoint[k].Value + HPoint.FindCenFromH(StartH).Value) * (HPoint[k].H - StartH) * 0.5;
 
-            i = i + (HPoint[n].Value + HPoint.FindCenFromH(EndH).Value) * (EndH - HPoint[n].H - StartH) * 0.5;
+            i = i + (HPoint[n].Value + HPoint.FindCenFromH(EndH).Value) * (EndH - HPoint[n].H) * 0.5;
             return i;
         }
         /// <summary>

@@ -101,8 +101,8 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 		
 		//计算指数
 		private void CauteIndex(){
-			// One TDCenIndex instance is reused for every pair, so every list entry refers to the
-			// same object and holds the values of the last accepted pair.
+			// One TDCenIndex variable is reused for every pair; it is a struct, so each List.Add
+			// stores a copy holding that pair's values.
 			TDCenIndex sTDCenIndex = new TDCenIndex();
 			MakeGuiCen();
 			for(int i=1;i<GuiCen.Count;i++){
@@ -121,11 +121,11 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 					// Shear is the vector wind difference per metre of height; equal heights give
 					// 0.
 					if (dZ!=0) sTDCenIndex.Vi = (double) System.Math.Sqrt(dU2) /dZ;else sTDCenIndex.Vi=0;
-					double tempData=(GuiCen[i].St+GuiCen[i-1].St)*dU2;
+					double tempData=(GuiCen[i].St+GuiCen[i-1].St+546.32)*dU2;
 					// A zero denominator gives Ri the marker 99999 instead of a division.
 					if (tempData!=0){
 						//之前公式出现溢出错误
-						sTDCenIndex.Ri = 2 * ZalneTix.CPhysics.ConstWeather.g* dst * dZ/((GuiCen[i].St + GuiCen[i-1].St) * dU2);
+						sTDCenIndex.Ri = 2 * ZalneTix.CPhysics.ConstWeather.g* dst * dZ/((GuiCen[i].St + GuiCen[i-1].St + 546.32) * dU2);
 					}
 					else sTDCenIndex.Ri = 99999;
 					List.Add(sTDCenIndex);
@@ -195,7 +195,7 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 							((CPhysicsIndex)(List[Index])).TaiTypeCaption ="最大位温层" ;
 							iMax=0;
 							//最大位温高度设置为500以上
-							for(i= 0 ;i<this.Count;i++){
+							for(i= 0 ;i<PhyCen.Count-1;i++){
 								if (this.PhyCen[i].P<500 ) break;
 								//从底至上
 								if ((this.PhyCen[i+1].St < this.PhyCen[i].St) && (this.PhyCen[i].P - this.PhyCen[i+1].P >=5)){
@@ -213,10 +213,10 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 							((CPhysicsIndex)(List[Index])).TaiTypeCaption ="最大假位温层" ;
 							iMax=0;
 							//最大位温高度设置为500以上
-							for(i= 0 ;i<this.Count;i++){
+							for(i= 0 ;i<PhyCen.Count-1;i++){
 								if (this.PhyCen[i].P<500 ) break;
 								//从底至上
-								if ((this.PhyCen[i+1].St < this.PhyCen[i].St) && (this.PhyCen[i].P - this.PhyCen[i+1].P >=5)){
+								if ((this.PhyCen[i+1].Ste < this.PhyCen[i].Ste) && (this.PhyCen[i].P - this.PhyCen[i+1].P >=5)){
 									iMax =i; break;
 								}
 							}
@@ -231,7 +231,7 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 							((CPhysicsIndex)(List[Index])).TaiTypeCaption ="最小假位温层" ;
 							iMin=0;
 							vmin= this.PhyCen[0].Ste ;
-							for(i= 1 ;i<this.Count ;i++){
+							for(i= 1 ;i<PhyCen.Count-1 ;i++){
 								// Keeps the lowest equivalent potential temperature over levels at
 								// least 1 hPa thicker than the next; ties keep the lower level.
 								if (this.PhyCen[i].Ste <vmin && this.PhyCen[i].P - this.PhyCen[i+1].P >=1){
@@ -250,7 +250,7 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 							((CPhysicsIndex)(List[Index])).TaiTypeCaption ="最低逆温层" ;
 							iMin2=0;
 							//按底层顺序进行比对，这样才能获取最低逆温层
-							for(i= 1 ;i< this.Count ;i++){
+							for(i= 1 ;i< PhyCen.Count-1 ;i++){
 								if (this.PhyCen[i].P <500) break;
 								// The first level, from the bottom, that is at least as warm as
 								// both neighbours and 5 hPa or more thick is taken as the lowest
@@ -275,6 +275,7 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 					case 6:
 						//干绝热线与State线相交
 						if (((CPhysicsIndex)(List[Index])).No ==-1){
+							((CPhysicsIndex)(List[Index])).No =6;
 							((CPhysicsIndex)(List[Index])).TaiTypeCaption = "自定义点";
 							((CPhysicsIndex)(List[Index])).Cens =this.PhyCen;
 							((CPhysicsIndex)(List[Index])).StartPoint = ZalneTix.NewCalsaza05.CCalsaza.RisePt;

@@ -41,9 +41,9 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                 CurrentFile = sFileName;
                 sPreDir = null;
 
-                // The two-digit year is passed as is, so "240615" plus hour "08" gives year 24,
-                // not 2024; stepped names still round-trip because "yy" formats it back to "24".
-                DT = new DateTime(int.Parse(sFileName.Substring(length - 12, 2)), int.Parse(sFileName.Substring(length-10, 2)),
+                // The two-digit year is taken as 20yy, so "240615" plus hour "08" gives 2024; "yy"
+                // formats it back to "24".
+                DT = new DateTime(2000+int.Parse(sFileName.Substring(length - 12, 2)), int.Parse(sFileName.Substring(length-10, 2)),
                     int.Parse(sFileName.Substring(length - 8, 2)), int.Parse(sFileName.Substring(length - 6, 2)),  0, 0);
             }
         }
@@ -114,19 +114,9 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                 {
                     sPreDir = Dir;
                 }
-                CstringSpilt.sp = @"\";
-                CstringSpilt.InputString = sPreDir;
-
-                // Rebuilds the path from the split parts, dropping the last part; for "D:\a\b\c"
+                // Drops the last part of the path, whichever separator it uses; for "D:\a\b\c"
                 // this gives "D:\a\b\".
-                sPreDir = CstringSpilt.OutString[0] + @"\";
-                if (CstringSpilt.OutString.Count > 0)
-                {
-                    for (int i = 1; i < CstringSpilt.OutString.Count -1 ; i++)
-                    {
-                        sPreDir += CstringSpilt.OutString[i] + @"\";
-                    }
-                }
+                sPreDir = Path.GetDirectoryName(sPreDir.TrimEnd('\\', '/')) + @"\";
                 return sPreDir;
             }
             set { sPreDir = value; }

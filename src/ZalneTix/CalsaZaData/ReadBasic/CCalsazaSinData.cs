@@ -266,9 +266,8 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                         // stored as 99999.
                         if (CstringSpilt.OutString.Count == 6)//探空数据
                         {
-                            // index starts at 0 and is never negative, so this branch does not run
-                            // and every six-field line goes through the else branch.
-                            if (index <0)
+                            // The first level of a station (index 0) fills the blank slot 0.
+                            if (index ==0)
                             {
                                 StationData[k].Cen[0].No=index;
                                 TmpDouble = double.Parse(CstringSpilt.OutString[0].ToString());
@@ -337,10 +336,8 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                             }
                             else
                             {
-                                // index is raised before use, so the first level of a station is
-                                // stored at slot 1, not 0; this relies on Cen handing out slots in
-                                // step with Add.
-                                index++;
+                                // Later levels go to slot index; this relies on Cen handing out
+                                // slots in step with Add.
                                 StationData[k].Cen.Add();
 
                                 StationData[k].Cen[index].No = index;
@@ -403,7 +400,7 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                                 {
                                     StationData[k].Cen[index].Fv = TmpDouble;
                                 }
-
+                                index++;
                             }//index
                         }
                         // A twelve-field line holds two levels side by side, with the second level
@@ -412,7 +409,6 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                         {
                             if (index == 0)
                             {
-                                StationData[k].Cen.Add();
                                 StationData[k].Cen[0].No = index;
                                 StationData[k].Cen[0].P = double.Parse(CstringSpilt.OutString[0].ToString());
                                 StationData[k].Cen[0].H = 10 * double.Parse(CstringSpilt.OutString[1].ToString());
@@ -422,9 +418,7 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                                 StationData[k].Cen[0].Fv = double.Parse(CstringSpilt.OutString[5].ToString());
 
                                 StationData[k].Cen.Add();
-                                // The second level of the first line gets No 0 as well, because
-                                // index is only set to 2 afterwards.
-                                StationData[k].Cen[1].No = index;
+                                StationData[k].Cen[1].No = 1;
                                 StationData[k].Cen[1].P = double.Parse(CstringSpilt.OutString[6].ToString());
                                 StationData[k].Cen[1].H = 10 * double.Parse(CstringSpilt.OutString[7].ToString());
                                 StationData[k].Cen[1].T = double.Parse(CstringSpilt.OutString[8].ToString());
@@ -550,10 +544,7 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                                     StationData[k].Cen[0].Fv = TmpDouble;
                                 }
 
-                                // For the first level only, height is taken from field 2 of the
-                                // following line, which is consumed here and not stored as a level
-                                // of its own.
-                                CstringSpilt.InputString = Tr.ReadLine();//获得台站数据
+                                // Height is field 2, as for the later levels.
                                 TmpDouble = double.Parse(CstringSpilt.OutString[2].ToString());
 
                                 if (TmpDouble == 999999)
@@ -672,8 +663,8 @@ namespace ZalneTix.CalsaZaData.ReadBasic
             string Hours ;
 
              int k = -1;
-             // The surface file sits under the sounding directory's parent, in surface\plot, named
-             // by the same yyMMddHH plus ".000".
+             // The surface file sits under the sounding directory's grandparent (PreDir is read
+             // twice), in surface\plot, named by the same yyMMddHH plus ".000".
              Hours = CAnalyseFile.PreDir + @"surface\plot\" + CAnalyseFile.DT.ToString("yyMMddHH") + ".000";
 
             if(File.Exists(Hours) && !IsReadSurA)
@@ -682,8 +673,7 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                 this.SurfaceData .Add();
                 k++;
 
-                // "hh" is the 12-hour clock, so hour 20 is stored as "08".
-                this.SurfaceData[k].Str_Hours = CAnalyseFile.DT.ToString("hh");
+                this.SurfaceData[k].Str_Hours = CAnalyseFile.DT.ToString("HH");
 
                 int r;
 
@@ -744,21 +734,22 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                     // Pressure is stored in tenths with the leading digits dropped: 132 gives
                     // 13.2, then 1013.2; 985 gives 98.5, then 998.5.
                     SurfaceData[0].StationSurData[r].P = SurfaceData[0].StationSurData[r].P * 0.1;
-                    if (SurfaceData[0].StationSurData[r].P < 600)
+                    if (SurfaceData[0].StationSurData[r].P < 60)
                     {
                         SurfaceData[0].StationSurData[r].P = SurfaceData[0].StationSurData[r].P + 1000;
                     }
-                    else if (SurfaceData[0].StationSurData[r].P < 9999)
+                    else if (SurfaceData[0].StationSurData[r].P < 999)
                     {
                         SurfaceData[0].StationSurData[r].P = SurfaceData[0].StationSurData[r].P + 900;
                     }
                     else
                     {
-                        // Only values of 9999 tenths or more reach here; adding 99999 pushes them
-                        // above the missing marker.
-                        SurfaceData[0].StationSurData[r].P = SurfaceData[0].StationSurData[r].P + 99999;
+                        // 9999 (999.9 after scaling) marks a missing pressure.
+                        SurfaceData[0].StationSurData[r].P = 99999;
                     }
                 }
+                Tr.Dispose();
+                fs.Dispose();
             }
         }
 
@@ -845,19 +836,21 @@ namespace ZalneTix.CalsaZaData.ReadBasic
                         }
 
                         SurfaceData[k].StationSurData[r].P = SurfaceData[k].StationSurData[r].P * 0.1;
-                        if (SurfaceData[k].StationSurData[r].P < 600)
+                        if (SurfaceData[k].StationSurData[r].P < 60)
                         {
                             SurfaceData[k].StationSurData[r].P = SurfaceData[k].StationSurData[r].P + 1000;
                         }
-                        else if (SurfaceData[k].StationSurData[r].P < 9999)
+                        else if (SurfaceData[k].StationSurData[r].P < 999)
                         {
                             SurfaceData[k].StationSurData[r].P = SurfaceData[k].StationSurData[r].P + 900;
                         }
                         else
                         {
-                            SurfaceData[k].StationSurData[r].P = SurfaceData[k].StationSurData[r].P + 99999;
+                            SurfaceData[k].StationSurData[r].P = 99999;
                         }
                     }
+                    Tr.Dispose();
+                    fs.Dispose();
                 }
             }
         }

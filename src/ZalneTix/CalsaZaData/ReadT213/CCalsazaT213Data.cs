@@ -294,7 +294,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
             PBar.Maximum = (int)(SumFile);
             PBar.Value = 0;
 
-            for (int nT = 0; nT < 1; nT++)
+            for (int nT = 0; nT < ForeData.Count; nT++)
             {
                 for (int nW = 0; nW < ForeData[nT].TypeData.Count; nW++)
                 {
@@ -861,7 +861,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Long = (Sswr((TP.Long - MinExcatLong) / LongDistance, 0));
                 int sNo = (int)((CountExcat) * N.Lat + N.Long);
 
-                if ((sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 &&
+                if (N.Lat >= 0 && N.Long >= 0 && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 &&
                     (TP.Lat <= LayerOption.Range.North_Lat && TP.Lat >= LayerOption.Range.South_Lat &&
                      TP.Long <= LayerOption.Range.East_Long && TP.Long >= LayerOption.Range.West_Long))
                 {
@@ -890,7 +890,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Long = (Sswr((fLong - MinExcatLong) / LongDistance, 0));
                 int sNo = (int)((CountExcat) * N.Lat + N.Long);
 
-                if ((sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 && 
+                if (N.Lat >= 0 && N.Long >= 0 && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 && 
                     (fLat <= LayerOption.Range.North_Lat && fLat >= LayerOption.Range.South_Lat &&
                      fLong <= LayerOption.Range.East_Long && fLong >= LayerOption.Range.West_Long))
                 {
@@ -998,7 +998,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 // Records vary fastest in latitude, so the index is column * CountExcat + row. The
                 // grid fields use the opposite order.
                 int sNo = (int)((CountExcat) * N.Long + N.Lat);
-                if (LatDistance != 0 && LongDistance != 0 && 
+                if (N.Lat >= 0 && N.Long >= 0 && LatDistance != 0 && LongDistance != 0 && 
                     (TP.Lat <= LayerOption.Range.North_Lat && TP.Lat >= LayerOption.Range.South_Lat &&
                      TP.Long <= LayerOption.Range.East_Long && TP.Long >= LayerOption.Range.West_Long))
                 {
@@ -1023,7 +1023,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Lat = Sswr((fLat - MaxExcatLat) / LatDistance, 0);
                 N.Long = Sswr((fLong - MinExcatLong) / LongDistance, 0);
                 int sNo = (int)((CountExcat) * N.Long + N.Lat);
-                if (LatDistance != 0 && LongDistance != 0 &&
+                if (N.Lat >= 0 && N.Long >= 0 && LatDistance != 0 && LongDistance != 0 &&
                     (fLat <= LayerOption.Range.North_Lat && fLat >= LayerOption.Range.South_Lat &&
                      fLong <= LayerOption.Range.East_Long && fLong >= LayerOption.Range.West_Long))
                 {
