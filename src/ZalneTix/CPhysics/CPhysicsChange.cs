@@ -27,11 +27,10 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Sswr(Double V, int i_Wei)
         {
-            // Rounds half up to i_Wei decimals by scaling one extra digit, adding 5 and truncating
-            // through Int32. Example: V=2.345, i_Wei=2 gives 2345+5=2350, then 235, then 2.35.
-            // Negative values truncate toward zero, and scaled values beyond the Int32 range
-            // overflow.
-            return (Int32)(V * Math.Pow(10, i_Wei + 1) + 5) / 10 / Math.Pow(10, i_Wei);
+            // Rounds half away from zero to i_Wei decimals by scaling one extra digit, adding 5
+            // (-5 below zero) and truncating through Int32. Example: V=2.345, i_Wei=2 gives
+            // 2345+5=2350, then 235, then 2.35. Scaled values beyond the Int32 range overflow.
+            return (Int32)(V * Math.Pow(10, i_Wei + 1) + (V < 0 ? -5 : 5)) / 10 / Math.Pow(10, i_Wei);
         }
 
         static public double Td_FromRh(float sT, float sRH)
@@ -231,9 +230,9 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Tv(double PP, double TT, double Td)
         {
-            // TT must already be in Kelvin for the 0.00608 factor to give virtual temperature. The
-            // dew point, not TT, sets the moisture.
-            return (1.0 + 0.00608 * q(PP, Td)) * TT;
+            // TT and the result are in deg C and q is in g/kg. The dew point, not TT, sets the
+            // moisture.
+            return (1.0 + 0.000608 * q(PP, Td)) * (TT + 273.15) - 273.15;
         }
 
         /// <summary>
@@ -304,9 +303,8 @@ namespace ZalneTix.CPhysics
             qs = q(PP, Td);
             // Uses the parameter PP here.
             t1 = qs * (0.622 * L2 / (0.24 * Tdk) - 1) / (PP - 0.378 * E(Td));
-            // Uses the static field P, not PP, so the result depends on whatever was last stored
-            // in CPhysicsChange.P.
-            t2 = L2 * L2 * qs * P / (0.02644 * Tdk * Tdk * (P - 0.378 * E(Td)));
+            // qs is in g/kg, and 0.02644 (cp*Rd/0.622 in cal/g/K) wants g/g.
+            t2 = L2 * L2 * qs * 0.001 * PP / (0.02644 * Tdk * Tdk * (PP - 0.378 * E(Td)));
             Rv = ConstWeather.Rv;
             t3 = (1 + t2);
             f = 100 * t1 / t3;

@@ -1091,15 +1091,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
             {
                 if ((this.s_SSI == 99999))
                 {
-                    // The default height is 12000 ft converted to metres (3657.6 m). It is
-                    // replaced by the first level that has both height and wind.
+                    // The layer depth is 12000 ft in metres (3657.6 m). SHR3 measures it from the
+                    // first level that has both height and wind.
                     double HH = 12000 * 0.3048;
                     double SHR7_65;
                     for (int i = 0; i < this.Cens.Count; i++)
                     {
                         if ((this.Cens[i].H < 99999) && (this.Cens[i].IsFF))
                         {
-                            HH = this.Cens[i].H;
                             break;
                         }
                     }

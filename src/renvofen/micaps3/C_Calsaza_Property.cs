@@ -251,7 +251,7 @@ namespace renvofen.micaps3
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "TT";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -272,7 +272,7 @@ namespace renvofen.micaps3
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "SI";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -293,7 +293,7 @@ namespace renvofen.micaps3
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "Cape";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -308,15 +308,13 @@ namespace renvofen.micaps3
             {
                 hideAllIndex();
                 displayw_Cape = value;
-                // This checks displayCape, which hideAllIndex has just cleared. Both branches
-                // assign the same value anyway.
-                if (displayCape == true)
+                if (displayw_Cape == true)
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "w_Cape";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "w_cape";
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "w_Cape";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -331,13 +329,13 @@ namespace renvofen.micaps3
             {
                 hideAllIndex();
                 displayCIN = value;
-                if (displayCape == true)
+                if (displayCIN == true)
                 {
                     ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "CIN";
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "CIN";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -354,13 +352,11 @@ namespace renvofen.micaps3
                 displaySSI = value;
                 if (displaySSI == true)
                 {
-                    // This maps "Cape" rather than an SSI key, and it does so whatever the value
-                    // is.
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "Cape";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "SSI";
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "Cape";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -382,7 +378,7 @@ namespace renvofen.micaps3
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "TCL_P";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -399,11 +395,11 @@ namespace renvofen.micaps3
                 displayELCP = value;
                 if (displayELCP == true)
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "ELC_P";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "LFC_P";
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "ELC_P";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -420,11 +416,11 @@ namespace renvofen.micaps3
                 displayLFCP = value;
                 if (displayLFCP == true)
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "LFC_P";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "ELC_P";
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "LFC_P";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
@@ -445,7 +441,7 @@ namespace renvofen.micaps3
                 }
                 else
                 {
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "ZH";
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "";
                 }
             }
         }
