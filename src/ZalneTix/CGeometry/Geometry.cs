@@ -475,7 +475,7 @@ namespace ZalneTix.CGeometry
 		/// </summary>
 		public static bool  IsPointInLineA(PointF PP ,PointF P1,PointF P2)
 		{
-			if ( ((PP.Y - P1.Y)*(PP.Y - P2.Y)<= 0 ) && ((PP.X-P1.X)*(PP.X-P2.X) <= 0 ) )
+			if ( ((PP.Y - P1.Y)*(PP.Y - P2.Y)< 0.01 ) && ((PP.X-P1.X)*(PP.X-P2.X) < 0.01 ) )
 				return true;
 			else
 				return false;

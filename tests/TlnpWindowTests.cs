@@ -1,0 +1,106 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using renvofen.micaps3;
+using Xunit;
+using ZalneTix.Calsaza.Basic;
+using ZalneTix.CalsaZaData.ReadBasic;
+using ZalneTix.CGeometry;
+using ZalneTix.NewCalsaza05;
+
+namespace Tests
+{
+    public class TlnpWindowTests
+    {
+        /// <summary>Opens a file with two stations (the second 5 degrees warmer) the way the host does.</summary>
+        private static CalsazaUser Open()
+        {
+            string file = Soundings.Write(Soundings.NewFolder(), new DateTime(2024, 3, 15, 8, 0, 0),
+                new Soundings.Station(54511, 116.47, 39.8), new Soundings.Station(58362, 121.4, 31.4, 5));
+            var reader = new MireTia();
+            reader.TestFormatByFileName(file);
+            Assert.Equal("yes", reader.TestFormatByHeader(File.ReadLines(file).First()));
+            return MireTia.calsazaPanel;
+        }
+
+        /// <summary>The chart's pixel at the 850 hPa level with temperature t.</summary>
+        private static int PixelAt850(double t)
+        {
+            PointF p = CCalsaza.XoY.Point_TPtoXY(new PointF((float)t, 850));
+            return ((Bitmap)CCalsaza.XoY.PB.Image).GetPixel((int)p.X, (int)p.Y).ToArgb();
+        }
+
+        [Fact]
+        public void StantionChangeDrawsThatStationsTemperatureCurve()
+        {
+            CalsazaUser window = Open();
+            int curve = CCalsaza.CPen.Color.ToArgb();
+
+            window.StantionChange("58362");
+            Assert.Same(CalsazaDT.CalsazaData.StationData.DataFromStation("58362").Cen, CCalsaza.Cen);
+            Assert.Equal(curve, PixelAt850(20 + 5));
+
+            window.StantionChange("54511");
+            Assert.Same(CalsazaDT.CalsazaData.StationData.DataFromStation("54511").Cen, CCalsaza.Cen);
+            Assert.Equal(curve, PixelAt850(20));
+            Assert.NotEqual(curve, PixelAt850(20 + 5));
+        }
+
+        [Fact]
+        public void AnUnknownStationChangesNothing()
+        {
+            CalsazaUser window = Open();
+            window.StantionChange("54511");
+            CCens shown = CCalsaza.Cen;
+
+            window.StantionChange("12345");
+
+            Assert.Same(shown, CCalsaza.Cen);
+            Assert.Equal("54511", CCalsaza.Station_No);
+        }
+
+        [Fact]
+        public void ReadingTheFileAgainKeepsTheShownStation()
+        {
+            CalsazaUser window = Open();
+            window.StantionChange("58362");
+
+            Open(); // the host reads the file again on every repaint of the map
+
+            Assert.Equal("58362", CCalsaza.Station_No);
+            Assert.Same(CalsazaDT.CalsazaData.StationData.DataFromStation("58362").Cen, CCalsaza.Cen);
+        }
+
+        [Fact]
+        public void ClosingTellsTheHostTheTlnpWindowIsGone()
+        {
+            CalsazaUser window = Open();
+            bool? disposed = null;
+            int from = -1;
+            window.disposePanel += (d, f) => { disposed = d; from = f; };
+            window.Show();
+
+            window.Close();
+
+            Assert.True(disposed);
+            Assert.Equal(0, from);
+        }
+
+        /// <summary>
+        /// Curves are clipped at the chart's frame: a segment leaving it is cut where it crosses an edge, even
+        /// when rounding puts the computed crossing a hair outside the segment (it was (0,0), a stray line to
+        /// the bitmap's corner).
+        /// </summary>
+        [Theory]
+        [InlineData(134.736908f, 26.6334229f, 134.467529f, 24.99997f, 134.4675f, 25f)]
+        [InlineData(83.83333f, 25f, -2.54915237f, 25f, 40f, 25f)]
+        public void ASegmentLeavingTheChartIsCutAtTheFrame(float x1, float y1, float x2, float y2, float cutX, float cutY)
+        {
+            LineD cut = Geometry.LineJiaoRect(new PointF(x1, y1), new PointF(x2, y2), new RectangleF(40, 25, 331, 386));
+
+            Assert.Equal(cutX, cut.P1.X, 2);
+            Assert.Equal(cutY, cut.P1.Y, 2);
+        }
+    }
+}
