@@ -130,7 +130,8 @@ namespace renvofen.micaps3
         public static bool saveWMF = true;
         public static Screen[] screens = Screen.AllScreens;
         public static int screenNum = screens.Length;
-        public static int vireAreaHeight;
+        public static int vireAreaHeight;   // the map view's height, kept by the host window
+        // The host's own setting, [host] homeStationID in host.ini next to the program.
         public static string homeStationID = new IniFile(Path.Combine(programFolder, "host.ini")).ReadString("host", "homeStationID", "54511");
         public static Dictionary<string, string> DeployModual = new Dictionary<string, string>
         {

@@ -1683,7 +1683,8 @@ namespace renvofen.micaps3 {
             DateTime specialDate = new DateTime(1, 1, 1, 0, 0, 0);
             String dirStr = fullPathFile;
             dirStr = dirStr.Substring(0, dirStr.LastIndexOf('\\'));
-            String[] aFile = Directory.GetFiles(dirStr, "*.*");
+            // Mono lists the names joined with '/'; they are put back in the form the names are parsed in.
+            String[] aFile = Array.ConvertAll(Directory.GetFiles(dirStr, "*.*"), f => f.Replace('/', '\\'));
             // Files are sorted by name so the scan order is stable. With YYMMDDHH names this is
             // also time order.
             Array.Sort(aFile);

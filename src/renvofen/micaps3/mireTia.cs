@@ -204,7 +204,7 @@ namespace renvofen.micaps3
        // such file.
        string[] strs = Directory.GetFiles(dataPath, "*.000");
        if (strs.Length > 0)
-         return strs[strs.Length - 1];
+         return strs[strs.Length - 1].Replace('/', '\\'); // Mono joins the listed name with '/'
        else
          return null;
      }
