@@ -12,6 +12,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>The native stand-ins under stubs/native, through the plug-in code that calls them.</summary>
+    [Collection("spacesection.ini")]
     public class NativeStandInTests
     {
         static readonly DateTime Time = new DateTime(2024, 3, 15, 8, 0, 0);

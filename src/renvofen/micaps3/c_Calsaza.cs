@@ -1395,7 +1395,6 @@ namespace renvofen.micaps3 {
                     MireTia.pdis.readFile();
                     MireTia.pdis.prepareData();
                     MireTia.pdis.drawProfile();
-                    drawProfile(); //画剖面
                 }
                 return "Sucess";
             } else {                                       //不是V5.1的数据文件格式
@@ -1832,6 +1831,7 @@ namespace renvofen.micaps3 {
                     // past the array.
                     if (this.currentPntNum4Profile == 20) {
                         this.drawProfile();
+                        this.lastPntNum4Profile = this.currentPntNum4Profile;
                         this.currentPntNum4Profile = 0;
                     }
                     // The path so far is redrawn straight onto the view in screen coordinates. It

@@ -42,7 +42,6 @@ namespace renvofen.micaps3
         /// </summary>
         public profileDisplay()
         {
-            InitializeComponent();
             // Pressure levels in hPa, ordered from the top of the chart (lowest pressure) to the
             // surface; changYMinMax and the axis loops depend on this ascending order and on
             // indices 0..10.
@@ -74,8 +73,12 @@ namespace renvofen.micaps3
 
             //设置为高质量呈现
             g.SmoothingMode = SmoothingMode.HighQuality;
+            // After the fields above: the layout in InitializeComponent can already resize the picture
+            // box (autoscaling to the system font), and its Resize handler draws the axes on g.
+            InitializeComponent();
             profilePicture.Image = bmp;
             this.sProperty = new SpaceProperty();
+            if (sProperty.iniOK) changYMinMax();
         }
         /// <summary>
         /// 读取数据文件
@@ -329,10 +332,7 @@ namespace renvofen.micaps3
             {
                 return;
             }
-            // The integer cast makes this zero whenever the log ratio is below 1. Example: 850
-            // over 700 gives 0.19, so no lines are drawn unless the pressure ratio is at least e
-            // (about 2.72).
-            if (((int)(Math.Log((float)YMin) - Math.Log((float)YMax))) != 0)
+            if (((Math.Log((float)YMin) - Math.Log((float)YMax))) != 0)
             {
                 ky = (float)(this.XOYR.Height / (Math.Log((float)YMin) - Math.Log((float)YMax))); //显示比例尺
             }
