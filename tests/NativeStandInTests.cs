@@ -60,6 +60,7 @@ namespace Tests
 
             var layer = new C_Calsaza();
             Assert.Equal("Sucess", layer.ReadFile(WindowsPath(file)));
+            Assert.Equal("Sucess", layer.ReadFile(WindowsPath(file)));   // a second file replaces the first
             AssertStations(layer);
         }
 

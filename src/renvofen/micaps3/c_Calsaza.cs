@@ -1515,6 +1515,7 @@ namespace renvofen.micaps3 {
         /// <param name="filename"></param>
         public unsafe void readCalsazaFile(String filename) {
             if (filename == null) { return; }
+            startNode = null;
             float* resultb = readTexingData(filename);
 
             if (resultb == null) { return; }
