@@ -25,13 +25,13 @@ namespace Tests
         /// A layer on a 700 x 500 map view (70-140°E, 10-60°N: 10 pixels a degree) with the file read and the
         /// section window open, as after the user ticks 显示剖面窗口.
         /// </summary>
-        static C_Calsaza OpenSection(DateTime time)
+        static C_Calsaza OpenSection()
         {
             Soundings.InstallSettings();
             var layer = new C_Calsaza();
             layer.map = new C_Map(new Control { Size = new Size(700, 500) });
             layer.setInifile("calsaza.ini");
-            Assert.Equal("Sucess", layer.ReadFile(File(time)));
+            Assert.Equal("Sucess", layer.ReadFile(File(new DateTime(2024, 3, 15, 8, 0, 0))));
             ((C_Calsaza_Property)layer.GetPropertyInstance()).显示剖面窗口 = true;
             Draw(layer);
             return layer;
@@ -115,7 +115,7 @@ namespace Tests
         [Fact]
         public void ARouteAcrossThreeStationsShowsThemInRouteOrderWithIsolines()
         {
-            C_Calsaza layer = OpenSection(new DateTime(2024, 3, 15, 8, 0, 0));
+            C_Calsaza layer = OpenSection();
             try
             {
                 MireTia.pdis.sProperty.温度的等值线显示 = true;   // blue isolines, ticked in the window's grid
@@ -140,7 +140,7 @@ namespace Tests
         [Fact]
         public void ARouteThatMeetsNoStationLeavesOnlyTheFrameAndAxes()
         {
-            C_Calsaza layer = OpenSection(new DateTime(2024, 3, 15, 8, 0, 0));
+            C_Calsaza layer = OpenSection();
             try
             {
                 Click(layer, 0, 75, 55);
@@ -156,11 +156,11 @@ namespace Tests
                 layer.beforeDispose();
             }
         }
-    
+
         [Fact]
         public void ANarrowYRangeEditedInTheGridKeepsItsIsobars()
         {
-            C_Calsaza layer = OpenSection(new DateTime(2024, 3, 15, 8, 0, 0));
+            C_Calsaza layer = OpenSection();
             try
             {
                 Edit("Y轴最小值", "700");
@@ -181,7 +181,7 @@ namespace Tests
         [Fact]
         public void EachNewFileIsSectionedAlongTheRoute()
         {
-            C_Calsaza layer = OpenSection(new DateTime(2024, 3, 15, 8, 0, 0));
+            C_Calsaza layer = OpenSection();
             try
             {
                 Click(layer, 0, 119.2, 31.6);
@@ -202,7 +202,7 @@ namespace Tests
         [Fact]
         public void TheTwentiethPointClosesTheRouteOnTheMapToo()
         {
-            C_Calsaza layer = OpenSection(new DateTime(2024, 3, 15, 8, 0, 0));
+            C_Calsaza layer = OpenSection();
             try
             {
                 for (int i = 0; i < 20; i++)
