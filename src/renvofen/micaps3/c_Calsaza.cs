@@ -378,6 +378,7 @@ namespace renvofen.micaps3 {
                     MireTia.tdis.Parent = (Control)map.ViewWidget;
                     MireTia.tdis.BringToFront();
                 }
+                MireTia.tdis.Visible = true;
 
                 if (MireTia.calsazaPanel != null) {
                     MireTia.calsazaPanel.Visible = false;
@@ -1387,6 +1388,10 @@ namespace renvofen.micaps3 {
                     MireTia.tdis.sProperty.站点号 = Convert.ToInt32(GlobalRes.homeStationID);
                     MireTia.tdis.sProperty.文件类型 = "*.000";
                     MireTia.tdis.sProperty.最长时间限制 = 1000;
+                    if (fileDate > DateTime.MinValue) {
+                        MireTia.tdis.dateTimePicker2.Value = this.fileDate;
+                        MireTia.tdis.dateTimePicker1.Value = this.fileDate.AddDays(-3);
+                    }
                 }
 
                 //剖面文件转换
