@@ -1,7 +1,9 @@
 using System;
+using System.Collections;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using renvofen.micaps3;
 using Xunit;
 using ZalneTix.Calsaza.Basic;
@@ -85,6 +87,39 @@ namespace Tests
 
             Assert.True(disposed);
             Assert.Equal(0, from);
+        }
+
+        /// <summary>
+        /// The host draws the layer on every repaint of its map, and the layer sets the window's TopLevel and Parent again:
+        /// that must not hide the shown window (it did under Mono, and the host repainted without end, the chart unpainted).
+        /// </summary>
+        [Fact]
+        public void RepaintingTheMapKeepsTheWindowShown()
+        {
+            Soundings.InstallSettings();
+            using (Form host = new Form { Size = new Size(1000, 800) })
+            using (Bitmap bitmap = new Bitmap(1000, 800))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                Panel view = new Panel { Dock = DockStyle.Fill };
+                host.Controls.Add(view);
+                host.Show();
+                C_Map map = new C_Map(view);
+                ArrayList tools = new ArrayList();
+                new MireTia().InitializedUI(map, view, new MenuStrip(), new ToolStrip(), ref tools);
+                C_Calsaza layer = new C_Calsaza();
+                layer.map = map;
+                layer.setInifile("calsaza.ini");
+                layer.ReadFile(NativeStandInTests.WindowsPath(Soundings.Write(Soundings.NewFolder(), new DateTime(2024, 3, 15, 8, 0, 0), new Soundings.Station(54511, 116.47, 39.8))));
+                ((C_Calsaza_Property)layer.GetPropertyInstance()).显示Tlnp窗口 = true;
+                layer.Draw(g);
+                bool hidden = false;
+                MireTia.calsazaPanel.VisibleChanged += delegate { hidden |= !MireTia.calsazaPanel.Visible; };
+
+                layer.Draw(g);
+
+                Assert.False(hidden);
+            }
         }
 
         /// <summary>
