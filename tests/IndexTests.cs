@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -70,6 +71,9 @@ namespace Tests
             layer.map.MemTY(station.fLong, station.fLat, ref x, ref y);
 
             typeof(C_Calsaza_Property).GetProperty(flag).SetValue(property, true);
+            Assert.Equal(new[] { flag }, typeof(C_Calsaza_Property).GetProperties()
+                .Where(p => ((CategoryAttribute)Attribute.GetCustomAttribute(p, typeof(CategoryAttribute)))?.Category == "物理量填图")
+                .Where(p => (bool)p.GetValue(property)).Select(p => p.Name));
             Assert.True(Pixels(layer.Draw).SequenceEqual(Pixels(g =>
             {
                 g.FillEllipse(new SolidBrush(Color.Black), x - 2.0f, y - 2.0f, 4.0f, 4.0f);
@@ -78,6 +82,37 @@ namespace Tests
 
             typeof(C_Calsaza_Property).GetProperty(flag).SetValue(property, false);
             Assert.True(Pixels(layer.Draw).SequenceEqual(Pixels(g => { })), flag + " stays on the map");
+        }
+
+        [Fact]
+        public void AnotherFileReadIntoTheLayerDrawsItsOwnIndexValues()
+        {
+            // As the host steps to the next time: the format test and ReadFile of one file, then ReadFile of the
+            // next on the same layer. Its T and Td are 1 degree warmer, so K = 37 + 1.
+            Soundings.InstallSettings();
+            string dir = Soundings.NewFolder();
+            var time = new DateTime(2024, 3, 15, 8, 0, 0);
+            string first = Soundings.Write(dir, time, new Soundings.Station(54511, 116.47, 39.8)).Replace('/', '\\');
+            string next = Soundings.Write(dir, time.AddHours(12), new Soundings.Station(54511, 116.47, 39.8, 1)).Replace('/', '\\');
+            var tester = new MireTia();
+            tester.TestFormatByFileName(first);
+            tester.TestFormatByHeader(File.ReadAllLines(first)[0]);
+            var layer = new C_Calsaza();
+            layer.map = new C_Map(new Control { Size = new Size(400, 300) });
+            layer.setInifile("calsaza.ini");
+            layer.ReadFile(first);
+            layer.ReadFile(next);
+            var property = (C_Calsaza_Property)layer.GetPropertyInstance();
+            property.显示站号 = false;
+            property.K指数 = true;
+            float x = 0, y = 0;
+            layer.map.MemTY(116.47f, 39.8f, ref x, ref y);
+
+            Assert.True(Pixels(layer.Draw).SequenceEqual(Pixels(g =>
+            {
+                g.FillEllipse(new SolidBrush(Color.Black), x - 2.0f, y - 2.0f, 4.0f, 4.0f);
+                g.DrawString("38", property.Font, new SolidBrush(Color.Red), x, y);
+            })), "the K value drawn is not the next file's");
         }
 
         [Fact]

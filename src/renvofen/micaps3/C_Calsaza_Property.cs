@@ -243,8 +243,6 @@ namespace renvofen.micaps3
             {
                 hideAllIndex();
                 displayTT = value;
-                // This also sets displaySI, so two flags can be on at once after this setter runs.
-                displaySI = value;
                 if (displayTT == true)
                 {
                     ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "TT";

@@ -1380,6 +1380,9 @@ namespace renvofen.micaps3 {
                 // The description shown for this layer is the fourth header token.
                 this.file_description = items[3].ToString();
                 readCalsaza5(filename);
+                // The index values Draw puts on the map come from this file too, also when the host
+                // reads another file into the same layer (previous/next time).
+                MireTia.readCalsazaData(filename);
                 // An open time-section window is pointed at the new file's directory and at *.000
                 // files, so it follows the newly loaded data.
                 if (MireTia.tdis != null) { //时间剖面文件路径转换
