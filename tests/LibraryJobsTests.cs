@@ -193,6 +193,66 @@ namespace Tests
             Assert.Equal(areas, data.StationData[0].PhysiceIndex[slot].NengArea.Count);
         }
 
+        [Theory]
+        [InlineData("MaxLiSt", 925)]  // θ never falls upward: level 1
+        [InlineData("MaxLiSte", 925)] // θ never above the next level's θse: level 1
+        [InlineData("MinLi", 925)]    // no level warmer than both neighbours; 500 is as warm as 600 hPa
+        [InlineData("MinSte", 700)]   // θse (°C) 925 64.55, 850 47.69, 700 36.84, 600 49.32
+        [InlineData("MinSteNo", 700)]
+        public void LevelSearchesOfASoundingEndingAt500hPaFindTheirLevelAndTheLowestThetaSe(string search, double p)
+        {
+            CCens cen = ReadDiamond5(new double[] { 1000, 11, 24, 20, 270, 5 }, new double[] { 925, 79, 20, 17, 270, 5 },
+                new double[] { 850, 150, 15, 5, 270, 5 }, new double[] { 700, 310, 4, -20, 270, 5 },
+                new double[] { 600, 440, -2, -10, 270, 5 }, new double[] { 500, 585, -2, -20, 270, 5 }).StationData[0].Cen;
+
+            object found = typeof(CCens).GetProperty(search).GetValue(cen);
+            Assert.Equal(p, found is int no ? cen[no].P : ((PointTdP)found).P);
+        }
+
+        [Theory]
+        [InlineData("AvgSur100", 900, 15, 9)] // 950 and 850 hPa; 900 hPa has no Td
+        [InlineData("AvgSur200", 850, 13, 7)] // and 750 hPa
+        public void MeansOfTheLowestLayerTakeTheLevelsWithTAndTdWithinItsDepth(string mean, double p, double t, double td)
+        {
+            CCens cen = ReadDiamond5(new double[] { 1000, 11, 20, 14, 270, 5 }, new double[] { 950, 54, 18, 12, 270, 5 },
+                new double[] { 900, 99, 15, 9999, 270, 5 }, new double[] { 850, 146, 12, 6, 270, 5 },
+                new double[] { 750, 250, 9, 3, 270, 5 }, new double[] { 500, 560, -10, -20, 270, 5 }).StationData[0].Cen;
+
+            var a = (PointTdP)typeof(CCens).GetProperty(mean).GetValue(cen);
+            Assert.Equal(new[] { p, t, td }, new[] { a.P, a.T, a.Td });
+        }
+
+        [Fact]
+        public void VapourPressureOfALevelIsAtItsDewPointAndSaturationPressureAtItsTemperature()
+        {
+            CCen cen = ReadDiamond5(new double[] { 850, 150, 20, 17, 220, 8 }).StationData[0].Cen[0];
+
+            // E(17) = 19.389, E(20) = 23.397 hPa; D = E(Td) - E(T).
+            Assert.Equal(new[] { 19.389, 23.397, -4.008 }, new[] { cen.e, cen.es, cen.D }.Select(v => Math.Round(v, 3)));
+        }
+
+        [Theory]
+        [InlineData(270)]
+        [InlineData(45)]
+        public void ALevelInterpolatedBetweenReadLevelsHasTheirWindDirectionInDegrees(double fd)
+        {
+            CCens cen = ReadDiamond5(new double[] { 1000, 11, 20, 10, fd, 10 }, new double[] { 900, 99, 15, 5, fd, 10 }).StationData[0].Cen;
+
+            Assert.Equal(fd, cen.FindCenFromP(950).Fd, 3);
+        }
+
+        [Theory]
+        [InlineData("tR1", 334.134)]
+        [InlineData("SteA2", 334.130)]
+        [InlineData("Ste2", 334.130)]
+        [InlineData("SteA3", 334.160)]
+        public void EquivalentPotentialTemperaturesOfSaturatedAirTakeTheMixingRatioInKgPerKg(string formula, double kelvin)
+        {
+            // 1000 hPa, T = Td = 20: E = 23.397 hPa, rs = 14.90 g/kg; T (1000 / (P - e))^κ exp(L rs / (cp T)).
+            var m = typeof(CPhysicsChange).GetMethod(formula);
+            Assert.Equal(kelvin, (double)m.Invoke(null, new object[] { 1000d, 20d, 20d }.Take(m.GetParameters().Length).ToArray()), 3);
+        }
+
         [Fact]
         public void ShearAndRichardsonNumberBetweenStandardLevels()
         {
@@ -212,16 +272,19 @@ namespace Tests
             Assert.Equal(3.07, j[1].Ri, 2);
         }
 
-        [Fact]
-        public void IntegratesAlongAHeightProfile()
+        [Theory]
+        [InlineData(150, 750, 10, 2700)]
+        [InlineData(120, 180, 10, 90)]       // within one layer
+        [InlineData(150, 750, 99999, 2700)]  // the top point is missing
+        public void IntegratesAlongAHeightProfile(double startH, double endH, double top, double integral)
         {
             // Value = H / 100 at H = 0, 100, ..., 1000: the integral from 150 to 750 is (750² - 150²) / 200 = 2700,
             // over points 1 to 4 (0 to 300) it is 450.
             CIntegral.clear();
             for (int h = 0; h <= 1000; h += 100)
-                CIntegral.HPoint.Add(new THPoint { H = h, Value = h / 100.0 });
+                CIntegral.HPoint.Add(new THPoint { H = h, Value = h == 1000 ? top : h / 100.0 });
 
-            Assert.Equal(2700, CIntegral.Value(150d, 750d), 6);
+            Assert.Equal(integral, CIntegral.Value(startH, endH), 6);
             Assert.Equal(450, CIntegral.Value(1, 3), 6);
         }
     }

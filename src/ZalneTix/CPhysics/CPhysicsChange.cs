@@ -217,9 +217,9 @@ namespace ZalneTix.CPhysics
             double Ta;
             Ta = TT + 273.16;
             // Dry part uses the partial pressure of dry air (P - e), moist part uses a latent heat
-            // that falls with TT. Rs is in g/kg, so the exponent's scale follows that unit.
+            // that falls with TT. Rs is in g/kg, and the exponent (L in J/kg, cp 1005) wants kg/kg.
             // Returns Kelvin, not deg C.
-            ret = Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) / (1005 * (TT + 273.15)));
+            ret = Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) * 0.001 / (1005 * (TT + 273.15)));
             return ret;
         }
 
@@ -359,7 +359,8 @@ namespace ZalneTix.CPhysics
             tk = TT + 273.16;
             // Returns Kelvin with no 273.16 subtracted, unlike SteA.
             a = tk * Math.Pow(1000 / (PP - E(TT)), 0.2856);
-            b = a * Math.Exp((2.5e+6 - 2368 * TT) * Rs(PP, TT) / (1005 * tk));
+            // Rs is in g/kg, and the exponent wants kg/kg.
+            b = a * Math.Exp((2.5e+6 - 2368 * TT) * Rs(PP, TT) * 0.001 / (1005 * tk));
             return b;
         }
         /// <summary>
@@ -377,8 +378,8 @@ namespace ZalneTix.CPhysics
             T = TT + 273.16;
             x = 6.11 * Math.Pow(10, b);
             z = Math.Pow(1000 / (PP - x), 0.286);
-            // The denominator uses the static field P, while z uses PP.
-            return T * z * Math.Exp((2.5e+6 - 2368 * TT) * 0.622 / (1004 * T * (P - x)));
+            // The mixing ratio 0.622 x / (PP - x) is in kg/kg.
+            return T * z * Math.Exp((2.5e+6 - 2368 * TT) * 0.622 * x / (1004 * T * (PP - x)));
         }
         /// <summary>
         /// 已知气压,温度求假相当位温
@@ -428,9 +429,9 @@ namespace ZalneTix.CPhysics
             double a, b, T;
             T = TT + 273.16;
             // The RH power term corrects for unsaturated air. At TT=Td it equals 1. Result is in
-            // Kelvin.
-            a = T * Math.Pow(1000 / (PP - E(TT)), 0.2856) * Math.Pow(RH(TT, Td), Rs(PP, TT) * 0.4592);
-            b = a * Math.Exp((2.5e+6 - 2368 * TT) * Rs(PP, TT) / (1005 * T));
+            // Kelvin. Rs is in g/kg, and both terms want kg/kg.
+            a = T * Math.Pow(1000 / (PP - E(TT)), 0.2856) * Math.Pow(RH(TT, Td), Rs(PP, TT) * 0.001 * 0.4592);
+            b = a * Math.Exp((2.5e+6 - 2368 * TT) * Rs(PP, TT) * 0.001 / (1005 * T));
             return b;
         }
         /// <summary>

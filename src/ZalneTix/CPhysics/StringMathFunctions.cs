@@ -81,9 +81,9 @@ namespace ZalneTix.CPhysics
             }
             iHH = 99999;
             double t, u;
-            // The range check uses the last slot, so when points were dropped it compares against
-            // a zero height. HH exactly on an end point fails the strict test and returns 99999.
-            if ((HH - SSs[0, 1]) * (HH - SSs[0, this.Count - 1]) < 0)
+            // The range check uses the last valid point j. HH exactly on an end point fails the
+            // strict test and returns 99999.
+            if ((HH - SSs[0, 1]) * (HH - SSs[0, j]) < 0)
             {
                 for (i = 1; i < this.Count - 1; i++)
                 {
@@ -125,9 +125,10 @@ namespace ZalneTix.CPhysics
             for (int j = 1; j < HPoint.Count; j++)
             {
                 // k is the first index whose H is at or above StartH, and n the last one below
-                // EndH. This assumes heights increase with index.
+                // EndH, or k itself when EndH is below H[k] too: the last term then takes off the
+                // part from EndH to H[k]. This assumes heights increase with index.
                 if (k == 0 && StartH <= HPoint[j].H) { k = j; v_GetSIndex = true; }
-                if (v_GetSIndex && EndH <= HPoint[j].H) { n = j - 1; v_GetSIndex = false; break; }
+                if (v_GetSIndex && EndH <= HPoint[j].H) { n = Math.Max(j - 1, k); v_GetSIndex = false; break; }
             }
             for (int j = k; j < n; j++)
             {

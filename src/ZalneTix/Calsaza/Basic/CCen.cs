@@ -221,9 +221,9 @@ namespace ZalneTix.Calsaza.Basic
         {
             get
             {
-                if (T < 99999 && se == 99999)
+                if (Td < 99999 && se == 99999)
                 {
-                    se = CPhysics.CPhysicsChange.E(T);
+                    se = CPhysics.CPhysicsChange.E(Td);
                 }
                 return se;
             }
@@ -232,9 +232,9 @@ namespace ZalneTix.Calsaza.Basic
         {
             get
             {
-                if (ses == 99999 && Td < 99999)
+                if (ses == 99999 && T < 99999)
                 {
-                    ses = CPhysics.CPhysicsChange.E(Td);
+                    ses = CPhysics.CPhysicsChange.E(T);
                 }
                 return ses;
 
@@ -258,8 +258,7 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (sD == 99999 && Td < 99999 && T < 99999)
                 {
-                    // D is computed from P and T, even though the guard also requires Td.
-                    sD = CPhysics.CPhysicsChange.D(P, T);
+                    sD = CPhysics.CPhysicsChange.D(T, Td);
                 }
                 return sD;
 
@@ -562,8 +561,8 @@ namespace ZalneTix.Calsaza.Basic
         public PointTdP sMinSte = new PointTdP(99999, 0, 0);
         public PointTdP sMinH = new PointTdP(99999, 0, 0);
         public PointTdP sMinLi = new PointTdP(99999, 0, 0);
-        public PointTdP sAvgSur100 = new PointTdP(99999, 0, 0);
-        public PointTdP sAvgSur200 = new PointTdP(99999, 0, 0);
+        public PointTdP sAvgSur100 = new PointTdP(99999, 0, 0, 0);
+        public PointTdP sAvgSur200 = new PointTdP(99999, 0, 0, 0);
         private int sMinSteNo = -1;
 
         /// <summary>
@@ -584,12 +583,11 @@ namespace ZalneTix.Calsaza.Basic
                     // duplicate pressures from counting.
                     for (int i = 1; i < Count - 1; i++)
                     {
-                        // S is never updated, so each later level below level 1's value overwrites
-                        // the index. The result is the last such level, not necessarily the
-                        // minimum.
+                        // S follows the lowest Ste so far, so the result is the minimum.
                         if (this[i].Ste < S && this[i].P - this[i + 1].P >= 1)
                         {
                             sMinSteNo = i;
+                            S = this[i].Ste;
                         }
                     }
                 }
@@ -1001,13 +999,13 @@ namespace ZalneTix.Calsaza.Basic
                     // The scan stops above 500 hPa. It takes the first level where St drops toward
                     // the next level, with at least 5 hPa between them. When nothing matches,
                     // level 1 is used.
-                    for (int i = 1; i < Count; i++)
+                    // The last level is skipped because the check needs the next level.
+                    for (int i = 1; i < Count - 1; i++)
                     {
                         if (this[i].P < 500)
                         {
                             break;
                         }
-                        // At the last index, i+1 is out of range and the indexer returns null.
                         if (this[i].St > this[i + 1].St && this[i].P - this[i + 1].P >= 5)
                         {
                             TempNo = i;
@@ -1028,7 +1026,7 @@ namespace ZalneTix.Calsaza.Basic
                 if (sMaxLiSte.P == 99999)
                 {
                     TempNo = 1;
-                    for (int i = 1; i < Count; i++)
+                    for (int i = 1; i < Count - 1; i++)
                     {
                         if (this[i].P < 500)
                         {
@@ -1059,13 +1057,13 @@ namespace ZalneTix.Calsaza.Basic
                 {
                     TempNo = 1;
                     TempValue = this[1].Ste;
-                    // Same search as MinSteNo. The stored index is the last level below level 1's
-                    // Ste, not a running minimum.
+                    // Same search as MinSteNo: a running minimum of Ste.
                     for (int i = 1; i < Count - 1; i++)
                     {
                         if (this[i].Ste < TempValue && this[i].P - this[i + 1].P >= 1)////这里不存在最后一个，因为需要下一个点
                         {
                             TempNo = i;
+                            TempValue = this[i].Ste;
                         }
                     }
                     sMinSte = new PointTdP(TempNo, this[TempNo].P, this[TempNo].T, this[TempNo].T_td);
@@ -1108,7 +1106,7 @@ namespace ZalneTix.Calsaza.Basic
                     TempNo = 1;
                     // Looks for the first local temperature maximum at or below 500 hPa that has a
                     // gap of at least 5 hPa to the next level. Level 1 is the fallback.
-                    for (int i = 2; i < Count; i++)
+                    for (int i = 2; i < Count - 1; i++)
                     {
                         if (this[i].P < 500)
                             break;
@@ -1149,10 +1147,9 @@ namespace ZalneTix.Calsaza.Basic
                     sum = 0;
                     for (int i = No; i < Count; i++)
                     {
-                        // Every level from there on whose pressure is at most 100 above S is
-                        // averaged. Levels above S always qualify, because their difference is
-                        // negative.
-                        if (this[i].P - S <= 100)
+                        // Every level from there on that has P, T and Td and lies at most 100 hPa
+                        // above S is averaged.
+                        if (this[i].IsPTd && S - this[i].P <= 100)
                         {
                             sAvgSur100.P = sAvgSur100.P + this[i].P;
                             sAvgSur100.T = sAvgSur100.T + this[i].T;
@@ -1196,7 +1193,7 @@ namespace ZalneTix.Calsaza.Basic
                     for (int i = No; i < Count; i++)
                     {
                         // Same as AvgSur100, but with a 200 hPa window.
-                        if (this[i].P - S <= 200)
+                        if (this[i].IsPTd && S - this[i].P <= 200)
                         {
                             sAvgSur200.P = sAvgSur200.P + this[i].P;
                             sAvgSur200.T = sAvgSur200.T + this[i].T;

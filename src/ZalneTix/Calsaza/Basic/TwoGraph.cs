@@ -77,11 +77,11 @@ namespace ZalneTix.Calsaza.Basic
             get 
             {
                 // Fd is derived from the components only while it is still missing and Fv is
-                // non-zero, and the result is cached. Asin returns radians in [-π/2, π/2], not
-                // degrees.
+                // non-zero, and the result is cached: the direction the wind comes from, in
+                // degrees 0..360, the inverse of u and v below.
                 if (sFd == 99999 && Fv != 0 && this.su < 99999 && sv < 99999)
                 {
-                    sFd = Math.Asin(this.su / Fv);
+                    sFd = (Math.Atan2(-this.su, -sv) * ZalneTix.CPhysics.ConstWeather.FuToDu + 360) % 360;
                 }
                 return sFd; 
             }     
