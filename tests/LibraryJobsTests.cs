@@ -130,13 +130,13 @@ namespace Tests
         public void ReadsModelGridsOfEveryForecastTimeAndTakesTheColumnAtAPoint()
         {
             // 2 x 2 grids (lon 110..111, lat 31..30) at 850 and 500 hPa for forecast times 000 and 012. The
-            // point (30 N, 111 E) is the last grid value; the range reaches 33 N, north of the grid. The north-west
-            // RH at 850 hPa is missing (9999).
+            // point (30 N, 111 E) is the last grid value; the range reaches 33 N, north of the grid, and 29 N and
+            // 112 E, south and east of it. The north-west RH at 850 hPa is missing (9999).
             string root = Soundings.NewFolder();
             string xml = WriteText(Path.Combine(root, "t213.xml"), "<Config><Calsaza Mode=\"T213Mode\">",
                 "<TimeForcast><T>000</T><T>012</T></TimeForcast><Layer><L>850</L><L>500</L></Layer>",
-                "<Range><North_latitude>33</North_latitude><South_latitude>30</South_latitude>",
-                "<West_longitude>110</West_longitude><East_longitude>111</East_longitude></Range></Calsaza></Config>");
+                "<Range><North_latitude>33</North_latitude><South_latitude>29</South_latitude>",
+                "<West_longitude>110</West_longitude><East_longitude>112</East_longitude></Range></Calsaza></Config>");
             foreach (string fcst in new[] { "000", "012" })
                 foreach (var lv in new[] { new { P = 850, H = fcst == "000" ? 150 : 152, T = 0, RH = 50, Fd = 250, Fv = 12 },
                                            new { P = 500, H = 584, T = -20, RH = 100, Fd = 270, Fv = 30 } })
@@ -165,6 +165,18 @@ namespace Tests
             Assert.Equal(new double[] { 850, 152, 0, -8.15, 250, 12 }, new[] { cen[0].P, cen[0].H, cen[0].T, Math.Round(cen[0].Td, 2), cen[0].Fd, cen[0].Fv });
             Assert.Equal(new double[] { 500, 584, -20, -20, 270, 30 }, new[] { cen[1].P, cen[1].H, cen[1].T, Math.Round(cen[1].Td, 2), cen[1].Fd, cen[1].Fv });
             Assert.Equal(2, CCalsazaT213Data.ForeData[1].TypeData.FindOfPointCen(33f, 110f).Count); // north of the grid
+            foreach (float[] p in new[] { new[] { 31f, 112f }, new[] { 29f, 110f } }) // east and south of it: no neighbour's value
+            {
+                CCens off = CCalsazaT213Data.ForeData[1].TypeData.FindOfPointCen(p[0], p[1]);
+                Assert.Equal(new double[] { 0, 0, 0, 0 }, new[] { off[0].H, off[0].T, off[0].Fd, off[0].Fv });
+            }
+            foreach (string type in new[] { "Height", "Wind" }) // the readers closed their files
+                File.Open(Path.Combine(root, type, "500", "24031508.012"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
+
+            CCalsazaT213Data.ForeData.CurrentIndex = 1; // the last forecast time steps back to the first, and no further
+            Assert.Same(CCalsazaT213Data.ForeData[1], CCalsazaT213Data.ForeData.PreviousTimeData());
+            Assert.Null(CCalsazaT213Data.ForeData.PreviousTimeData());
+            Assert.Equal("000", CCalsazaT213Data.ForeData.CurrentTimeData().strForeTime);
         }
 
         [Theory]

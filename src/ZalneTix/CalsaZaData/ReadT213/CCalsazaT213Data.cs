@@ -412,7 +412,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
         }
         public CSingleForeTimeData PreviousTimeData()
         {
-            if (this.CurrentIndex+1 > 0 && this.CurrentIndex+1 < Count)
+            if (this.CurrentIndex > 0 && this.CurrentIndex < Count)
             {
                 return this[CurrentIndex--];
             }
@@ -837,6 +837,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                         CountExcat = 0;
                     }
                 }
+                SRead.Close();
             }
         }
 
@@ -861,7 +862,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Long = (Sswr((TP.Long - MinExcatLong) / LongDistance, 0));
                 int sNo = (int)((CountExcat) * N.Lat + N.Long);
 
-                if (N.Lat >= 0 && N.Long >= 0 && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 &&
+                if (N.Lat >= 0 && N.Long >= 0 && N.Long < CountExcat && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 &&
                     (TP.Lat <= LayerOption.Range.North_Lat && TP.Lat >= LayerOption.Range.South_Lat &&
                      TP.Long <= LayerOption.Range.East_Long && TP.Long >= LayerOption.Range.West_Long))
                 {
@@ -890,7 +891,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Long = (Sswr((fLong - MinExcatLong) / LongDistance, 0));
                 int sNo = (int)((CountExcat) * N.Lat + N.Long);
 
-                if (N.Lat >= 0 && N.Long >= 0 && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 && 
+                if (N.Lat >= 0 && N.Long >= 0 && N.Long < CountExcat && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 && 
                     (fLat <= LayerOption.Range.North_Lat && fLat >= LayerOption.Range.South_Lat &&
                      fLong <= LayerOption.Range.East_Long && fLong >= LayerOption.Range.West_Long))
                 {
@@ -982,6 +983,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                     }
                     LongDistance = ((TGeoPoint)(ValueData[(int)(CountExcat) + 1])).Long - ((TGeoPoint)(ValueData[0])).Long;
                 }
+                SRead.Close();
             }
         }
 
@@ -998,7 +1000,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 // Records vary fastest in latitude, so the index is column * CountExcat + row. The
                 // grid fields use the opposite order.
                 int sNo = (int)((CountExcat) * N.Long + N.Lat);
-                if (N.Lat >= 0 && N.Long >= 0 && LatDistance != 0 && LongDistance != 0 && 
+                if (N.Lat >= 0 && N.Long >= 0 && N.Lat < CountExcat && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 && 
                     (TP.Lat <= LayerOption.Range.North_Lat && TP.Lat >= LayerOption.Range.South_Lat &&
                      TP.Long <= LayerOption.Range.East_Long && TP.Long >= LayerOption.Range.West_Long))
                 {
@@ -1023,7 +1025,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
                 N.Lat = Sswr((fLat - MaxExcatLat) / LatDistance, 0);
                 N.Long = Sswr((fLong - MinExcatLong) / LongDistance, 0);
                 int sNo = (int)((CountExcat) * N.Long + N.Lat);
-                if (N.Lat >= 0 && N.Long >= 0 && LatDistance != 0 && LongDistance != 0 &&
+                if (N.Lat >= 0 && N.Long >= 0 && N.Lat < CountExcat && (sNo < ValueData.Count) && LatDistance != 0 && LongDistance != 0 &&
                     (fLat <= LayerOption.Range.North_Lat && fLat >= LayerOption.Range.South_Lat &&
                      fLong <= LayerOption.Range.East_Long && fLong >= LayerOption.Range.West_Long))
                 {
