@@ -8,6 +8,7 @@ using Xunit;
 using ZalneTix.Calsaza.Basic;
 using ZalneTix.CalsaZaData.ReadBasic;
 using ZalneTix.CalsaZaData.ReadT213;
+using ZalneTix.CalsazaLogicAnlysis;
 using ZalneTix.CPhysics;
 
 // The library parses through static state (CstringSpilt, CAnalyseFile, CCalsazaT213Data), so test classes
@@ -38,6 +39,10 @@ namespace Tests
             data.ReadFile();
             return data;
         }
+
+        /// <summary>An index of the station by name: a CCensIndex value, else one of the parcel from slot 0.</summary>
+        static double Index(CSingleStationData s, string name) =>
+            (double)(typeof(CCensIndex).GetProperty(name)?.GetValue(s.CenIndex) ?? typeof(CPhysicsIndex).GetProperty(name).GetValue(s.PhysiceIndex[0]));
 
         [Theory]
         [InlineData("one level a line")]
@@ -210,6 +215,79 @@ namespace Tests
             // Ri = g dθ dz / (θmean[K] dV²) = 9.80665 * 3.472 * 1400 / (294.90 * 36) and 9.80665 * 5.864 * 1600 / (299.56 * 100).
             Assert.Equal(4.49, j[0].Ri, 2);
             Assert.Equal(3.07, j[1].Ri, 2);
+        }
+
+        [Theory]
+        [InlineData("Faust", -15.5)] // 850 hPa lifted with the mean Td -0.33: LCL 631.5 hPa, -3.88 °C, then the moist curve to 500 hPa
+        [InlineData("ICC", 21.6)]    // θse mean of 925, 850, 825 hPa (80.35, 76.51, 72.95) less that of 500, 600 hPa (54.63, 55.37)
+        [InlineData("Shr", 7.9)]     // density-weighted mean speed up to 6110 m, with the last piece from 500 hPa (5850 m), less 0.5 * (5.42 + 4)
+        public void IndicesOfTheTestSoundingCountEachLevelOnceAndFollowTheParcelsCurve(string index, double value)
+        {
+            Assert.Equal(value, Index(ReadDiamond5(Soundings.Levels).StationData[0], index));
+        }
+
+        [Theory]
+        [InlineData(0)]
+        [InlineData(90)]
+        [InlineData(180)]
+        [InlineData(270)]
+        public void StormRelativeHelicityOfTheLowest3kmDoesNotDependOnWhereAllWindsComeFrom(double turn)
+        {
+            // Mean 850-400 hPa wind 13.13 m/s from 247.5° (turned with the winds); the storm moves at 75 % of it, from
+            // 40° to the right. 1000 to 700 hPa (3100 m) lie below 3110 m, and the closing term runs from 700 hPa to
+            // 3110 m: 87.25 m²/s², times 0.01.
+            double[][] levels = Soundings.Levels.Select(l => new[] { l[0], l[1], l[2], l[3], (l[4] + turn) % 360, l[5] }).ToArray();
+            Assert.Equal(0.9, ReadDiamond5(levels).StationData[0].PhysiceIndex[0].SRH);
+        }
+
+        [Theory]
+        [InlineData("mK0", true)]      // 500 hPa T missing
+        [InlineData("TMJ", true)]      // JI needs the 500 hPa T
+        [InlineData("MDCI", true)]     // LI needs it too
+        [InlineData("SWISS12", false)] // SI is there, but no dew point at 650 hPa
+        public void AnIndexWhoseInputIsMissingStaysMissing(string index, bool no500T)
+        {
+            double[][] levels = Soundings.Levels.Select(l => (double[])l.Clone()).ToArray();
+            for (int i = 4; i < levels.Length; i++)
+                levels[i][3] = 9999; // no dew point from 500 hPa up
+            if (no500T)
+                levels[4][2] = 9999;
+            Assert.Equal(99999, Index(ReadDiamond5(levels).StationData[0], index));
+        }
+
+        [Theory]
+        [InlineData("qSte", "SteWdAreas")]
+        [InlineData("qSteA", "SteAWdAreas")]
+        [InlineData("qTt", "TtWdAreas")]
+        [InlineData("qTts", "TtsWdAreas")]
+        public void TheMoistureOfALayerOpenAtTheTopSumsItsOwnLevelsOnly(string index, string areas)
+        {
+            // The sounding ends at 500 hPa, and each value still falls there: the layer runs from 925 to 500 hPa.
+            CSingleStationData s = ReadDiamond5(Soundings.Levels.Take(5).ToArray()).StationData[0];
+            TWDArea area = ((CWDAreas)typeof(CCensIndex).GetProperty(areas).GetValue(s.CenIndex))[1];
+            double sum = 0;
+            for (int j = area.StartNo; j < area.EndNo; j++)
+                sum += (s.Cen[j].q + s.Cen[j + 1].q) * (s.Cen[j + 1].H - s.Cen[j].H) / 200;
+            Assert.Equal(new[] { 1, 4 }, new[] { area.StartNo, area.EndNo });
+            Assert.Equal(Math.Round(sum, 2), Index(s, index));
+        }
+
+        [Fact]
+        public void TheModifiedConvectiveCondensationLevelTakesTheMoistureOfTheLowest150hPa()
+        {
+            // The mean q of 1000 and 925 hPa at 1000 hPa (Td 24, 21) meets the environment T at 847 hPa; drier air from
+            // 850 hPa up changes nothing.
+            double[][] dry = Soundings.Levels.Select(l => new[] { l[0], l[1], l[2], l[0] > 850 ? l[3] : l[3] - 10, l[4], l[5] }).ToArray();
+            Assert.Equal(847, ReadDiamond5(Soundings.Levels).StationData[0].CenIndex.CCL_mod.P);
+            Assert.Equal(847, ReadDiamond5(dry).StationData[0].CenIndex.CCL_mod.P);
+        }
+
+        [Fact]
+        public void APositiveAreasMeanWidthIsPositiveAndScaledByItsLargestWidth()
+        {
+            CNengArea area = ReadDiamond5(Soundings.Levels).StationData[0].PhysiceIndex[0].NengArea[1];
+            Assert.InRange(area.AverageWidth(), 0.1, area.MaxWidth());
+            Assert.Equal(area.AverageWidth() / area.MaxWidth(), area.ScaleWidth(), 6);
         }
 
         [Fact]

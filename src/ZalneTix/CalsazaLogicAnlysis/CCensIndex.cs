@@ -167,9 +167,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (smK0 != 99999d) {
 					return smK0;
 				}
-				// The 500 T used below is not checked here. When 500 is missing, its 99999 flows
-				// into the result.
-				if (Cens.Is850PTd && Cens[0].IsPTd && Cens.Is700PTd) {
+				if (Cens.Is850PTd && Cens[0].IsPTd && Cens.Is700PTd && Cens.Is500PT) {
 					smK0 = CPhysicsChange.Sswr((Cens[0].T + Cens.PKCen(850d).T) / 2d + (Cens[0].Td + Cens.PKCen(850d).Td) / 2d - Cens.PKCen(500d).T - Cens.PKCen(700d).T_td, 1);
 				}
 				return smK0;
@@ -205,9 +203,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (smJI != 99999d) {
 					return smJI;
 				}
-				if (Cens.Is700PTd) {
-					// Reads JI without checking for its 99999 sentinel. When JI is missing, the
-					// result is about 1e5 rather than 99999.
+				if (Cens.Is700PTd && JI < 99999d) {
 					smJI = CPhysicsChange.Sswr(JI - 0.5 * Cens.PKCen(700d).T_td + 3d, 1);
 				}
 				return smJI;
@@ -250,10 +246,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					// Lifts 850 T with the mean of the 850/700/500 dew points to get the LCL. The
 					// 0.3333 factor stands in for one third.
 					tSingleCen = CPhysicsChange.LCL(Cens.PKCen(850d).P, Cens.PKCen(850d).T, (Cens.PKCen(850d).Td + Cens.PKCen(700d).Td + Cens.PKCen(500d).Td) * 0.3333);
-					// If the LCL lies below 500 hPa (higher pressure), the value at 500 comes from
+					// If the LCL lies above 500 hPa (lower pressure), the value at 500 comes from
 					// the dry curve through the 850 level itself. Otherwise it comes from the
-					// curve through the LCL.
-					if (tSingleCen.P > 500d) {
+					// moist curve through the LCL.
+					if (tSingleCen.P < 500d) {
 						sFaust = CPhysicsChange.TSt(500d, CPhysicsChange.St(Cens.PKCen(850d).P, Cens.PKCen(850d).T));
 					}
 					else {
@@ -296,9 +292,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				}
 				if (Cens.Is500PTd && Cens.FindCenFromP(600d).IsPTd) {
 					int num = 0;
-					// The low-layer mean starts with Cens[1] already in the sum, and the loop adds
-					// Cens[1] again at i=1. That level therefore counts twice.
-					double num2 = Cens[1].Ste;
+					double num2 = 0d;
 					int i;
 					for (i = 1; i < Cens.Count; i++) {
 						// Once the layer is deeper than 100 hPa, the value at exactly
@@ -315,7 +309,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					if (num > 0) {
 						num2 /= (double)num;
 					}
-					double num3 = Cens.PKCen(500d).Ste;
+					double num3 = 0d;
 					int num4 = 0;
 					// Walks downward from the 500 level. It stops by adding the interpolated 600
 					// value when the first level below 600 hPa is reached, so this averages the
@@ -1063,9 +1057,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (s_qSte == 99999d) {
 					s_qSte = 0d;
 					for (int i = 1; i < SteWdAreas.Count; i++) {
-						for (int j = SteWdAreas[i].StartNo; j <= SteWdAreas[i].EndNo; j++) {
-							// Reads level j+1 even at EndNo, so an area ending at the last level
-							// reads past the top of the sounding.
+						for (int j = SteWdAreas[i].StartNo; j < SteWdAreas[i].EndNo; j++) {
 							s_qSte += (Cens[j].q + Cens[j + 1].q) * (Cens[j + 1].H - Cens[j].H) * 0.5;
 						}
 					}
@@ -1082,7 +1074,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (s_qSteA == 99999d) {
 					s_qSteA = 0d;
 					for (int i = 1; i < SteAWdAreas.Count; i++) {
-						for (int j = SteAWdAreas[i].StartNo; j <= SteAWdAreas[i].EndNo; j++) {
+						for (int j = SteAWdAreas[i].StartNo; j < SteAWdAreas[i].EndNo; j++) {
 							s_qSteA += (Cens[j].q + Cens[j + 1].q) * (Cens[j + 1].H - Cens[j].H) * 0.5;
 						}
 					}
@@ -1098,7 +1090,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (s_qTt == 99999d) {
 					s_qTt = 0d;
 					for (int i = 1; i < TtWdAreas.Count; i++) {
-						for (int j = TtWdAreas[i].StartNo; j <= TtWdAreas[i].EndNo; j++) {
+						for (int j = TtWdAreas[i].StartNo; j < TtWdAreas[i].EndNo; j++) {
 							s_qTt += (Cens[j].q + Cens[j + 1].q) * (Cens[j + 1].H - Cens[j].H) * 0.5;
 						}
 					}
@@ -1114,7 +1106,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (s_qTts == 99999d) {
 					s_qTts = 0d;
 					for (int i = 1; i < TtsWdAreas.Count; i++) {
-						for (int j = TtsWdAreas[i].StartNo; j <= TtsWdAreas[i].EndNo; j++) {
+						for (int j = TtsWdAreas[i].StartNo; j < TtsWdAreas[i].EndNo; j++) {
 							s_qTts += (Cens[j].q + Cens[j + 1].q) * (Cens[j + 1].H - Cens[j].H) * 0.5;
 						}
 					}
@@ -1287,10 +1279,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						}
 					}
 					for (int j = 0; j < Cens.Count; j++) {
-						// Averages q at the first valid pressure, using each valid level's Td
-						// whose pressure is below that value plus 150. In practice this takes
-						// every level above the base.
-						if (Cens[j].P < num + 150d && Cens[j].IsPTd) {
+						// Averages q at the first valid pressure, using the Td of each valid
+						// level in the lowest 150 hPa above it.
+						if (Cens[j].P > num - 150d && Cens[j].IsPTd) {
 							number += CPhysicsChange.q(num, Cens[j].Td);
 							num2++;
 						}

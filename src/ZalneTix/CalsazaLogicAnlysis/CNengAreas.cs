@@ -98,14 +98,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
             double s = 0;
             for (int i = 1; i <= SumCen; i++)
             {
-                s += CJLines[i].T - ZTLines[i].T;
+                s += ZTLines[i].T - CJLines[i].T;
             }
             return s / SumCen;
         }
 
         public double ScaleWidth()
         {
-            return AverageWidth() / MaxWidthP();
+            return AverageWidth() / MaxWidth();
         }
     }
     /// <summary>

@@ -1026,11 +1026,11 @@ namespace ZalneTix.CalsazaLogicAnlysis
         {
             get
             {
-                if ((this.sMDCI == 99999) && this.Cens.Is850PTd && this.Cens[0].IsPTd)
+                if ((this.sMDCI == 99999) && this.Cens.Is850PTd && this.Cens[0].IsPTd && LI < 99999)
                 {
                     // The 850 hPa temperature and dew point and the lowest level's temperature and
                     // dew point are averaged together. The result stays 99999 when either level
-                    // lacks a dew point.
+                    // lacks a dew point or LI is missing.
                     this.sMDCI = CPhysicsChange.Sswr((this.Cens.PKCen(850).T + this.Cens.PKCen(850).Td + this.Cens[0].T + this.Cens[0].Td) * 0.5 - LI, 1);
                 }
                 return this.sMDCI;
@@ -1071,9 +1071,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 if ((this.s_SWISS12 == 99999))
                 {
                     double PI = this.SI();
-                    if ((PI < 99999))
+                    if ((PI < 99999) && (this.Cens.FindCenFromP(650.0).IsPTd))
                     {
-                        // This variant has no check that 650 hPa holds a dew point.
                         this.s_SWISS12 = this.SI() + 0.3 * this.SHR3(3000, 0) + 0.3 * this.Cens.FindCenFromP(650.0).T_td;
                         this.s_SWISS12 = CPhysicsChange.Sswr(this.s_SWISS12, 1);
                     }
@@ -1167,7 +1166,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         Gv = Gv / Num;
                     }
                     // The branches below handle a mean wind close to pure east-west or pure
-                    // north-south, where Atan(Gu/Gv) would divide by a near-zero Gv.
+                    // north-south.
                     if (Math.Abs(Gv) < 0.0001)
                     {
                         if (Gu > 0)
@@ -1192,15 +1191,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     else
                     {
-                        Gs = (Math.Atan(Gu / Gv)) + ConstWeather.Pi;
+                        Gs = (Math.Atan2(Gu, Gv)) + ConstWeather.Pi;
                     }
-                    // Gs is in radians here (Pi plus 40°). The Sin and Cos calls below subtract
-                    // 180 and convert as if Gs were in degrees.
+                    // Gs is in radians here, turned 40° to the right.
                     Gs = Gs + ConstWeather.Pi * 40 / 180.0;
                     // The storm motion is taken as 75 % of the mean wind speed.
                     Gd = 0.75 * (Math.Sqrt(Gu * Gu + Gv * Gv));
-                    Gu = Gd * (Math.Sin((Gs - 180) * ConstWeather.Pi / 180.0));
-                    Gv = Gd * (Math.Cos((Gs - 180) * ConstWeather.Pi / 180.0));
+                    Gu = Gd * (Math.Sin(Gs - ConstWeather.Pi));
+                    Gv = Gd * (Math.Cos(Gs - ConstWeather.Pi));
                     int Num1 = 0;
                     double Height0500 = 0;
                     this.sSRH = 0;
@@ -1236,9 +1234,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             ii = i;
                         }
                     }
-                    // This closes the sum with the layer-top wind. Cens[Num1] uses the count of
-                    // levels as an index, not the last level's index.
-                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height0500).u - Gu) * (this.Cens[Num1].v - Gv) - (this.Cens[Num1].u - Gu) * (this.Cens.FindCenFromH(Height0500).v - Gv));
+                    // This closes the sum with the layer-top wind and the last level used.
+                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height0500).u - Gu) * (this.Cens[ii].v - Gv) - (this.Cens[ii].u - Gu) * (this.Cens.FindCenFromH(Height0500).v - Gv));
                     // The raw sum is scaled by 0.01.
                     this.sSRH = CPhysicsChange.Sswr(this.sSRH * 0.01, 1);
                 }
@@ -1330,8 +1327,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     // The last piece from the last used level up to exactly 6 km uses the level
                     // found at 6 km.
-                    SumT500 = SumT500 + (RoT500P * TempCen.Fv * (H500 - this.Cens[ii].H));
-                    WidthP = WidthP + (RoT500P * (H500 - this.Cens[ii].H));
+                    SumT500 = SumT500 + (RoT500P * TempCen.Fv * (H500 - this.Cens[IIT].H));
+                    WidthP = WidthP + (RoT500P * (H500 - this.Cens[IIT].H));
                     CCen TempCen1 = this.Cens.FindCenFromH(Rho);
                     // The lowest level with wind among the first 11 is the surface reference. The
                     // 500 m wind is averaged with it only when present. If none of these levels
