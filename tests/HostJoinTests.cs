@@ -65,11 +65,13 @@ namespace Tests
         }
 
         [Theory]
-        [InlineData(-1, "24031508.000")]
-        [InlineData(1, "24031608.000")]
-        public void PreviousAndNextTimePickTheFile12HoursAway(int prevOrNext, string expected)
+        [InlineData(-1, "24031508.000", null)]
+        [InlineData(1, "24031608.000", null)]
+        [InlineData(1, "24031608.000", "0readme.txt")]   // a file of another name, sorted first, is passed over
+        public void PreviousAndNextTimePickTheFile12HoursAway(int prevOrNext, string expected, string otherFile)
         {
             string dir = Soundings.NewFolder();
+            if (otherFile != null) File.WriteAllText(Path.Combine(dir, otherFile), "");
             Soundings.Station station = new Soundings.Station(54511, 116.47, 39.8);
             Soundings.Write(dir, Time.AddHours(-12), station);
             string file = Soundings.Write(dir, Time, station);

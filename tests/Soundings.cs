@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 
@@ -34,6 +36,30 @@ namespace Tests
             Directory.CreateDirectory(to);
             foreach (string file in Directory.GetFiles(from))
                 File.Copy(file, Path.Combine(to, Path.GetFileName(file)), true);
+        }
+
+        static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(k => new[] { k }.Concat(All(k)));
+        }
+
+        /// <summary>Runs the action and, in the save dialog it opens, picks the file type (its place in the list, from 1)
+        /// and the file name, then saves.</summary>
+        public static void SaveAs(Action action, int type, string file)
+        {
+            var timer = new Timer { Interval = 200 };
+            timer.Tick += (s, e) =>
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.AcceptButton != null);
+                if (dialog == null) return;
+                timer.Stop();
+                foreach (ComboBox box in All(dialog).OfType<ComboBox>().Where(b => b.GetType() == typeof(ComboBox)))
+                    if (box.DropDownStyle == ComboBoxStyle.DropDownList) box.SelectedIndex = type - 1; else box.Text = file;
+                ((Button)dialog.AcceptButton).PerformClick();
+            };
+            timer.Start();
+            action();
+            timer.Dispose();
         }
 
         public static string NewFolder()

@@ -179,6 +179,46 @@ namespace Tests
         }
 
         [Fact]
+        public void ANonNumericYBoundTypedInTheGridLeavesTheRange()
+        {
+            C_Calsaza layer = OpenSection();
+            try
+            {
+                Edit("Y轴最小值", "abc");
+
+                Assert.Equal(100, Field<float>(MireTia.pdis, "YMax"));
+                Assert.Equal(1000, Field<float>(MireTia.pdis, "YMin"));
+            }
+            finally
+            {
+                layer.beforeDispose();
+            }
+        }
+
+        [Theory]
+        [InlineData(2, "Png")]
+        [InlineData(3, "Gif")]
+        [InlineData(4, "Bmp")]
+        [InlineData(5, "Jpeg")]
+        public void SaveWritesThePictureInTheFormatChosenInTheDialog(int type, string format)
+        {
+            C_Calsaza layer = OpenSection();
+            try
+            {
+                string dir = Soundings.NewFolder();
+                Soundings.SaveAs(() => typeof(profileDisplay).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(MireTia.pdis, new object[] { null, EventArgs.Empty }), type, System.IO.Path.Combine(dir, "section"));
+
+                using (Image saved = Image.FromFile(System.IO.Directory.GetFiles(dir).Single()))
+                    Assert.Equal(format, new ImageFormatConverter().ConvertToString(saved.RawFormat));
+            }
+            finally
+            {
+                layer.beforeDispose();
+            }
+        }
+
+        [Fact]
         public void EachNewFileIsSectionedAlongTheRoute()
         {
             C_Calsaza layer = OpenSection();

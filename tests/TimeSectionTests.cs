@@ -111,6 +111,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ANonNumericYBoundLeavesTheRange()
+        {
+            using (timeprofile w = Section(54511))
+            {
+                w.sProperty.Y轴最小值 = "abc";
+                typeof(timeprofile).GetMethod("changYMinMax", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(w, null);
+                Assert.Equal(100f, Field(w, "YMax"));
+                Assert.Equal(1000f, Field(w, "YMin"));
+            }
+        }
+
+        [Fact]
+        public void SavingAsPngWritesAPng()
+        {
+            using (timeprofile w = Section(54511))
+            {
+                string dir = Soundings.NewFolder();
+                Soundings.SaveAs(() => typeof(timeprofile).GetMethod("button1_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(w, new object[] { null, EventArgs.Empty }), 2, System.IO.Path.Combine(dir, "section"));
+                using (Image saved = Image.FromFile(System.IO.Directory.GetFiles(dir).Single()))
+                    Assert.Equal("Png", new ImageFormatConverter().ConvertToString(saved.RawFormat));
+            }
+        }
+
+        [Fact]
         public void ClosingTellsTheLayerWithPanel2()
         {
             Soundings.InstallSettings();

@@ -60,7 +60,7 @@ namespace renvofen.micaps3
 			float startV = -50;
 
 			// The five passes are height, temperature, dew point, wind speed and
-			// temperature-dewpoint spread. Each pass reuses the lists and clears them at the end.
+			// temperature-dewpoint spread. Each pass reuses the lists and the pen and clears them at the end.
 			for (int w = 0; w < 5; w++)
 			{
 				for (int i = 0; i < ListData.Count; i++)
@@ -156,6 +156,7 @@ namespace renvofen.micaps3
 				Vlistx.Clear();
 				Vlisty.Clear();
 				Vlistm.Clear();
+				LPen = null;
 			}
 		}
 

@@ -1696,7 +1696,6 @@ namespace renvofen.micaps3 {
             // Files are sorted by name so the scan order is stable. With YYMMDDHH names this is
             // also time order.
             Array.Sort(aFile);
-            String dirFile = "--";
             int dirInt = 0;
             TimeSpan tLong;
             tLong = TimeSpan.MaxValue;
@@ -1706,11 +1705,9 @@ namespace renvofen.micaps3 {
                 DateTime tmpDateTime;
                 int tmpFcst;
                 tmpDateTime = getDateTimeFromFilename(aFile[i], out tmpDateTime, out tmpFcst);
-                // The scan stops at the first file whose name does not parse. It returns "--"
-                // together with the smallest gap found before that file.
+                // A file whose name does not parse is skipped.
                 if (tmpDateTime == specialDate) {
-                    realInterval = tLCompare;
-                    return dirFile;
+                    continue;
                 }
                 tLong = tmpDateTime - specialTime;
                 tmpLong = tLong.TotalMinutes;

@@ -287,8 +287,9 @@ namespace renvofen.micaps3
             {
                 return;
             }
-            // int.Parse throws FormatException on non-numeric text typed into the grid.
-            if (Int32.Parse(sProperty.Y轴最大值) <= Int32.Parse(sProperty.Y轴最小值))
+            // Non-numeric text typed into the grid leaves the range as it was.
+            int yMax, yMin;
+            if (!Int32.TryParse(sProperty.Y轴最大值, out yMax) || !Int32.TryParse(sProperty.Y轴最小值, out yMin) || yMax <= yMin)
             {
                 return;//最大值必须大于最小值
             }
@@ -539,6 +540,17 @@ namespace renvofen.micaps3
             saveDialog.Filter = "WMF文件(*.WMF)|*.WMF|PNG文件(*.PNG)|*.Png|GIF文件(*.gif)|*.gif|BMP文件(*.BMP)|*.bmp|JPEG文件(*.JPEG;*.JPG)|*.JPEG;*.JPG";
             if (saveDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
+                // PNG, GIF, BMP and JPEG: the chart drawn on a picture of its size, saved in that format.
+                if (saveDialog.FilterIndex > 1)
+                {
+                    Bitmap picture = new Bitmap(profilePicture.Width, profilePicture.Height);
+                    Graphics pictureGraphics = Graphics.FromImage(picture);
+                    this.drawProfileGra(pictureGraphics);
+                    picture.Save(saveDialog.FileName, new ImageFormat[] { ImageFormat.Png, ImageFormat.Gif, ImageFormat.Bmp, ImageFormat.Jpeg }[saveDialog.FilterIndex - 2]);
+                    pictureGraphics.Dispose();
+                    picture.Dispose();
+                    return;
+                }
               
                 Graphics grap = null;
                 Graphics g = profilePicture.CreateGraphics();
@@ -547,8 +559,8 @@ namespace renvofen.micaps3
                 Metafile image = null;
                 try
                 {
-                    // The metafile always records drawing commands as WMF/EMF, whatever extension
-                    // is picked in the dialog; the screen HDC supplies the reference resolution.
+                    // The metafile records drawing commands as WMF/EMF; the screen HDC supplies
+                    // the reference resolution.
                     image = new Metafile(saveDialog.FileName,
                                hdc);
                     grap = Graphics.FromImage(image);

@@ -198,7 +198,8 @@ namespace renvofen.micaps3
             {
                 return;
             }
-            if (Int32.Parse(sProperty.Y轴最大值) <= Int32.Parse(sProperty.Y轴最小值))
+            int yMax, yMin;
+            if (!Int32.TryParse(sProperty.Y轴最大值, out yMax) || !Int32.TryParse(sProperty.Y轴最小值, out yMin) || yMax <= yMin)
             {
                 return;//最大值必须大于最小值
             }
@@ -432,6 +433,17 @@ namespace renvofen.micaps3
             if (saveDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
 
+                // PNG, GIF, BMP and JPEG: the chart drawn on a picture of its size, saved in that format.
+                if (saveDialog.FilterIndex > 1)
+                {
+                    Bitmap picture = new Bitmap(profilePicture.Width, profilePicture.Height);
+                    Graphics pictureGraphics = Graphics.FromImage(picture);
+                    this.drawProfileGra(pictureGraphics);
+                    picture.Save(saveDialog.FileName, new ImageFormat[] { ImageFormat.Png, ImageFormat.Gif, ImageFormat.Bmp, ImageFormat.Jpeg }[saveDialog.FilterIndex - 2]);
+                    pictureGraphics.Dispose();
+                    picture.Dispose();
+                    return;
+                }
                 Graphics grap = null;
                 Graphics g = profilePicture.CreateGraphics();
                 IntPtr hdc = g.GetHdc();
