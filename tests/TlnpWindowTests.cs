@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -136,6 +138,142 @@ namespace Tests
 
             Assert.Equal(cutX, cut.P1.X, 2);
             Assert.Equal(cutY, cut.P1.Y, 2);
+        }
+
+        /// <summary>A sounding of its own: level 0 blank (as the library's reader leaves it), then (P, T, Fd, Fv) levels.</summary>
+        private static CCens Levels(params double[][] levels)
+        {
+            var cens = new CCens();
+            foreach (double[] l in levels)
+                cens.Add(new CCen { P = l[0], T = l[1], Fd = l[2], Fv = l[3] });
+            return cens;
+        }
+
+        /// <summary>Isotherms on a chart skewed 60 degrees run through the chart's points of their temperature, whether
+        /// they start on the bottom edge and leave through the right one, or start on the left edge and leave through the top.</summary>
+        [Theory]
+        [InlineData(30f, 980f)]
+        [InlineData(-90f, 450f)]
+        public void ASkewedIsothermRunsThroughThePointsOfItsTemperature(float t, float p)
+        {
+            var chart = new CXoY { BkColor = Color.White, XMin = -80, XMax = 40, YMin = 1050, YMax = 100, TPdu = 60, O = new PointF(40, 560), width = 400, height = 500 };
+            chart.Init();
+            using (Bitmap bitmap = new Bitmap(600, 600))
+            using (Graphics g = Graphics.FromImage(bitmap))
+            {
+                chart.Draw(g);
+                PointF at = chart.Point_TPtoXY(new PointF(t, p));
+                Assert.Equal(chart.TPen.Color.ToArgb(), bitmap.GetPixel((int)Math.Round(at.X), (int)Math.Round(at.Y)).ToArgb());
+            }
+        }
+
+        [Fact]
+        public void TheInverseDiagonalConversionsGiveBackTemperatureAndPressure()
+        {
+            var chart = new CXoY { XMin = -80, XMax = 40, YMin = 1050, YMax = 100, O = new PointF(40, 560), width = 400, height = 500 };
+            chart.Init();
+            PointF back = chart.n_LnPXYChange(chart.LnPXYChange(new PointF(10, 500)));
+            PointF back2 = chart.n_LnPXYChange(chart.LnPXYChange(new PointF(10, 500), new PointF(0, 300), 2, 150), new PointF(0, 300), 2, 150);
+
+            Assert.Equal(10, back.X, 2);
+            Assert.Equal(500, back.Y, 1);
+            Assert.Equal(10, back2.X, 2);
+            Assert.Equal(500, back2.Y, 1);
+        }
+
+        /// <summary>With the compressed top shown and a chart top that is no level of the sounding, there is no compressed part.</summary>
+        [Fact]
+        public void TheLevelMarksWithTheCompressedTopAtNoLevelAreDrawn()
+        {
+            CalsazaUser window = Open();
+            window.StantionChange("54511");
+            CCalsaza.XoY.IsPuckerShow = true;
+            CCalsaza.XoY.YMax = 120;
+            try
+            {
+                CCalsaza.DrawCengJieString(CCalsaza.XoY.pDC);
+                CCalsaza.DrawCengJiePoint(CCalsaza.XoY.pDC);
+            }
+            finally
+            {
+                CCalsaza.XoY.IsPuckerShow = false;
+                CCalsaza.XoY.YMax = 100;
+            }
+        }
+
+        [Fact]
+        public void TheTemperatureCurveStartsAtTheFirstLevelWithATemperature()
+        {
+            Open();
+            CCens shown = CCalsaza.Cen;
+            CCalsaza.Cen = Levels(new double[] { 1000, 28, 180, 4 }, new double[] { 850, 20, 220, 8 }, new double[] { 700, 10, 240, 10 });
+            try
+            {
+                CCalsaza.XoY.Draw(CCalsaza.XoY.pDC);
+                CCalsaza.DrawCengJie(CCalsaza.XoY.pDC);
+
+                Assert.Equal(CCalsaza.CPen.Color.ToArgb(), PixelAt850(20));
+                PointF right = CCalsaza.XoY.Point_TPtoXY(new PointF(34, 1000));
+                Assert.DoesNotContain(CCalsaza.CPen.Color.ToArgb(), Enumerable.Range(-1, 3).Select(d => ((Bitmap)CCalsaza.XoY.PB.Image).GetPixel((int)right.X, (int)right.Y + d).ToArgb()));
+            }
+            finally
+            {
+                CCalsaza.Cen = shown;
+            }
+        }
+
+        [Fact]
+        public void TheHodographSkipsALevelWhoseWindSpeedIsMissing()
+        {
+            Open();
+            CCens shown = CCalsaza.Cen;
+            CCalsaza.Cen = Levels(new double[] { 1000, 28, 270, 10 }, new double[] { 850, 20, 270, 9999 }, new double[] { 700, 10, 270, 20 });
+            try
+            {
+                CYuan yuan = CCalsaza.Yuan;
+                using (Bitmap bitmap = new Bitmap((int)(2 * yuan.O.X), (int)(2 * yuan.O.Y)))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    g.Clear(Color.White);
+                    CCalsaza.DrawYuanWind(g);
+                    PointF beyond = yuan.RdVToXyPoint(new RdPoint(270, 30));
+                    Assert.Equal(Color.White.ToArgb(), bitmap.GetPixel((int)beyond.X, (int)beyond.Y).ToArgb());
+                }
+            }
+            finally
+            {
+                CCalsaza.Cen = shown;
+            }
+        }
+
+        /// <summary>A lifted parcel without a state curve (the user's point, not set) leaves the chart as it is.</summary>
+        [Fact]
+        public void ARiseEntryWithoutAStateCurveLeavesTheOtherCurvesAlone()
+        {
+            CalsazaUser window = Open();
+            window.StantionChange("54511");
+            Func<byte[]> chart = () => { var png = new MemoryStream(); CCalsaza.XoY.PB.Image.Save(png, ImageFormat.Png); return png.ToArray(); };
+            byte[] surfaceOnly = chart();
+            CCalsaza.RiseNo.Insert(0, 6);
+            try
+            {
+                CCalsaza.DrawCalsaza(CCalsaza.XoY.pDC);
+                Assert.Equal(surfaceOnly, chart());
+            }
+            finally
+            {
+                CCalsaza.RiseNo.Remove(6);
+            }
+        }
+
+        [Fact]
+        public void SmoothingALineLeavesTheCallersPointsAsTheyWere()
+        {
+            var line = new List<PointF> { new PointF(0, 0), new PointF(10, 5), new PointF(20, 0) };
+
+            Geometry.LineSmooth(line);
+
+            Assert.Equal(new[] { new PointF(0, 0), new PointF(10, 5), new PointF(20, 0) }, line);
         }
     }
 }

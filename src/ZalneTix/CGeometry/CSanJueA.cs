@@ -34,7 +34,7 @@ namespace ZalneTix.CGeometry
 			{
 				if(!IsCalPointD)
 				{
-					if((LenghAD>=sLenghCA)&&(LenghAD<=LenghAB))
+					if((LenghAD>=LenghCA)&&(LenghAD<=LenghAB))
 					{
 						sLenghAO	=LenghAB*Math.Sin(fDuB);
 						sLenghBD	=LenghAB*Math.Cos(fDuB)-Math.Sqrt(Math.Pow(LenghAD,2)-Math.Pow(sLenghAO,2));

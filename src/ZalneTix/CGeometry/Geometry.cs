@@ -19,7 +19,7 @@ namespace ZalneTix.CGeometry
 			if(StartP.X < EndP.X)
 				return Math.Acos((StartP.Y-EndP.Y)/l); // 弧度制度
 			else
-				return (double)( 6.2825852-Math.Acos((StartP.Y-EndP.Y)/l) );
+				return (double)( 2*Math.PI-Math.Acos((StartP.Y-EndP.Y)/l) );
 			
 		}
 
@@ -71,6 +71,7 @@ namespace ZalneTix.CGeometry
 			List<PointF> NPF=new List<PointF>();
 			PointF tempv=new PointF();
 			Precision=30;
+			tlines = new List<PointF>(tlines); // the end points are added to a copy, not to the caller's list
 			// An open line repeats its first and last points so the end segments have neighbours.
 			// A closed line, whose first point equals its last, wraps around with its neighbouring
 			// vertices instead.
@@ -111,8 +112,9 @@ namespace ZalneTix.CGeometry
 		}
 
 		/// <summary>
-		/// Returns crossings in segment order. It stops at the first crossing that lands exactly on
-		/// a vertex, after adding that crossing or replacing the previous crossing with it.
+		/// Returns crossings in segment order. A crossing exactly on a vertex, found by both of its
+		/// segments, is kept once; a touch there (the line does not pass between the neighbours) is
+		/// dropped.
 		/// </summary>
 		public static List<PointF> LineJiaoLines(PointF P1,PointF P2, List<PointF> PLine )
 		{
@@ -128,12 +130,8 @@ namespace ZalneTix.CGeometry
 					if( i > 0 && tP == PLine[i])
 					{
 						if(!Geometry.IsLineJiao(P1,P2,PLine[i-1],PLine[i+1]))
-							break; // 去掉 斜率不为的交点
-						else
-						{
-							AP.RemoveAt(AP.Count-1); // 如果交点和原始点有交点 去掉原始点
-							break;
-						}
+							AP.RemoveAt(AP.Count-1); // 去掉 斜率不为的交点
+						continue; // 如果交点和原始点有交点 不重复加入
 					}
 					AP.Add(tP); 
 				}

@@ -48,9 +48,7 @@ namespace ZalneTix.DrawGeometry
         }
         public void RemovePointF(int Index)
         {
-            // Removes the first element equal to the point at Index. With duplicate points, an
-            // earlier copy can be removed instead.
-            List.Remove(this[Index]);
+            List.RemoveAt(Index);
         }
         public void InsertPointF(int Index, System.Drawing.PointF sPt)
         {
@@ -62,13 +60,9 @@ namespace ZalneTix.DrawGeometry
         public void InsertPointFsOfLineD(int Index, System.Drawing.PointF[] sPt)
         {
         }
-        /// <summary>
-        /// The removal matches by value, so with duplicates the insert at Index may not land where
-        /// the removed point was.
-        /// </summary>
         public void ReplacePointF(int Index, System.Drawing.PointF sPt)
         {
-            List.Remove(this[Index]);
+            List.RemoveAt(Index);
             List.Insert(Index, sPt);
         }
         public System.Drawing.PointF this[int Index]

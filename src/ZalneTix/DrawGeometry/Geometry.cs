@@ -246,9 +246,7 @@ namespace ZalneTix.DrawGeometry
             }
             else
             {
-                // This constant is slightly below 2π, so a left-pointing direction gives a value
-                // about 0.0006 rad lower than the exact mirror.
-                return 6.2825852 - Math.Acos((StartP.Y - EndP.Y) / lLenghAB);
+                return 2 * Math.PI - Math.Acos((StartP.Y - EndP.Y) / lLenghAB);
             }
 
 
@@ -315,18 +313,15 @@ namespace ZalneTix.DrawGeometry
                 {
                     p = PointLineJiao(P1, P2, PLine[i], PLine[i + 1]);
                     // A hit exactly on a shared vertex is found by both adjacent segments. This
-                    // check stops at the second find and, when the line does not pass between the
+                    // check skips the second find and, when the line does not pass between the
                     // neighbours, drops the earlier copy so the touch is not counted.
                     if (i > 0 && p == PLine[i])
                     {
                         if (!Geometry.IsLineJiao(P1, P2, PLine[i - 1], PLine[i + 1]))
                         {
-                            // Scanning stops at the first vertex hit, so later crossings further
-                            // along the polyline are not returned.
-                            break;
+                            pf.RemoveAt(pf.Count - 1);
                         }
-                        pf.RemoveAt(pf.Count - 1);
-                        break;
+                        continue;
                     }
                     pf.Add(p);
                 }
@@ -442,6 +437,9 @@ namespace ZalneTix.DrawGeometry
             float l = Lengh * 0.5f;
             for (int i = 0; i < line.Count - 1; i++)
             {
+                // Every start point of a segment is copied into the current piece, so the head
+                // piece ends with the hit segment's start line[i] before its gap end point.
+                LT.Add(line[i]);
                 // Sign-product test: both products ≤ 0 means P1 lies inside the bounding box of
                 // segment i→i+1, which is taken as P1 being on that segment.
                 if ((P1.X - line[i].X) * (P1.X - line[i + 1].X) <= 0)
@@ -453,12 +451,13 @@ namespace ZalneTix.DrawGeometry
                         {
                             if (Geometry.PointLengh(P1, line[j]) > l)
                             {
-                                // When the far point is on the hit segment, p is computed but not
-                                // added to LT, so that piece ends without a gap end point.
+                                // When the far point is on the hit segment, the gap end is on the
+                                // line from P1 toward it.
                                 if (j == i)
                                 {
                                     p.X = (float)(P1.X + (line[j].X - P1.X) * l / Geometry.PointLengh(P1, line[j]));
                                     p.Y = (float)(P1.Y + (line[j].Y - P1.Y) * l / Geometry.PointLengh(P1, line[j]));
+                                    LT.Add(p);
                                 }
                                 else
                                 {
@@ -482,6 +481,7 @@ namespace ZalneTix.DrawGeometry
                                 {
                                     p.X = (float)(P1.X + (line[j].X - P1.X) * l / Geometry.PointLengh(P1, line[j]));
                                     p.Y = (float)(P1.Y + (line[j].Y - P1.Y) * l / Geometry.PointLengh(P1, line[j]));
+                                    LT.Add(p);
                                 }
                                 else
                                 {
@@ -494,11 +494,8 @@ namespace ZalneTix.DrawGeometry
 
                     }
                 }
-                // Every start point of a segment is copied into the current piece, including the
-                // hit segment, so the head piece also holds line[i]. The last point of line is
-                // never added.
-                LT.Add(line[i]);
             }
+            LT.Add(line[line.Count - 1]);
             Lines.Add(LT);
             return Lines;
         }
@@ -1044,7 +1041,7 @@ namespace ZalneTix.DrawGeometry
                     // The point D on BC at distance LenghAD from A exists only when the requested
                     // length is between |CA| and |AB|. Outside that range, (0,0) is returned and
                     // is not cached.
-                    if (LenghAD >= sLenghCA && LenghAD <= LenghAB)
+                    if (LenghAD >= LenghCA && LenghAD <= LenghAB)
                     {
                         //求AO，AO为A到BC边的垂线
                         sLenghAO = LenghAB * Math.Sin(fDuB);

@@ -611,10 +611,11 @@ namespace ZalneTix.NewCalsaza05
             }
             if (XoY.IsPuckerShow)
             {
-                // The compressed section stops at the first level at or below 50 in pressure.
+                // The compressed section stops at the first level at or below 50 in pressure, and
+                // is left out when no level lies exactly at YMax (PKCen gives index -1).
                 for (int i = Cen.PKCen(XoY.YMax).No; i <= Cen.Count - 1; i++)
                 {
-                    if (Cen[i].P <= 50)
+                    if (i < 0 || Cen[i].P <= 50)
                     {
                         return;
                     }
@@ -655,6 +656,10 @@ namespace ZalneTix.NewCalsaza05
             {
                 for (int i = Cen.PKCen(XoY.YMax).No; i <= Cen.Count - 1; i++)
                 {
+                    if (i < 0)
+                    {
+                        return;
+                    }
                     if (Cen[i].IsPT)
                     {
                         XoY.DrawTPRound(pDC, BluePen, new PointF((float)Cen[i].T, (float)CPhysicsChange.PuckerArcLnP(Cen[i].P, XoY.YMax)), 3);
@@ -674,8 +679,7 @@ namespace ZalneTix.NewCalsaza05
                 return;
             }
 
-            // The temperature segment is drawn when the upper end has T and P. The lower end is
-            // not tested here, unlike the compressed section below.
+            // The temperature segment is drawn when both ends have T and P.
             for (int j = 0; j < Cen.Count - 1; j++)
             {
                 if (Cen[j].P < XoY.YMax)
@@ -683,7 +687,7 @@ namespace ZalneTix.NewCalsaza05
                     break;
                 }
 
-                if (Cen[j + 1].IsPT)
+                if (Cen[j].IsPT && Cen[j + 1].IsPT)
                 {
                     XoY.DrawTPLine(pDC, CPen, new PointF((float)Cen[j].T, (float)Cen[j].P), new PointF((float)Cen[j + 1].T, (float)Cen[j + 1].P));
                 }
@@ -714,8 +718,8 @@ namespace ZalneTix.NewCalsaza05
         /// <param name="pDC"></param>
         public static void DrawZT(Graphics pDC)
         {
-            // Rebuilds ZTCen on every call. Only RiseNo entries whose index record has a state
-            // curve are added, and i ends as the count of added curves minus one.
+            // Rebuilds ZTCen on every call, one entry per RiseNo entry (null where its index
+            // record has no state curve), and i ends as the count of entries minus one.
             ZTCen.Clear();
             int i = -1;
             if (CSD == null)
@@ -724,16 +728,14 @@ namespace ZalneTix.NewCalsaza05
             }
             for (int j = 0; j < RiseNo.Count; j++)
             {
-                if (CSD.PhysiceIndex[RiseNo[j]].ZTCen != null)
-                {
-                    ZTCen.Add(CSD.PhysiceIndex[RiseNo[j]].ZTCen);
-                    i++;
-                }
+                ZTCen.Add(CSD.PhysiceIndex[RiseNo[j]].ZTCen);
+                i++;
             }
 
             // DrawZhuangTai reads RiseNo and ZTCen with the same index j.
             for (int j = 0; j <= i; j++)
-                DrawZhuangTai(pDC, j);
+                if (ZTCen[j] != null)
+                    DrawZhuangTai(pDC, j);
         }
         /// <summary>
         /// /绘制影响状态퐿形层形成能指数区
@@ -876,7 +878,7 @@ namespace ZalneTix.NewCalsaza05
             int a = 0, cccc = 0;
             for (int i = 1; i <= Cen.Count - 1; i++)
             {
-                if (Cen[i].T < 99999 && Cen[i].P < 99999 && Cen[i].Fv < 99999 && Cen[i].Fd < 9999)
+                if (Cen[i].T < 99999 && Cen[i].P < 99999 && Cen[i].Fv < 9999 && Cen[i].Fd < 9999)
                 {
                     // BackAngle starts at 9999, so no segment is drawn until a first valid point
                     // has been stored.

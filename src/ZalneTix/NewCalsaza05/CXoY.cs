@@ -236,10 +236,10 @@ namespace ZalneTix.NewCalsaza05
                     // Height at which a skewed isotherm leaving the bottom at this x meets the
                     // right edge. If that is still below the top, the line ends on the right edge;
                     // otherwise it ends on the top edge.
-                    float TTop = O.Y - (O.X + width - Point_TPtoXY(P2).X) * K;
+                    float TTop = O.Y - (O.X + width - Point_TPtoXY(P2).X) / K;
                     if (TTop > (O.Y - height))
                     {
-                        pDC.DrawLine(TPen, Point_TPtoXY(P2).X, Point_TPtoXY(P2).Y, Point_TPtoXY(P1).X, O.Y - (O.X + width - Point_TPtoXY(P2).X) * K);   //y2
+                        pDC.DrawLine(TPen, Point_TPtoXY(P2).X, Point_TPtoXY(P2).Y, Point_TPtoXY(P1).X, O.Y - (O.X + width - Point_TPtoXY(P2).X) / K);   //y2
                     }
                     else
                     {
@@ -259,9 +259,9 @@ namespace ZalneTix.NewCalsaza05
             {
                 P2 = new PointF(x, YMin);
                 float y;
-                // Isotherms starting left of the plot cross the left edge at a height taken from
-                // the x offset.
-                y = O.Y - Point_TPtoXY(P1).X + Point_TPtoXY(P2).X;
+                // Isotherms starting left of the plot reach the right edge at a height of their x
+                // distance to it divided by K.
+                y = O.Y - (Point_TPtoXY(P1).X - Point_TPtoXY(P2).X) / K;
                 if (y > (O.Y - height))
                 {
                     // Line start on the left edge: rising (O.X - x) * tan(TPdu) pixels brings the
@@ -304,10 +304,10 @@ namespace ZalneTix.NewCalsaza05
                 }
                 else
                 {
-                    float TTop = O.Y - (O.X + width - Point_TPtoXY(P2).X) * K;
+                    float TTop = O.Y - (O.X + width - Point_TPtoXY(P2).X) / K;
                     if (TTop > (O.Y - height))
                     {
-                        pDC.DrawLine(TmPen, Point_TPtoXY(P2).X, Point_TPtoXY(P2).Y, Point_TPtoXY(P1).X, O.Y - (O.X + width - Point_TPtoXY(P2).X) * K);
+                        pDC.DrawLine(TmPen, Point_TPtoXY(P2).X, Point_TPtoXY(P2).Y, Point_TPtoXY(P1).X, O.Y - (O.X + width - Point_TPtoXY(P2).X) / K);
                     }
                     else
                     {
@@ -322,7 +322,7 @@ namespace ZalneTix.NewCalsaza05
             {
                 P2 = new PointF(x, YMin);
                 float y;
-                y = O.Y - Point_TPtoXY(P1).X + Point_TPtoXY(P2).X;
+                y = O.Y - (Point_TPtoXY(P1).X - Point_TPtoXY(P2).X) / K;
                 if (y > (O.Y - height))
                 {
                     pDC.DrawLine(TmPen, O.X, O.Y - (O.X - Point_TPtoXY(P2).X) * (float)(Math.Tan(TPdu * Pi / 180)), Point_TPtoXY(P1).X, y);
@@ -399,9 +399,9 @@ namespace ZalneTix.NewCalsaza05
                     P1 = new PointF(X, Y);
                     pXX = Point_TPtoXY(P1);
                     qXX = Point_TPtoXY(P2);
-                    // Segments fully inside are added without testing; segments that leave the
-                    // plot are clipped, and only the entry point is kept.
-                    if (qXX.X < O.X || pXX.X < O.X || qXX.X > O.X + width)
+                    // Segments fully inside are added without testing; segments that cross the
+                    // frame are clipped, and only the crossing is kept.
+                    if (qXX.X < O.X || pXX.X < O.X || qXX.X > O.X + width || pXX.X > O.X + width)
                     {
                         if (Geometry.IsLineAllInRect(pXX, qXX, XOYR))//如果全部在XOYR内则返回
                         {
@@ -488,7 +488,7 @@ namespace ZalneTix.NewCalsaza05
                     P1 = new PointF((float)CPhysicsChange.TSteA2(Y, TE), Y);
                     pXX = Point_TPtoXY(P1);
                     qXX = Point_TPtoXY(P2);
-                    if (qXX.X < O.X || pXX.X < O.X || qXX.X > O.X + width)
+                    if (qXX.X < O.X || pXX.X < O.X || qXX.X > O.X + width || pXX.X > O.X + width)
                     {
                         if (Geometry.IsLineAllInRect(pXX, qXX, XOYR))//如果全部在XOYR内则返回
                         {
@@ -1022,8 +1022,8 @@ namespace ZalneTix.NewCalsaza05
         {
 
             if (type == e_Type.diagonal)
-                return new PointF(p0.X + kx * (pf.X - XMin) - ky * (float)(Math.Log((pf.Y)) - Math.Log((YMin))),
-                    p0.Y + ky * (float)(Math.Log((pf.Y)) - Math.Log((YMin))));
+                return new PointF(XMin + (pf.X - p0.X + pf.Y - p0.Y) / kx,
+                    (float)Math.Pow(e, (Math.Log((YMin)) + (pf.Y - p0.Y) / ky)));
             else
                 return new PointF(XMin + (pf.X - p0.X) / kx,
                     (float)Math.Pow(e, (Math.Log((YMin)) + (pf.Y - p0.Y) / ky)));
@@ -1041,11 +1041,9 @@ namespace ZalneTix.NewCalsaza05
 
         public PointF n_LnPXYChange(PointF pf)
         {
-            // Unlike the other diagonal conversions, this one subtracts a pressure value, not a
-            // screen height.
             if (type == e_Type.diagonal)
-                return new PointF(O.X + kx * (pf.X - XMin) - (float)Math.Pow(e, (Math.Log((YMin)) + (pf.Y - O.Y) / ky)),
-                    O.Y + ky * (float)(Math.Log((pf.Y)) - Math.Log((YMin))));
+                return new PointF(XMin + (pf.X - O.X + pf.Y - O.Y) / kx,
+                    (float)Math.Pow(e, (Math.Log((YMin)) + (pf.Y - O.Y) / ky)));
             else
                 return new PointF(XMin + (pf.X - O.X) / kx,
                     (float)Math.Pow(e, (Math.Log((YMin)) + (pf.Y - O.Y) / ky)));
