@@ -250,6 +250,7 @@ namespace Tests
         [Fact]
         public void ARiseEntryWithoutAStateCurveLeavesTheOtherCurvesAlone()
         {
+            CCalsaza.RisePt = new PointTdP(0, 0, 0);
             CalsazaUser window = Open();
             window.StantionChange("54511");
             Func<byte[]> chart = () => { var png = new MemoryStream(); CCalsaza.XoY.PB.Image.Save(png, ImageFormat.Png); return png.ToArray(); };
