@@ -98,19 +98,19 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					return sChTT;
 				}
 				if (Cens.Is850PTd && Cens.Is500PT) {
-					double num = 0d;
-					double num2 = 0d;
-					int num3 = 0;
+					double sumT = 0d;
+					double sumTd = 0d;
+					int count = 0;
 					// Averages every level from index 0 through the 850 level, missing or not. A
 					// 99999 T or Td in that range corrupts the mean.
 					for (int i = 0; i <= Cens.PKCen(850d).No; i++) {
-						num += Cens[i].T;
-						num2 += Cens[i].Td;
-						num3++;
+						sumT += Cens[i].T;
+						sumTd += Cens[i].Td;
+						count++;
 					}
-					num /= (double)num3;
-					num2 /= (double)num3;
-					sChTT = CPhysicsChange.Sswr(num + num2 - 2d * Cens.PKCen(500d).T, 1);
+					sumT /= (double)count;
+					sumTd /= (double)count;
+					sChTT = CPhysicsChange.Sswr(sumT + sumTd - 2d * Cens.PKCen(500d).T, 1);
 				}
 				return sChTT;
 			}
@@ -140,21 +140,21 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					return smK;
 				}
 				if (Cens.Is850PTd && Cens.Is700PTd && Cens.Is500PT) {
-					double num = 0d;
-					double num2 = 0d;
-					int num3 = 0;
+					double sumT = 0d;
+					double sumTd = 0d;
+					int count = 0;
 					for (int i = 0; i <= Cens.PKCen(850d).No; i++) {
 						// Unlike ChTT, only levels with valid P/T/Td are averaged. If none
-						// qualify, num3 is 0 and the division gives NaN, which is then cached.
+						// qualify, count is 0 and the division gives NaN, which is then cached.
 						if (Cens[i].IsPTd) {
-							num += Cens[i].T;
-							num2 += Cens[i].Td;
-							num3++;
+							sumT += Cens[i].T;
+							sumTd += Cens[i].Td;
+							count++;
 						}
 					}
-					num /= (double)num3;
-					num2 /= (double)num3;
-					smK = CPhysicsChange.Sswr(num - Cens.PKCen(500d).T + num2 - Cens.PKCen(700d).T_td, 1);
+					sumT /= (double)count;
+					sumTd /= (double)count;
+					smK = CPhysicsChange.Sswr(sumT - Cens.PKCen(500d).T + sumTd - Cens.PKCen(700d).T_td, 1);
 				}
 				return smK;
 			}
@@ -242,18 +242,18 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					return sFaust;
 				}
 				if (Cens.Is850PTd && Cens.Is700PTd && Cens.Is500PTd) {
-					TSingleCen tSingleCen = default(TSingleCen);
+					TSingleCen lcl = default(TSingleCen);
 					// Lifts 850 T with the mean of the 850/700/500 dew points to get the LCL. The
 					// 0.3333 factor stands in for one third.
-					tSingleCen = CPhysicsChange.LCL(Cens.PKCen(850d).P, Cens.PKCen(850d).T, (Cens.PKCen(850d).Td + Cens.PKCen(700d).Td + Cens.PKCen(500d).Td) * 0.3333);
+					lcl = CPhysicsChange.LCL(Cens.PKCen(850d).P, Cens.PKCen(850d).T, (Cens.PKCen(850d).Td + Cens.PKCen(700d).Td + Cens.PKCen(500d).Td) * 0.3333);
 					// If the LCL lies above 500 hPa (lower pressure), the value at 500 comes from
 					// the dry curve through the 850 level itself. Otherwise it comes from the
 					// moist curve through the LCL.
-					if (tSingleCen.P < 500d) {
+					if (lcl.P < 500d) {
 						sFaust = CPhysicsChange.TSt(500d, CPhysicsChange.St(Cens.PKCen(850d).P, Cens.PKCen(850d).T));
 					}
 					else {
-						sFaust = CPhysicsChange.TSteA2(500d, CPhysicsChange.SteA(tSingleCen.P, tSingleCen.T));
+						sFaust = CPhysicsChange.TSteA2(500d, CPhysicsChange.SteA(lcl.P, lcl.T));
 					}
 					sFaust = CPhysicsChange.Sswr(sFaust, 1);
 				}
@@ -291,42 +291,42 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					return sICC;
 				}
 				if (Cens.Is500PTd && Cens.FindCenFromP(600d).IsPTd) {
-					int num = 0;
-					double num2 = 0d;
+					int lowCount = 0;
+					double lowSte = 0d;
 					int i;
 					for (i = 1; i < Cens.Count; i++) {
 						// Once the layer is deeper than 100 hPa, the value at exactly
 						// Cens[1].P-100 is added and the loop stops. The layer is capped at 100
 						// hPa.
 						if (Cens[1].P - Cens[i].P > 100d) {
-							num2 += Cens.FindCenFromP(Cens[1].P - 100d).Ste;
-							num++;
+							lowSte += Cens.FindCenFromP(Cens[1].P - 100d).Ste;
+							lowCount++;
 							break;
 						}
-						num2 += Cens[i].Ste;
-						num++;
+						lowSte += Cens[i].Ste;
+						lowCount++;
 					}
-					if (num > 0) {
-						num2 /= (double)num;
+					if (lowCount > 0) {
+						lowSte /= (double)lowCount;
 					}
-					double num3 = 0d;
-					int num4 = 0;
+					double upperSte = 0d;
+					int upperCount = 0;
 					// Walks downward from the 500 level. It stops by adding the interpolated 600
 					// value when the first level below 600 hPa is reached, so this averages the
 					// 600-500 layer.
 					for (i = Cens.PKCen(500d).No; i > 1; i--) {
 						if (Cens[i].P > 600d) {
-							num3 += Cens.FindCenFromP(600d).Ste;
-							num4++;
+							upperSte += Cens.FindCenFromP(600d).Ste;
+							upperCount++;
 							break;
 						}
-						num3 += Cens[i].Ste;
-						num4++;
+						upperSte += Cens[i].Ste;
+						upperCount++;
 					}
-					if (num4 > 0) {
-						num3 /= (double)num4;
+					if (upperCount > 0) {
+						upperSte /= (double)upperCount;
 					}
-					sICC = CPhysicsChange.Sswr(num2 - num3, 1);
+					sICC = CPhysicsChange.Sswr(lowSte - upperSte, 1);
 				}
 				return sICC;
 			}
@@ -380,30 +380,30 @@ namespace ZalneTix.CalsazaLogicAnlysis
 		public double BIC {
 			get {
 				if (sBIC == 99999d) {
-					double num = -99999d;
-					double num2 = 99999d;
+					double maxSte = -99999d;
+					double minSte = 99999d;
 					// Scans the lowest 150 hPa in 1 hPa steps for the maximum Ste. The range 600
 					// to 500 (exclusive of 500) is then scanned for the minimum.
-					for (double num3 = Cens[0].P; num3 > Cens[0].P - 150d; num3 -= 1d) {
-						if (Cens.FindCenFromP(num3).IsPTd) {
-							double ste = Cens.FindCenFromP(num3).Ste;
-							if (ste > num) {
-								num = ste;
+					for (double p = Cens[0].P; p > Cens[0].P - 150d; p -= 1d) {
+						if (Cens.FindCenFromP(p).IsPTd) {
+							double ste = Cens.FindCenFromP(p).Ste;
+							if (ste > maxSte) {
+								maxSte = ste;
 							}
 						}
 					}
-					for (double num4 = 600d; num4 > 500d; num4 -= 1d) {
-						if (Cens.FindCenFromP(num4).IsPTd) {
-							double ste2 = Cens.FindCenFromP(num4).Ste;
-							if (ste2 < num2) {
-								num2 = ste2;
+					for (double p = 600d; p > 500d; p -= 1d) {
+						if (Cens.FindCenFromP(p).IsPTd) {
+							double ste = Cens.FindCenFromP(p).Ste;
+							if (ste < minSte) {
+								minSte = ste;
 							}
 						}
 					}
 					// The ±99999 starting values double as "nothing found". Both scans must have
 					// found a valid level.
-					if (num > -99999d && num2 < 99999d) {
-						sBIC = CPhysicsChange.Sswr(num - num2, 1);
+					if (maxSte > -99999d && minSte < 99999d) {
+						sBIC = CPhysicsChange.Sswr(maxSte - minSte, 1);
 					}
 				}
 				return sBIC;
@@ -433,32 +433,32 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				try {
 					if (sMDPI == 99999d) {
-						double num;
-						double num2;
+						double maxSte;
+						double minSte;
 						// When level 0 lacks P/T/Td, Cens[1] seeds max and min. The loop still
 						// starts at index 1, so level 0 is never scanned.
 						if (Cens[0].IsPTd) {
-							num = Cens[0].Ste;
-							num2 = Cens[0].Ste;
+							maxSte = Cens[0].Ste;
+							minSte = Cens[0].Ste;
 						}
 						else {
-							num = Cens[1].Ste;
-							num2 = Cens[1].Ste;
+							maxSte = Cens[1].Ste;
+							minSte = Cens[1].Ste;
 						}
 						for (int i = 1; i <= Cens.Count - 1; i++) {
 							if (Cens[i].Ste < 9999d) {
 								double ste = Cens[i].Ste;
-								if (ste > num) {
-									num = ste;
+								if (ste > maxSte) {
+									maxSte = ste;
 								}
-								if (ste < num2) {
-									num2 = ste;
+								if (ste < minSte) {
+									minSte = ste;
 								}
 							}
 						}
 						// The spread of Ste over the sounding, divided by 20 and rounded to 1
 						// decimal. For example 350 - 330 gives 1.0.
-						sMDPI = CPhysicsChange.Sswr((num - num2) / 20d, 1);
+						sMDPI = CPhysicsChange.Sswr((maxSte - minSte) / 20d, 1);
 					}
 					return sMDPI;
 				}
@@ -481,10 +481,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					sLIMax = -99999d;
 					// Tries every 10 hPa start level from Cens[1].P up to 500 and keeps the
 					// largest lifted-minus-environment difference. The sign is opposite to SI.
-					for (int num = (int)Cens[1].P; num >= 500; num -= 10) {
-						double num2 = Cens.RiseT(num, 500d) - Cens.PKCen(500d).T;
-						if (num2 > sLIMax) {
-							sLIMax = num2;
+					for (int p = (int)Cens[1].P; p >= 500; p -= 10) {
+						double diff = Cens.RiseT(p, 500d) - Cens.PKCen(500d).T;
+						if (diff > sLIMax) {
+							sLIMax = diff;
 						}
 					}
 					sLIMax = CPhysicsChange.Sswr(sLIMax, 1);
@@ -498,10 +498,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				// Needs both isotherm levels present. The difference is -20 height minus 0 height.
 				if (sHd_020 == 99999d && Cens.IsT20PTd && Cens.IsT0PTd) {
-					double zH = ZH20;
-					double zH2 = ZH;
-					if (zH < 99999d && zH2 < 99999d) {
-						sHd_020 = CPhysicsChange.Sswr(zH - zH2, 1);
+					double h20 = ZH20;
+					double h0 = ZH;
+					if (h20 < 99999d && h0 < 99999d) {
+						sHd_020 = CPhysicsChange.Sswr(h20 - h0, 1);
 					}
 				}
 				return sHd_020;
@@ -512,10 +512,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 		public double Hd_204 {
 			get {
 				if (sHd_204 == 99999d && Cens.IsT20PTd && Cens.IsT40PTd) {
-					double zH = ZH40;
-					double zH2 = ZH20;
-					if (zH < 99999d && zH2 < 99999d) {
-						sHd_204 = CPhysicsChange.Sswr(zH - zH2, 1);
+					double h40 = ZH40;
+					double h20 = ZH20;
+					if (h40 < 99999d && h20 < 99999d) {
+						sHd_204 = CPhysicsChange.Sswr(h40 - h20, 1);
 					}
 				}
 				return sHd_204;
@@ -615,18 +615,18 @@ namespace ZalneTix.CalsazaLogicAnlysis
 		public double Ls {
 			get {
 				if (sLs == 99999d && Cens.Is500PTd) {
-					double num = 0d;
-					int num2 = 0;
+					double sumSte = 0d;
+					int count = 0;
 					for (int i = 0; i <= Cens.PKCen(500d).No; i++) {
 						if (Cens[i].IsPTd) {
-							num += Cens[i].Ste;
-							num2++;
+							sumSte += Cens[i].Ste;
+							count++;
 						}
 					}
-					// If no level up to 500 is valid, num2 is 0 and the mean is NaN.
-					num /= (double)num2;
+					// If no level up to 500 is valid, count is 0 and the mean is NaN.
+					sumSte /= (double)count;
 					// Subtracts the mean Ste from the Stsw at the level that Cens.MinLi points to.
-					sLs = CPhysicsChange.Sswr(Cens[Cens.MinLi.No].Stsw - num, 1);
+					sLs = CPhysicsChange.Sswr(Cens[Cens.MinLi.No].Stsw - sumSte, 1);
 				}
 				return sLs;
 			}
@@ -636,39 +636,39 @@ namespace ZalneTix.CalsazaLogicAnlysis
 		public double aa4 {
 			get {
 				if (saa4 == 99999d) {
-					TSingleCen tSingleCen = default(TSingleCen);
-					bool flag = false;
-					bool flag2 = false;
-					double num;
-					num = Cens[0].P;
-					while (num > Cens[Cens.Count - 1].P) {
+					TSingleCen crossing = default(TSingleCen);
+					bool crossed = false;
+					bool matched = false;
+					double p;
+					p = Cens[0].P;
+					while (p > Cens[Cens.Count - 1].P) {
 						// Finds the first level, going up, where the environment is at least as
 						// warm as the dry curve from surface T+4.
-						if (Cens.FindCenFromP(num).T >= CPhysicsChange.TSt(num, CPhysicsChange.St(Cens[0].P, Cens[0].T + 4d))) {
-							tSingleCen.P = num;
-							tSingleCen.T = Cens.FindCenFromP(num).T;
-							flag = true;
+						if (Cens.FindCenFromP(p).T >= CPhysicsChange.TSt(p, CPhysicsChange.St(Cens[0].P, Cens[0].T + 4d))) {
+							crossing.P = p;
+							crossing.T = Cens.FindCenFromP(p).T;
+							crossed = true;
 							break;
 						}
-						num -= 1d;
+						p -= 1d;
 					}
-					if (flag) {
-						num = tSingleCen.P;
-						while (num <= Cens[0].P) {
+					if (crossed) {
+						p = crossing.P;
+						while (p <= Cens[0].P) {
 							// From that level, searches back downward for where the environment Td
 							// reaches the dew point for that level's q. The pressure depth from
 							// level 0 is stored.
-							if (Cens.FindCenFromP(num).Td >= CPhysicsChange.Tdqs(num, CPhysicsChange.q(tSingleCen.P, tSingleCen.T))) {
-								saa4 = Cens[0].P - num;
-								flag2 = true;
+							if (Cens.FindCenFromP(p).Td >= CPhysicsChange.Tdqs(p, CPhysicsChange.q(crossing.P, crossing.T))) {
+								saa4 = Cens[0].P - p;
+								matched = true;
 								break;
 							}
-							num += 1d;
+							p += 1d;
 						}
 					}
 					// No crossing, or no moisture match, gives 0. The result is cached as a real
 					// value.
-					if (!flag2) {
+					if (!matched) {
 						saa4 = 0d;
 					}
 				}
@@ -680,33 +680,33 @@ namespace ZalneTix.CalsazaLogicAnlysis
 		public double aa8 {
 			get {
 				if (saa8 == 99999d) {
-					TSingleCen tSingleCen = default(TSingleCen);
-					bool flag = false;
-					bool flag2 = false;
-					double num;
-					num = Cens[0].P;
-					while (num > Cens[Cens.Count - 1].P) {
+					TSingleCen crossing = default(TSingleCen);
+					bool crossed = false;
+					bool matched = false;
+					double p;
+					p = Cens[0].P;
+					while (p > Cens[Cens.Count - 1].P) {
 						// Same search as aa4 with a surface temperature increment of 8.
-						if (Cens.FindCenFromP(num).T >= CPhysicsChange.TSt(num, CPhysicsChange.St(Cens[0].P, Cens[0].T + 8d))) {
-							tSingleCen.P = num;
-							tSingleCen.T = Cens.FindCenFromP(num).T;
-							flag = true;
+						if (Cens.FindCenFromP(p).T >= CPhysicsChange.TSt(p, CPhysicsChange.St(Cens[0].P, Cens[0].T + 8d))) {
+							crossing.P = p;
+							crossing.T = Cens.FindCenFromP(p).T;
+							crossed = true;
 							break;
 						}
-						num -= 1d;
+						p -= 1d;
 					}
-					if (flag) {
-						num = tSingleCen.P;
-						while (num <= Cens[0].P) {
-							if (Cens.FindCenFromP(num).Td >= CPhysicsChange.Tdqs(num, CPhysicsChange.q(tSingleCen.P, tSingleCen.T))) {
-								saa8 = Cens[0].P - num;
-								flag2 = true;
+					if (crossed) {
+						p = crossing.P;
+						while (p <= Cens[0].P) {
+							if (Cens.FindCenFromP(p).Td >= CPhysicsChange.Tdqs(p, CPhysicsChange.q(crossing.P, crossing.T))) {
+								saa8 = Cens[0].P - p;
+								matched = true;
 								break;
 							}
-							num += 1d;
+							p += 1d;
 						}
 					}
-					if (!flag2) {
+					if (!matched) {
 						saa8 = 0d;
 					}
 				}
@@ -719,37 +719,37 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (!IsSteAWdAreas) {
 					IsSteAWdAreas = true;
-					bool flag = false;
-					int num = 0;
+					bool inArea = false;
+					int areaNo = 0;
 					// Starts at 2, so the pair (0,1) is never compared. An area opens at the first
 					// valid decrease and closes at the next valid increase. Areas are stored from
 					// index 1.
 					for (int i = 2; i < Cens.Count; i++) {
-						if (Cens[i].SteA < Cens[i - 1].SteA && !flag && Cens[i].SteA < 99999d && Cens[i - 1].SteA < 99999d) {
-							flag = true;
+						if (Cens[i].SteA < Cens[i - 1].SteA && !inArea && Cens[i].SteA < 99999d && Cens[i - 1].SteA < 99999d) {
+							inArea = true;
 							sSteAWdAreas.Add();
-							num++;
-							sSteAWdAreas[num].StartNo = Cens[i - 1].No;
-							sSteAWdAreas[num].EndNo = 99999;
+							areaNo++;
+							sSteAWdAreas[areaNo].StartNo = Cens[i - 1].No;
+							sSteAWdAreas[areaNo].EndNo = 99999;
 						}
-						if (Cens[i].SteA > Cens[i - 1].SteA && flag && Cens[i].SteA < 99999d && Cens[i - 1].SteA < 99999d) {
-							flag = false;
-							sSteAWdAreas[num].EndNo = Cens[i - 1].No;
+						if (Cens[i].SteA > Cens[i - 1].SteA && inArea && Cens[i].SteA < 99999d && Cens[i - 1].SteA < 99999d) {
+							inArea = false;
+							sSteAWdAreas[areaNo].EndNo = Cens[i - 1].No;
 						}
 					}
 					// An area left open at the top is closed at the last valid level, or removed
-					// if that level lies below its start. If no area was opened, num is 0 and
+					// if that level lies below its start. If no area was opened, areaNo is 0 and
 					// element 0 is inspected.
-					if (sSteAWdAreas[num].EndNo == 99999) {
+					if (sSteAWdAreas[areaNo].EndNo == 99999) {
 						for (int j = Cens.Count - 1; j >= 1; j--) {
 							if (Cens[j].SteA < 99999d) {
-								if (Cens[j].No >= sSteAWdAreas[num].StartNo) {
+								if (Cens[j].No >= sSteAWdAreas[areaNo].StartNo) {
 									// Stores the array index j as EndNo, while StartNo holds a No
 									// value. The two agree only when No equals the index.
-									sSteAWdAreas[num].EndNo = j;
+									sSteAWdAreas[areaNo].EndNo = j;
 									break;
 								}
-								sSteAWdAreas.Remove(num);
+								sSteAWdAreas.Remove(areaNo);
 								break;
 							}
 						}
@@ -766,29 +766,29 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (!IsSteWdAreas) {
 					IsSteWdAreas = true;
-					bool flag = false;
-					int num = 0;
+					bool inArea = false;
+					int areaNo = 0;
 					for (int i = 2; i < Cens.Count; i++) {
-						if (Cens[i].Ste < Cens[i - 1].Ste && !flag && Cens[i].Ste < 99999d && Cens[i - 1].Ste < 99999d) {
-							flag = true;
+						if (Cens[i].Ste < Cens[i - 1].Ste && !inArea && Cens[i].Ste < 99999d && Cens[i - 1].Ste < 99999d) {
+							inArea = true;
 							sSteWdAreas.Add();
-							num++;
-							sSteWdAreas[num].StartNo = Cens[i - 1].No;
-							sSteWdAreas[num].EndNo = 99999;
+							areaNo++;
+							sSteWdAreas[areaNo].StartNo = Cens[i - 1].No;
+							sSteWdAreas[areaNo].EndNo = 99999;
 						}
-						if (Cens[i].Ste > Cens[i - 1].Ste && flag && Cens[i].Ste < 99999d && Cens[i - 1].Ste < 99999d) {
-							flag = false;
-							sSteWdAreas[num].EndNo = Cens[i - 1].No;
+						if (Cens[i].Ste > Cens[i - 1].Ste && inArea && Cens[i].Ste < 99999d && Cens[i - 1].Ste < 99999d) {
+							inArea = false;
+							sSteWdAreas[areaNo].EndNo = Cens[i - 1].No;
 						}
 					}
-					if (sSteWdAreas[num].EndNo == 99999) {
+					if (sSteWdAreas[areaNo].EndNo == 99999) {
 						for (int j = Cens.Count - 1; j >= 1; j--) {
 							if (Cens[j].Ste < 99999d) {
-								if (Cens[j].No >= sSteWdAreas[num].StartNo) {
-									sSteWdAreas[num].EndNo = j;
+								if (Cens[j].No >= sSteWdAreas[areaNo].StartNo) {
+									sSteWdAreas[areaNo].EndNo = j;
 									break;
 								}
-								sSteWdAreas.Remove(num);
+								sSteWdAreas.Remove(areaNo);
 								break;
 							}
 						}
@@ -805,29 +805,29 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (!IsTtsWdAreas) {
 					IsTtsWdAreas = true;
-					bool flag = false;
-					int num = 0;
+					bool inArea = false;
+					int areaNo = 0;
 					for (int i = 2; i < Cens.Count; i++) {
-						if (Cens[i].TtS < Cens[i - 1].TtS && !flag && Cens[i].TtS < 99999d && Cens[i - 1].TtS < 99999d) {
-							flag = true;
+						if (Cens[i].TtS < Cens[i - 1].TtS && !inArea && Cens[i].TtS < 99999d && Cens[i - 1].TtS < 99999d) {
+							inArea = true;
 							sTtsWdAreas.Add();
-							num++;
-							sTtsWdAreas[num].StartNo = Cens[i - 1].No;
-							sTtsWdAreas[num].EndNo = 99999;
+							areaNo++;
+							sTtsWdAreas[areaNo].StartNo = Cens[i - 1].No;
+							sTtsWdAreas[areaNo].EndNo = 99999;
 						}
-						if (Cens[i].TtS > Cens[i - 1].TtS && flag && Cens[i].TtS < 99999d && Cens[i - 1].TtS < 99999d) {
-							flag = false;
-							sTtsWdAreas[num].EndNo = Cens[i - 1].No;
+						if (Cens[i].TtS > Cens[i - 1].TtS && inArea && Cens[i].TtS < 99999d && Cens[i - 1].TtS < 99999d) {
+							inArea = false;
+							sTtsWdAreas[areaNo].EndNo = Cens[i - 1].No;
 						}
 					}
-					if (sTtsWdAreas[num].EndNo == 99999) {
+					if (sTtsWdAreas[areaNo].EndNo == 99999) {
 						for (int j = Cens.Count - 1; j >= 1; j--) {
 							if (Cens[j].TtS < 99999d) {
-								if (Cens[j].No >= sTtsWdAreas[num].StartNo) {
-									sTtsWdAreas[num].EndNo = j;
+								if (Cens[j].No >= sTtsWdAreas[areaNo].StartNo) {
+									sTtsWdAreas[areaNo].EndNo = j;
 									break;
 								}
-								sTtsWdAreas.Remove(num);
+								sTtsWdAreas.Remove(areaNo);
 								break;
 							}
 						}
@@ -844,29 +844,29 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (!IsTtWdAreas) {
 					IsTtWdAreas = true;
-					bool flag = false;
-					int num = 0;
+					bool inArea = false;
+					int areaNo = 0;
 					for (int i = 2; i < Cens.Count; i++) {
-						if (Cens[i].Tt < Cens[i - 1].Tt && !flag && Cens[i].Tt < 99999d && Cens[i - 1].Tt < 99999d) {
-							flag = true;
+						if (Cens[i].Tt < Cens[i - 1].Tt && !inArea && Cens[i].Tt < 99999d && Cens[i - 1].Tt < 99999d) {
+							inArea = true;
 							sTtWdAreas.Add();
-							num++;
-							sTtWdAreas[num].StartNo = Cens[i - 1].No;
-							sTtWdAreas[num].EndNo = 99999;
+							areaNo++;
+							sTtWdAreas[areaNo].StartNo = Cens[i - 1].No;
+							sTtWdAreas[areaNo].EndNo = 99999;
 						}
-						if (Cens[i].Tt > Cens[i - 1].Tt && flag && Cens[i].Tt < 99999d && Cens[i - 1].Tt < 99999d) {
-							flag = false;
-							sTtWdAreas[num].EndNo = Cens[i - 1].No;
+						if (Cens[i].Tt > Cens[i - 1].Tt && inArea && Cens[i].Tt < 99999d && Cens[i - 1].Tt < 99999d) {
+							inArea = false;
+							sTtWdAreas[areaNo].EndNo = Cens[i - 1].No;
 						}
 					}
-					if (sTtWdAreas[num].EndNo == 99999) {
+					if (sTtWdAreas[areaNo].EndNo == 99999) {
 						for (int j = Cens.Count - 1; j >= 1; j--) {
 							if (Cens[j].Tt < 99999d) {
-								if (Cens[j].No >= sTtWdAreas[num].StartNo) {
-									sTtWdAreas[num].EndNo = j;
+								if (Cens[j].No >= sTtWdAreas[areaNo].StartNo) {
+									sTtWdAreas[areaNo].EndNo = j;
 									break;
 								}
-								sTtWdAreas.Remove(num);
+								sTtWdAreas.Remove(areaNo);
 								break;
 							}
 						}
@@ -886,9 +886,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						// Only the last area survives, because each pass overwrites the result.
 						// Height in units of 100 and ΔT give a Euclidean length. For example
 						// ΔH=300 and ΔT=-4 gives 5.
-						double num = 0.01 * (double)(Cens[SteWdAreas[i].EndNo].H - Cens[SteWdAreas[i].StartNo].H);
-						double num2 = (double)(Cens[SteWdAreas[i].EndNo].T - Cens[SteWdAreas[i].StartNo].T);
-						s_lSte = CPhysicsChange.Sswr(Math.Sqrt(num * num + num2 * num2), 1);
+						double dH = 0.01 * (double)(Cens[SteWdAreas[i].EndNo].H - Cens[SteWdAreas[i].StartNo].H);
+						double dT = (double)(Cens[SteWdAreas[i].EndNo].T - Cens[SteWdAreas[i].StartNo].T);
+						s_lSte = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
 				return s_lSte;
@@ -900,9 +900,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lSteA == 99999d) {
 					for (int i = 1; i < SteAWdAreas.Count; i++) {
-						double num = 0.01 * (double)(Cens[SteAWdAreas[i].EndNo].H - Cens[SteAWdAreas[i].StartNo].H);
-						double num2 = (double)(Cens[SteAWdAreas[i].EndNo].T - Cens[SteAWdAreas[i].StartNo].T);
-						s_lSteA = CPhysicsChange.Sswr(Math.Sqrt(num * num + num2 * num2), 1);
+						double dH = 0.01 * (double)(Cens[SteAWdAreas[i].EndNo].H - Cens[SteAWdAreas[i].StartNo].H);
+						double dT = (double)(Cens[SteAWdAreas[i].EndNo].T - Cens[SteAWdAreas[i].StartNo].T);
+						s_lSteA = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
 				return s_lSteA;
@@ -914,9 +914,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lTt == 99999d) {
 					for (int i = 1; i < TtWdAreas.Count; i++) {
-						double num = 0.01 * (double)(Cens[TtWdAreas[i].EndNo].H - Cens[TtWdAreas[i].StartNo].H);
-						double num2 = (double)(Cens[TtWdAreas[i].EndNo].T - Cens[TtWdAreas[i].StartNo].T);
-						s_lTt = CPhysicsChange.Sswr(Math.Sqrt(num * num + num2 * num2), 1);
+						double dH = 0.01 * (double)(Cens[TtWdAreas[i].EndNo].H - Cens[TtWdAreas[i].StartNo].H);
+						double dT = (double)(Cens[TtWdAreas[i].EndNo].T - Cens[TtWdAreas[i].StartNo].T);
+						s_lTt = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
 				return s_lTt;
@@ -928,9 +928,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lTts == 99999d) {
 					for (int i = 1; i < TtsWdAreas.Count; i++) {
-						double num = 0.01 * (double)(Cens[TtsWdAreas[i].EndNo].H - Cens[TtsWdAreas[i].StartNo].H);
-						double num2 = (double)(Cens[TtsWdAreas[i].EndNo].T - Cens[TtsWdAreas[i].StartNo].T);
-						s_lTts = CPhysicsChange.Sswr(Math.Sqrt(num * num + num2 * num2), 1);
+						double dH = 0.01 * (double)(Cens[TtsWdAreas[i].EndNo].H - Cens[TtsWdAreas[i].StartNo].H);
+						double dT = (double)(Cens[TtsWdAreas[i].EndNo].T - Cens[TtsWdAreas[i].StartNo].T);
+						s_lTts = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
 				return s_lTts;
@@ -1121,17 +1121,17 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_fSte == 99999d) {
 					s_fSte = 0d;
-					double num = 0d;
+					double totalLength = 0d;
 					for (int i = 1; i < SteWdAreas.Count; i++) {
 						for (int j = SteWdAreas[i].StartNo; j <= SteWdAreas[i].EndNo; j++) {
 							s_fSte += Cens[j].F;
 						}
-						num += SteWdAreas[i].Lengh;
+						totalLength += SteWdAreas[i].Lengh;
 					}
 					// Averages F per unit of area Lengh. With no areas or zero length the result
 					// is 0.
-					if (num > 0d) {
-						s_fSte /= num;
+					if (totalLength > 0d) {
+						s_fSte /= totalLength;
 					}
 					else {
 						s_fSte = 0d;
@@ -1147,15 +1147,15 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_fSteA == 99999d) {
 					s_fSteA = 0d;
-					double num = 0d;
+					double totalLength = 0d;
 					for (int i = 1; i < SteAWdAreas.Count; i++) {
 						for (int j = SteAWdAreas[i].StartNo; j <= SteAWdAreas[i].EndNo; j++) {
 							s_fSteA += Cens[j].F;
 						}
-						num += SteAWdAreas[i].Lengh;
+						totalLength += SteAWdAreas[i].Lengh;
 					}
-					if (num > 0d) {
-						s_fSteA /= num;
+					if (totalLength > 0d) {
+						s_fSteA /= totalLength;
 					}
 					else {
 						s_fSteA = 0d;
@@ -1171,15 +1171,15 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_fTt == 99999d) {
 					s_fTt = 0d;
-					double num = 0d;
+					double totalLength = 0d;
 					for (int i = 1; i < TtWdAreas.Count; i++) {
 						for (int j = TtWdAreas[i].StartNo; j <= TtWdAreas[i].EndNo; j++) {
 							s_fTt += Cens[j].F;
 						}
-						num += TtWdAreas[i].Lengh;
+						totalLength += TtWdAreas[i].Lengh;
 					}
-					if (num > 0d) {
-						s_fTt /= num;
+					if (totalLength > 0d) {
+						s_fTt /= totalLength;
 					}
 					else {
 						s_fTt = 0d;
@@ -1195,15 +1195,15 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_fTts == 99999d) {
 					s_fTts = 0d;
-					double num = 0d;
+					double totalLength = 0d;
 					for (int i = 1; i < TtsWdAreas.Count; i++) {
 						for (int j = TtsWdAreas[i].StartNo; j <= TtsWdAreas[i].EndNo; j++) {
 							s_fTts += Cens[j].F;
 						}
-						num += TtsWdAreas[i].Lengh;
+						totalLength += TtsWdAreas[i].Lengh;
 					}
-					if (num > 0d) {
-						s_fTts /= num;
+					if (totalLength > 0d) {
+						s_fTts /= totalLength;
 					}
 					else {
 						s_fTts = 0d;
@@ -1221,14 +1221,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (!IsVV) {
 					IsVV = true;
 					if (Cens[0].IsPTd) {
-						double num = Cens.FindCenFromT(0d).SteA;
+						double steA0 = Cens.FindCenFromT(0d).SteA;
 						// Needs a 0 °C level with a valid SteA. The curve through it is taken down
 						// to the surface pressure.
-						if (num < 99999d && Cens[0].P < 99999d) {
-							double num2 = CPhysicsChange.TSteA2(Cens[0].P, Cens.FindCenFromT(0d).SteA);
+						if (steA0 < 99999d && Cens[0].P < 99999d) {
+							double curveT = CPhysicsChange.TSteA2(Cens[0].P, Cens.FindCenFromT(0d).SteA);
 							// Twice the difference between Tg and that curve temperature at the
 							// surface.
-							sVV = CPhysicsChange.Sswr(2d * (Tg - num2), 1);
+							sVV = CPhysicsChange.Sswr(2d * (Tg - curveT), 1);
 						}
 						else {
 							sVV = 99999d;
@@ -1269,39 +1269,39 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (!IsCCL_Cen_mod) {
 					IsCCL_Cen_mod = true;
 					sCCL_Cen_mod = new CCen();
-					double number = 0d;
-					double num = 0d;
-					int num2 = 0;
+					double meanQ = 0d;
+					double p0 = 0d;
+					int count = 0;
 					for (int i = 0; i < Cens.Count; i++) {
 						if (Cens[i].P < 99999d && Cens[i].Td < 99999d) {
-							num = Cens[i].P;
+							p0 = Cens[i].P;
 							break;
 						}
 					}
 					for (int j = 0; j < Cens.Count; j++) {
 						// Averages q at the first valid pressure, using the Td of each valid
 						// level in the lowest 150 hPa above it.
-						if (Cens[j].P > num - 150d && Cens[j].IsPTd) {
-							number += CPhysicsChange.q(num, Cens[j].Td);
-							num2++;
+						if (Cens[j].P > p0 - 150d && Cens[j].IsPTd) {
+							meanQ += CPhysicsChange.q(p0, Cens[j].Td);
+							count++;
 						}
 					}
-					if (num2 == 0) {
-						number = 0d;
+					if (count == 0) {
+						meanQ = 0d;
 					}
 					else {
-						number /= (double)num2;
+						meanQ /= (double)count;
 					}
-					double num3 = num;
-					while (num3 > Cens[Cens.Count - 1].P) {
+					double p = p0;
+					while (p > Cens[Cens.Count - 1].P) {
 						// Scans upward in 1 hPa steps for where the mixing-ratio line meets or
 						// exceeds the environment T. If nothing is found, an empty CCen stays
 						// cached.
-						if (CPhysicsChange.Tdqs(num3, number) >= Cens.FindCenFromP(num3).T) {
-							sCCL_Cen_mod = Cens.FindCenFromP(num3);
+						if (CPhysicsChange.Tdqs(p, meanQ) >= Cens.FindCenFromP(p).T) {
+							sCCL_Cen_mod = Cens.FindCenFromP(p);
 							break;
 						}
-						num3 -= 1d;
+						p -= 1d;
 					}
 				}
 				return sCCL_Cen_mod;
@@ -1315,23 +1315,23 @@ namespace ZalneTix.CalsazaLogicAnlysis
 				if (!IsCCL_Cen) {
 					IsCCL_Cen = true;
 					sCCL_Cen = new CCen();
-					double number = 0d;
-					double num = 0d;
+					double q0 = 0d;
+					double p0 = 0d;
 					for (int i = 0; i < Cens.Count; i++) {
 						if (Cens[i].P < 99999d && Cens[i].Td < 99999d) {
-							num = Cens[i].P;
+							p0 = Cens[i].P;
 							// Same as CCL_mod, but uses only the first valid level's moisture.
-							number = CPhysicsChange.q(num, Cens[i].Td);
+							q0 = CPhysicsChange.q(p0, Cens[i].Td);
 							break;
 						}
 					}
-					double num2 = num;
-					while (num2 > Cens[Cens.Count - 1].P) {
-						if (CPhysicsChange.Tdqs(num2, number) >= Cens.FindCenFromP(num2).T) {
-							sCCL_Cen = Cens.FindCenFromP(num2);
+					double p = p0;
+					while (p > Cens[Cens.Count - 1].P) {
+						if (CPhysicsChange.Tdqs(p, q0) >= Cens.FindCenFromP(p).T) {
+							sCCL_Cen = Cens.FindCenFromP(p);
 							break;
 						}
-						num2 -= 1d;
+						p -= 1d;
 					}
 				}
 				return sCCL_Cen;
@@ -1352,10 +1352,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						else {
 							s_SWEAT = 0d;
 						}
-						double num = 0d;
-						num = Cens.PKCen(850d).Td + Cens.PKCen(850d).T - 2d * Cens.PKCen(500d).T - 49d;
-						if (num > 0d) {
-							s_SWEAT += num * 20d;
+						double ttTerm = 0d;
+						ttTerm = Cens.PKCen(850d).Td + Cens.PKCen(850d).T - 2d * Cens.PKCen(500d).T - 49d;
+						if (ttTerm > 0d) {
+							s_SWEAT += ttTerm * 20d;
 						}
 						// 1.944 converts m/s to knots, applied to 2*V850 + V500.
 						s_SWEAT += 1.944 * (2d * Cens.PKCen(850d).Fv + Cens.PKCen(500d).Fv);
@@ -1410,10 +1410,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				// These four locals are read but unused. The PKCen lookups still run on every
 				// access.
-				double num = Cens.PKCen(500d).TtS;
-				double num2 = Cens.PKCen(850d).Tt;
-				double num3 = Cens.PKCen(300d).Tt;
-				double num4 = Cens.PKCen(700d).Tt;
+				double ttS500 = Cens.PKCen(500d).TtS;
+				double tt850 = Cens.PKCen(850d).Tt;
+				double tt300 = Cens.PKCen(300d).Tt;
+				double tt700 = Cens.PKCen(700d).Tt;
 				if (sWd_C == 99999d && Cens.Is850PTd && Cens.Is700PTd && Cens.Is500PTd && Cens.PKCen(300d).IsPTd) {
 					sWd_C = CPhysicsChange.Sswr(Cens.PKCen(500d).TtS - Cens.PKCen(850d).Tt + Cens.PKCen(300d).Tt - Cens.PKCen(700d).Tt, 1);
 				}
