@@ -108,8 +108,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						sumTd += Cens[i].Td;
 						count++;
 					}
-					sumT /= (double)count;
-					sumTd /= (double)count;
+					sumT /= count;
+					sumTd /= count;
 					sChTT = CPhysicsChange.Sswr(sumT + sumTd - 2d * Cens.PKCen(500d).T, 1);
 				}
 				return sChTT;
@@ -152,8 +152,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 							count++;
 						}
 					}
-					sumT /= (double)count;
-					sumTd /= (double)count;
+					sumT /= count;
+					sumTd /= count;
 					smK = CPhysicsChange.Sswr(sumT - Cens.PKCen(500d).T + sumTd - Cens.PKCen(700d).T_td, 1);
 				}
 				return smK;
@@ -307,7 +307,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						lowCount++;
 					}
 					if (lowCount > 0) {
-						lowSte /= (double)lowCount;
+						lowSte /= lowCount;
 					}
 					double upperSte = 0d;
 					int upperCount = 0;
@@ -324,7 +324,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						upperCount++;
 					}
 					if (upperCount > 0) {
-						upperSte /= (double)upperCount;
+						upperSte /= upperCount;
 					}
 					sICC = CPhysicsChange.Sswr(lowSte - upperSte, 1);
 				}
@@ -624,7 +624,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						}
 					}
 					// If no level up to 500 is valid, count is 0 and the mean is NaN.
-					sumSte /= (double)count;
+					sumSte /= count;
 					// Subtracts the mean Ste from the Stsw at the level that Cens.MinLi points to.
 					sLs = CPhysicsChange.Sswr(Cens[Cens.MinLi.No].Stsw - sumSte, 1);
 				}
@@ -886,8 +886,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						// Only the last area survives, because each pass overwrites the result.
 						// Height in units of 100 and ΔT give a Euclidean length. For example
 						// ΔH=300 and ΔT=-4 gives 5.
-						double dH = 0.01 * (double)(Cens[SteWdAreas[i].EndNo].H - Cens[SteWdAreas[i].StartNo].H);
-						double dT = (double)(Cens[SteWdAreas[i].EndNo].T - Cens[SteWdAreas[i].StartNo].T);
+						double dH = 0.01 * (Cens[SteWdAreas[i].EndNo].H - Cens[SteWdAreas[i].StartNo].H);
+						double dT = Cens[SteWdAreas[i].EndNo].T - Cens[SteWdAreas[i].StartNo].T;
 						s_lSte = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
@@ -900,8 +900,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lSteA == 99999d) {
 					for (int i = 1; i < SteAWdAreas.Count; i++) {
-						double dH = 0.01 * (double)(Cens[SteAWdAreas[i].EndNo].H - Cens[SteAWdAreas[i].StartNo].H);
-						double dT = (double)(Cens[SteAWdAreas[i].EndNo].T - Cens[SteAWdAreas[i].StartNo].T);
+						double dH = 0.01 * (Cens[SteAWdAreas[i].EndNo].H - Cens[SteAWdAreas[i].StartNo].H);
+						double dT = Cens[SteAWdAreas[i].EndNo].T - Cens[SteAWdAreas[i].StartNo].T;
 						s_lSteA = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
@@ -914,8 +914,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lTt == 99999d) {
 					for (int i = 1; i < TtWdAreas.Count; i++) {
-						double dH = 0.01 * (double)(Cens[TtWdAreas[i].EndNo].H - Cens[TtWdAreas[i].StartNo].H);
-						double dT = (double)(Cens[TtWdAreas[i].EndNo].T - Cens[TtWdAreas[i].StartNo].T);
+						double dH = 0.01 * (Cens[TtWdAreas[i].EndNo].H - Cens[TtWdAreas[i].StartNo].H);
+						double dT = Cens[TtWdAreas[i].EndNo].T - Cens[TtWdAreas[i].StartNo].T;
 						s_lTt = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
@@ -928,8 +928,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
 			get {
 				if (s_lTts == 99999d) {
 					for (int i = 1; i < TtsWdAreas.Count; i++) {
-						double dH = 0.01 * (double)(Cens[TtsWdAreas[i].EndNo].H - Cens[TtsWdAreas[i].StartNo].H);
-						double dT = (double)(Cens[TtsWdAreas[i].EndNo].T - Cens[TtsWdAreas[i].StartNo].T);
+						double dH = 0.01 * (Cens[TtsWdAreas[i].EndNo].H - Cens[TtsWdAreas[i].StartNo].H);
+						double dT = Cens[TtsWdAreas[i].EndNo].T - Cens[TtsWdAreas[i].StartNo].T;
 						s_lTts = CPhysicsChange.Sswr(Math.Sqrt(dH * dH + dT * dT), 1);
 					}
 				}
@@ -1290,7 +1290,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						meanQ = 0d;
 					}
 					else {
-						meanQ /= (double)count;
+						meanQ /= count;
 					}
 					double p = p0;
 					while (p > Cens[Cens.Count - 1].P) {
