@@ -242,10 +242,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					return sFaust;
 				}
 				if (Cens.Is850PTd && Cens.Is700PTd && Cens.Is500PTd) {
-					TSingleCen lcl = default(TSingleCen);
 					// Lifts 850 T with the mean of the 850/700/500 dew points to get the LCL. The
 					// 0.3333 factor stands in for one third.
-					lcl = CPhysicsChange.LCL(Cens.PKCen(850d).P, Cens.PKCen(850d).T, (Cens.PKCen(850d).Td + Cens.PKCen(700d).Td + Cens.PKCen(500d).Td) * 0.3333);
+					TSingleCen lcl = CPhysicsChange.LCL(Cens.PKCen(850d).P, Cens.PKCen(850d).T, (Cens.PKCen(850d).Td + Cens.PKCen(700d).Td + Cens.PKCen(500d).Td) * 0.3333);
 					// If the LCL lies above 500 hPa (lower pressure), the value at 500 comes from
 					// the dry curve through the 850 level itself. Otherwise it comes from the
 					// moist curve through the LCL.
@@ -639,8 +638,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					TSingleCen crossing = default(TSingleCen);
 					bool crossed = false;
 					bool matched = false;
-					double p;
-					p = Cens[0].P;
+					double p = Cens[0].P;
 					while (p > Cens[Cens.Count - 1].P) {
 						// Finds the first level, going up, where the environment is at least as
 						// warm as the dry curve from surface T+4.
@@ -683,8 +681,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 					TSingleCen crossing = default(TSingleCen);
 					bool crossed = false;
 					bool matched = false;
-					double p;
-					p = Cens[0].P;
+					double p = Cens[0].P;
 					while (p > Cens[Cens.Count - 1].P) {
 						// Same search as aa4 with a surface temperature increment of 8.
 						if (Cens.FindCenFromP(p).T >= CPhysicsChange.TSt(p, CPhysicsChange.St(Cens[0].P, Cens[0].T + 8d))) {
@@ -1352,8 +1349,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
 						else {
 							s_SWEAT = 0d;
 						}
-						double ttTerm = 0d;
-						ttTerm = Cens.PKCen(850d).Td + Cens.PKCen(850d).T - 2d * Cens.PKCen(500d).T - 49d;
+						double ttTerm = Cens.PKCen(850d).Td + Cens.PKCen(850d).T - 2d * Cens.PKCen(500d).T - 49d;
 						if (ttTerm > 0d) {
 							s_SWEAT += ttTerm * 20d;
 						}
