@@ -365,18 +365,18 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     // areas are numbered from 1 in order of rising altitude.
                     for (int i = 0; i <= ZTCen.Count - 1; i++)
                     {
-                        if ((double)(this.ZTCen[i].T) > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == false))
+                        if (this.ZTCen[i].T > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == false))
                         {
                             KeyB = true;
                             this.NengArea.Add();
                             this.SumNengArea++;
                             this.NengArea[this.SumNengArea] = new CNengArea();
-                            this.NengArea[this.SumNengArea].LFC = new PointTP((double)(this.ZTCen[i].P), (double)(this.ZTCen[i].T));
+                            this.NengArea[this.SumNengArea].LFC = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
-                        if ((double)(this.ZTCen[i].T) < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == true))
+                        if (this.ZTCen[i].T < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == true))
                         {
                             KeyB = false;
-                            this.NengArea[this.SumNengArea].EL = new PointTP((double)(this.ZTCen[i].P), (double)(this.ZTCen[i].T));
+                            this.NengArea[this.SumNengArea].EL = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
                         // Only environment levels that have both pressure and temperature are
                         // copied into the area. Their number is counted in SumCen.
