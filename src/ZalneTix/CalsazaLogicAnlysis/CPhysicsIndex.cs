@@ -899,8 +899,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 // built parcel curve.
                 if (this.sSLW == 99999 && (this.ZTCen != null) && this.Cens.Is850PTd && this.Cens.Is500PT && this.Cens.Is700PTd)
                 {
-                    double ZT500 = this.ZTCen.FindCenFromP(500).T;
-                    double CJ500 = this.Cens.PKCen(500).T;
                     //ZT850~T500
                     double Sum500850 = this.ZTCen.FindCenFromP(500).T - this.Cens.PKCen(500).T;
                     // T850～T500 的垂直稳定度
@@ -1101,8 +1099,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             break;
                         }
                     }
-                    CCen StepCen = Cens.FindCenFromH(HH + 3600);
-
                     SHR7_65 = this.SHR3(HH, 0);
                     // The shear must be at least 0.001 before its logarithm is taken. Below that,
                     // or when CAPE is missing, s_SSI stays at the marker.
@@ -1289,8 +1285,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     Rho = Height + 500.0;
                     // 0-底层
                     double SumT500 = 0;
-                    double SumT = 0;
-                    double Width500 = 0;
                     double WidthP = 0;
                     CCen TempCen;
                     TempCen = this.Cens.FindCenFromH(H500);
@@ -1416,7 +1410,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// </summary>
         private double SHR3(double Hstart, double Hend)
         {
-            double SHR7_65;
             double H0 = 0;
             int i;
             for (i = 0; i <= this.Cens.Count - 1; i++)
@@ -1435,8 +1428,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
             CCen TempCen1 = this.Cens.FindCenFromH(Hend + H0 + 1);
             // The vector wind difference is divided by the layer depth in m and scaled by 1000,
             // giving shear per km. For example, 12 m/s over 3000 m gives 4.
-            SHR7_65 = 1000 * Math.Sqrt(Math.Pow(TempCen.u - TempCen1.u, 2) + Math.Pow((TempCen.v - TempCen1.v), 2)) / Math.Abs((Hstart - Hend));
-            return SHR7_65;
+            return 1000 * Math.Sqrt(Math.Pow(TempCen.u - TempCen1.u, 2) + Math.Pow((TempCen.v - TempCen1.v), 2)) / Math.Abs((Hstart - Hend));
         }
 
         /// <summary>
@@ -1444,7 +1436,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// </summary>
         private double SHR3(double HH)
         {
-            double SHR7_65;
             double H0 = 0;
             int ii = 0;
             for (int i = 0; i <= this.Cens.Count - 1; i++)
@@ -1457,8 +1448,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 }
             }
             CCen TempCen1 = this.Cens.FindCenFromH(HH + H0);
-            SHR7_65 = 1000 * Math.Sqrt(Math.Pow(TempCen1.u - this.Cens[ii].u, 2) + Math.Pow(TempCen1.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
-            return SHR7_65;
+            return 1000 * Math.Sqrt(Math.Pow(TempCen1.u - this.Cens[ii].u, 2) + Math.Pow(TempCen1.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
         }
 
         /// <summary>
