@@ -305,7 +305,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     ZTCen[0].T = vStartPoint.T;
                     // The start point's potential temperature is held fixed for the dry ascent.
                     // Each step's temperature comes from it through TSt.
-                    double ABCQeSt = CPhysicsChange.St(
+                    double StartSt = CPhysicsChange.St(
                         vStartPoint.P, vStartPoint.T);
 
                     // A saturated start point (T equal to Td) already sits at the condensation
@@ -322,14 +322,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             // stepped pressure falls to the start point's actual mixing ratio.
                             // That crossing is taken as the lifting condensation level.
                             while (
-                                CPhysicsChange.qSt(StepTP, ABCQeSt)
+                                CPhysicsChange.qSt(StepTP, StartSt)
                                 > CPhysicsChange.q(
                                     vStartPoint.P, vStartPoint.Td))
                             {
                                 StepTP = StepTP - StepP;
                                 ZTCen.Add(new PointTP(
                                     StepTP,
-                                    CPhysicsChange.TSt(StepTP, ABCQeSt)));
+                                    CPhysicsChange.TSt(StepTP, StartSt)));
                             }
                         }
                         // The last curve point is the first one at or past saturation. With no
@@ -349,7 +349,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     ///求能量面积列表
                     int StepK = 0;
                     SumNengArea = 0;
-                    double StepK2 = 0;
+                    double DingAreaSum = 0;
                     MQeArea = 0;
                     // Resetting these levels to default points drops the 99999 markers. Later
                     // getters that test for 99999 then treat them as computed.
@@ -358,29 +358,29 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     YDC = new PointTP();
                     D600CapeArea = new CNengArea();
                     DCapeArea = new CNengArea();
-                    bool KeyB = false;
+                    bool InArea = false;
                     CCen StepCen = new CCen();
                     // A positive area opens where the parcel first becomes warmer than the
                     // environment (the LFC) and closes where it first becomes colder (the EL). The
                     // areas are numbered from 1 in order of rising altitude.
                     for (int i = 0; i <= ZTCen.Count - 1; i++)
                     {
-                        if (this.ZTCen[i].T > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == false))
+                        if (this.ZTCen[i].T > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (InArea == false))
                         {
-                            KeyB = true;
+                            InArea = true;
                             this.NengArea.Add();
                             this.SumNengArea++;
                             this.NengArea[this.SumNengArea] = new CNengArea();
                             this.NengArea[this.SumNengArea].LFC = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
-                        if (this.ZTCen[i].T < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == true))
+                        if (this.ZTCen[i].T < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (InArea == true))
                         {
-                            KeyB = false;
+                            InArea = false;
                             this.NengArea[this.SumNengArea].EL = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
                         // Only environment levels that have both pressure and temperature are
                         // copied into the area. Their number is counted in SumCen.
-                        if (KeyB)
+                        if (InArea)
                         {
                             StepCen = this.Cens.FindCenFromP(this.ZTCen[i].P);
                             if (StepCen.IsPT)
@@ -451,7 +451,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         }
                         CinArea.SumCen = StepK;
                         StepK = 0;
-                        StepK2 = 0;
+                        DingAreaSum = 0;
 
                         // Above the EL the negative parcel-environment difference is added up by
                         // the trapezoid rule in ln p. YDC is the first level where this overshoot
@@ -474,8 +474,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                                     // Each trapezoid is (|dT1| + |dT2|) / 2 times the step in ln
                                     // p. For example, differences of 2 and 4 K over 500 to 450 hPa
                                     // give 3 × ln(500/450) ≈ 0.316.
-                                    StepK2
-                                        = StepK2
+                                    DingAreaSum
+                                        = DingAreaSum
                                         + (System.Math.Abs(
                                         DingArea.CJLines[StepK - 1].T -
                                         DingArea.ZTLines[StepK - 1].T) +
@@ -485,7 +485,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                                         DingArea.CJLines[StepK - 1].P) -
                                         System.Math.Log(
                                         DingArea.CJLines[StepK].P)) / 2;
-                                    if (StepK2 >= MQeArea)
+                                    if (DingAreaSum >= MQeArea)
                                     {
                                         YDC.P = DingArea.CJLines[StepK].P;
                                         YDC.T = DingArea.CJLines[StepK].T;
