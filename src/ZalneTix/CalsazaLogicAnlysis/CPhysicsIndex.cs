@@ -1091,7 +1091,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     // The layer depth is 12000 ft in metres (3657.6 m). SHR3 measures it from the
                     // first level that has both height and wind.
                     double HH = 12000 * 0.3048;
-                    double SHR7_65;
+                    double Shear;
                     for (int i = 0; i < this.Cens.Count; i++)
                     {
                         if ((this.Cens[i].H < 99999) && (this.Cens[i].IsFF))
@@ -1099,14 +1099,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             break;
                         }
                     }
-                    SHR7_65 = this.SHR3(HH, 0);
+                    Shear = this.SHR3(HH, 0);
                     // The shear must be at least 0.001 before its logarithm is taken. Below that,
                     // or when CAPE is missing, s_SSI stays at the marker.
-                    if (SHR7_65 >= 0.001 && this.CAPE < 99999)
+                    if (Shear >= 0.001 && this.CAPE < 99999)
                     {
                         // For example, shear 10 and CAPE 1000 give 100 × (2 + 0.276 × ln 10 +
                         // 0.2011) ≈ 283.6.
-                        this.s_SSI = 100 * (2 + 0.276 * (Math.Log(SHR7_65)) + 2.011 * this.CAPE * 0.0001);
+                        this.s_SSI = 100 * (2 + 0.276 * (Math.Log(Shear)) + 2.011 * this.CAPE * 0.0001);
                     }
                     this.s_SSI = CPhysicsChange.Sswr(this.s_SSI, 1);
                 }
@@ -1196,7 +1196,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     Gu = Gd * (Math.Sin(Gs - ConstWeather.Pi));
                     Gv = Gd * (Math.Cos(Gs - ConstWeather.Pi));
                     int Num1 = 0;
-                    double Height0500 = 0;
+                    double Height3000 = 0;
                     this.sSRH = 0;
                     for (int i = 0; i <= this.Cens.Count - 1; i++)
                     {
@@ -1204,14 +1204,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         {
                             // The helicity layer top is 3000 m above the first level that has a
                             // valid height.
-                            Height0500 = this.Cens[i].H + 3000;
+                            Height3000 = this.Cens[i].H + 3000;
                             break;
                         }
                     }
                     int ii = 0;
                     for (int i = 0; i < this.Cens.Count; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height0500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height3000))
                         {
                             ii = i;
                             Num1 = Num1 + 1;
@@ -1220,7 +1220,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     for (int i = ii + 1; i < this.Cens.Count - 1; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height0500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height3000))
                         {
                             Num1 = Num1 + 1;
                             // Each term is the cross product of consecutive storm-relative wind
@@ -1231,7 +1231,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         }
                     }
                     // This closes the sum with the layer-top wind and the last level used.
-                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height0500).u - Gu) * (this.Cens[ii].v - Gv) - (this.Cens[ii].u - Gu) * (this.Cens.FindCenFromH(Height0500).v - Gv));
+                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height3000).u - Gu) * (this.Cens[ii].v - Gv) - (this.Cens[ii].u - Gu) * (this.Cens.FindCenFromH(Height3000).v - Gv));
                     // The raw sum is scaled by 0.01.
                     this.sSRH = CPhysicsChange.Sswr(this.sSRH * 0.01, 1);
                 }
@@ -1262,8 +1262,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 Height = 99999;
                 if ((this.sShr == 99999))
                 {
-                    double Rho;
-                    double H500;
+                    double Height500;
+                    double Height6000;
                     int i;
                     //气块起始高度
                     for (i = 0; i < this.Cens.Count; i++)
@@ -1280,37 +1280,37 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     // The layer runs to 6 km above the first level with height and dew point. The
                     // 500 m low-level wind sets the reference.
-                    H500 = Height + 6000;
+                    Height6000 = Height + 6000;
                     // 0-底层
-                    Rho = Height + 500.0;
+                    Height500 = Height + 500.0;
                     // 0-底层
-                    double SumT500 = 0;
-                    double WidthP = 0;
-                    CCen TempCen;
-                    TempCen = this.Cens.FindCenFromH(H500);
-                    double RoT500P = TempCen.P / (287.04 * (273.15 + TempCen.T));
+                    double SumRhoFv = 0;
+                    double SumRho = 0;
+                    CCen Cen6000;
+                    Cen6000 = this.Cens.FindCenFromH(Height6000);
+                    double Rho6000 = Cen6000.P / (287.04 * (273.15 + Cen6000.T));
                     int ii = 0;
-                    int IIT = 0;
+                    int LastNo = 0;
                     for (i = 1; i < this.Cens.Count; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < H500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height6000))
                         {
-                            IIT = i;
+                            LastNo = i;
                             ii = ii + 1;
                             break;
                         }
                     }
-                    int k = IIT;
+                    int k = LastNo;
                     // Wind speeds weighted by density and height step are summed up to 6 km. The
                     // index is checked against Count - 1 so the loop stops at the last level.
-                    while (this.Cens[k].H < H500)
+                    while (this.Cens[k].H < Height6000)
                     {
                         if ((this.Cens[k].IsFF) && (this.Cens[k].H < 99999))
                         {
                             ii = ii + 1;
-                            SumT500 = SumT500 + (this.RR(k) * this.Cens[k].Fv * (this.Cens[k].H - this.Cens[IIT].H));
-                            WidthP = WidthP + (this.RR(k) * (this.Cens[k].H - this.Cens[IIT].H));
-                            IIT = k;
+                            SumRhoFv = SumRhoFv + (this.RR(k) * this.Cens[k].Fv * (this.Cens[k].H - this.Cens[LastNo].H));
+                            SumRho = SumRho + (this.RR(k) * (this.Cens[k].H - this.Cens[LastNo].H));
+                            LastNo = k;
                         }
                         if (k == this.Cens.Count - 1)
                         {
@@ -1321,9 +1321,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     // The last piece from the last used level up to exactly 6 km uses the level
                     // found at 6 km.
-                    SumT500 = SumT500 + (RoT500P * TempCen.Fv * (H500 - this.Cens[IIT].H));
-                    WidthP = WidthP + (RoT500P * (H500 - this.Cens[IIT].H));
-                    CCen TempCen1 = this.Cens.FindCenFromH(Rho);
+                    SumRhoFv = SumRhoFv + (Rho6000 * Cen6000.Fv * (Height6000 - this.Cens[LastNo].H));
+                    SumRho = SumRho + (Rho6000 * (Height6000 - this.Cens[LastNo].H));
+                    CCen Cen500 = this.Cens.FindCenFromH(Height500);
                     // The lowest level with wind among the first 11 is the surface reference. The
                     // 500 m wind is averaged with it only when present. If none of these levels
                     // has wind, Shr stays 99999.
@@ -1331,14 +1331,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     {
                         if ((this.Cens[i].IsFF))
                         {
-                            if ((TempCen1.Fv < 99999))
+                            if ((Cen500.Fv < 99999))
                             {
-                                this.sShr = SumT500 / WidthP - 0.5 * (Math.Abs(TempCen1.Fv + this.Cens[i].Fv));
+                                this.sShr = SumRhoFv / SumRho - 0.5 * (Math.Abs(Cen500.Fv + this.Cens[i].Fv));
                                 break;
                             }
                             else
                             {
-                                this.sShr = SumT500 / WidthP - (Math.Abs(this.Cens[i].Fv));
+                                this.sShr = SumRhoFv / SumRho - (Math.Abs(this.Cens[i].Fv));
                                 break;
                             }
                         }
@@ -1422,13 +1422,13 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     break;
                 }
             }
-            CCen TempCen = this.Cens.FindCenFromH(Hstart + H0);
+            CCen StartCen = this.Cens.FindCenFromH(Hstart + H0);
             // The +1 m offset on the lower bound is kept, so the lookup falls just above the base
             // height.
-            CCen TempCen1 = this.Cens.FindCenFromH(Hend + H0 + 1);
+            CCen EndCen = this.Cens.FindCenFromH(Hend + H0 + 1);
             // The vector wind difference is divided by the layer depth in m and scaled by 1000,
             // giving shear per km. For example, 12 m/s over 3000 m gives 4.
-            return 1000 * Math.Sqrt(Math.Pow(TempCen.u - TempCen1.u, 2) + Math.Pow((TempCen.v - TempCen1.v), 2)) / Math.Abs((Hstart - Hend));
+            return 1000 * Math.Sqrt(Math.Pow(StartCen.u - EndCen.u, 2) + Math.Pow((StartCen.v - EndCen.v), 2)) / Math.Abs((Hstart - Hend));
         }
 
         /// <summary>
@@ -1447,8 +1447,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     break;
                 }
             }
-            CCen TempCen1 = this.Cens.FindCenFromH(HH + H0);
-            return 1000 * Math.Sqrt(Math.Pow(TempCen1.u - this.Cens[ii].u, 2) + Math.Pow(TempCen1.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
+            CCen TopCen = this.Cens.FindCenFromH(HH + H0);
+            return 1000 * Math.Sqrt(Math.Pow(TopCen.u - this.Cens[ii].u, 2) + Math.Pow(TopCen.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
         }
 
         /// <summary>
