@@ -51,7 +51,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// <summary>
         /// 起始点
         /// </summary>
-        private double Temp_Dou;
+        private double RiseT500;
 
         /// <summary>
         /// 选择热力学能量面积列表
@@ -1044,10 +1044,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
             {
                 if (this.s_SWISS00 == 99999)
                 {
-                    double PI = this.SI();
-                    // SI is called again below instead of reusing PI, and the two calls give the
+                    double SIValue = this.SI();
+                    // SI is called again below instead of reusing SIValue, and the two calls give the
                     // same result.
-                    if ((PI < 99999) && (this.Cens.FindCenFromP(600.0).IsPTd))
+                    if ((SIValue < 99999) && (this.Cens.FindCenFromP(600.0).IsPTd))
                     {
                         // The shear here is the 3 to 6 km layer above the first level with wind
                         // direction.
@@ -1068,8 +1068,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
             {
                 if ((this.s_SWISS12 == 99999))
                 {
-                    double PI = this.SI();
-                    if ((PI < 99999) && (this.Cens.FindCenFromP(650.0).IsPTd))
+                    double SIValue = this.SI();
+                    if ((SIValue < 99999) && (this.Cens.FindCenFromP(650.0).IsPTd))
                     {
                         this.s_SWISS12 = this.SI() + 0.3 * this.SHR3(3000, 0) + 0.3 * this.Cens.FindCenFromP(650.0).T_td;
                         this.s_SWISS12 = CPhysicsChange.Sswr(this.s_SWISS12, 1);
@@ -1472,12 +1472,12 @@ namespace ZalneTix.CalsazaLogicAnlysis
             // hPa.
             if (this.Cens.PKCen(850).IsPTd)
             {
-                this.Temp_Dou = this.Cens.RiseT(850, 500);
-                if (this.Cens.PKCen(500).T < 99999 && this.Temp_Dou < 99999)
+                this.RiseT500 = this.Cens.RiseT(850, 500);
+                if (this.Cens.PKCen(500).T < 99999 && this.RiseT500 < 99999)
                 {
                     // The result is the environment temperature at 500 hPa minus the lifted 850
                     // hPa parcel temperature. Negative values mean the parcel ends up warmer.
-                    return this.Cens.PKCen(500).T - this.Temp_Dou;
+                    return this.Cens.PKCen(500).T - this.RiseT500;
                 }
                 return 99999;
             }
