@@ -120,7 +120,7 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 					sTDCenIndex.EndCenP = (int)GuiCen[i].P;
 					// Shear is the vector wind difference per metre of height; equal heights give
 					// 0.
-					if (dZ!=0) sTDCenIndex.Vi = (double) System.Math.Sqrt(dU2) /dZ;else sTDCenIndex.Vi=0;
+					if (dZ!=0) sTDCenIndex.Vi = System.Math.Sqrt(dU2) /dZ;else sTDCenIndex.Vi=0;
 					double tempData=(GuiCen[i].St+GuiCen[i-1].St+546.32)*dU2;
 					// A zero denominator gives Ri the marker 99999 instead of a division.
 					if (tempData!=0){
