@@ -121,9 +121,9 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 					// Shear is the vector wind difference per metre of height; equal heights give
 					// 0.
 					if (dZ!=0) sTDCenIndex.Vi = System.Math.Sqrt(dU2) /dZ;else sTDCenIndex.Vi=0;
-					double tempData=(GuiCen[i].St+GuiCen[i-1].St+546.32)*dU2;
+					double riDenominator=(GuiCen[i].St+GuiCen[i-1].St+546.32)*dU2;
 					// A zero denominator gives Ri the marker 99999 instead of a division.
-					if (tempData!=0){
+					if (riDenominator!=0){
 						//之前公式出现溢出错误
 						sTDCenIndex.Ri = 2 * ZalneTix.CPhysics.ConstWeather.g* dst * dZ/((GuiCen[i].St + GuiCen[i-1].St + 546.32) * dU2);
 					}
