@@ -124,7 +124,6 @@ namespace ZalneTix.CalsazaLogicAnlysis {
 					double riDenominator=(GuiCen[i].St+GuiCen[i-1].St+546.32)*dU2;
 					// A zero denominator gives Ri the marker 99999 instead of a division.
 					if (riDenominator!=0){
-						//之前公式出现溢出错误
 						sTDCenIndex.Ri = 2 * ZalneTix.CPhysics.ConstWeather.g* dst * dZ/((GuiCen[i].St + GuiCen[i-1].St + 546.32) * dU2);
 					}
 					else sTDCenIndex.Ri = 99999;
