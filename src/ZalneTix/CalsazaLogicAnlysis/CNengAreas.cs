@@ -43,22 +43,22 @@ namespace ZalneTix.CalsazaLogicAnlysis
         }
 
         /// <summary>
-        /// Largest ZTLines.T minus CJLines.T over all levels. Because s starts at 0, only levels
+        /// Largest ZTLines.T minus CJLines.T over all levels. Because maxWidth starts at 0, only levels
         /// where ZTLines is warmer count, and the result is 0 when there are none.
         /// </summary>
         public double MaxWidth()
         {
-            double s = 0;
-            double s1 = 0;
+            double maxWidth = 0;
+            double width = 0;
             for (int i = 1; i <= SumCen; i++)
             {
-                s1 = ZTLines[i].T - CJLines[i].T;
-                if (s1 > s)
+                width = ZTLines[i].T - CJLines[i].T;
+                if (width > maxWidth)
                 {
-                    s = s1;
+                    maxWidth = width;
                 }
             }
-            return s;
+            return maxWidth;
         }
 
         /// <summary>
@@ -67,19 +67,19 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// </summary>
         public double MaxWidthP()
         {
-            double s = 0;
-            double s1 = 0;
-            double s2 = 0;
+            double maxWidth = 0;
+            double width = 0;
+            double maxWidthP = 0;
             for (int i = 1; i <= SumCen; i++)
             {
-                s1 = ZTLines[i].T - CJLines[i].T;
-                if (s1 > s)
+                width = ZTLines[i].T - CJLines[i].T;
+                if (width > maxWidth)
                 {
-                    s = s1;
-                    s2 = CJLines[i].P;
+                    maxWidth = width;
+                    maxWidthP = CJLines[i].P;
                 }
             }
-            return s2;
+            return maxWidthP;
         }
 
         /// <summary>
