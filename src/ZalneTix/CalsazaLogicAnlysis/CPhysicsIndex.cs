@@ -51,7 +51,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// <summary>
         /// 起始点
         /// </summary>
-        private double Temp_Dou;
+        private double RiseT500;
 
         /// <summary>
         /// 选择热力学能量面积列表
@@ -305,7 +305,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     ZTCen[0].T = vStartPoint.T;
                     // The start point's potential temperature is held fixed for the dry ascent.
                     // Each step's temperature comes from it through TSt.
-                    double ABCQeSt = CPhysicsChange.St(
+                    double StartSt = CPhysicsChange.St(
                         vStartPoint.P, vStartPoint.T);
 
                     // A saturated start point (T equal to Td) already sits at the condensation
@@ -322,14 +322,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             // stepped pressure falls to the start point's actual mixing ratio.
                             // That crossing is taken as the lifting condensation level.
                             while (
-                                CPhysicsChange.qSt(StepTP, ABCQeSt)
+                                CPhysicsChange.qSt(StepTP, StartSt)
                                 > CPhysicsChange.q(
                                     vStartPoint.P, vStartPoint.Td))
                             {
                                 StepTP = StepTP - StepP;
                                 ZTCen.Add(new PointTP(
                                     StepTP,
-                                    CPhysicsChange.TSt(StepTP, ABCQeSt)));
+                                    CPhysicsChange.TSt(StepTP, StartSt)));
                             }
                         }
                         // The last curve point is the first one at or past saturation. With no
@@ -349,7 +349,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     ///求能量面积列表
                     int StepK = 0;
                     SumNengArea = 0;
-                    double StepK2 = 0;
+                    double DingAreaSum = 0;
                     MQeArea = 0;
                     // Resetting these levels to default points drops the 99999 markers. Later
                     // getters that test for 99999 then treat them as computed.
@@ -358,29 +358,29 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     YDC = new PointTP();
                     D600CapeArea = new CNengArea();
                     DCapeArea = new CNengArea();
-                    bool KeyB = false;
+                    bool InArea = false;
                     CCen StepCen = new CCen();
                     // A positive area opens where the parcel first becomes warmer than the
                     // environment (the LFC) and closes where it first becomes colder (the EL). The
                     // areas are numbered from 1 in order of rising altitude.
                     for (int i = 0; i <= ZTCen.Count - 1; i++)
                     {
-                        if ((double)(this.ZTCen[i].T) > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == false))
+                        if (this.ZTCen[i].T > (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (InArea == false))
                         {
-                            KeyB = true;
+                            InArea = true;
                             this.NengArea.Add();
                             this.SumNengArea++;
                             this.NengArea[this.SumNengArea] = new CNengArea();
-                            this.NengArea[this.SumNengArea].LFC = new PointTP((double)(this.ZTCen[i].P), (double)(this.ZTCen[i].T));
+                            this.NengArea[this.SumNengArea].LFC = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
-                        if ((double)(this.ZTCen[i].T) < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (KeyB == true))
+                        if (this.ZTCen[i].T < (this.Cens.FindCenFromP(this.ZTCen[i].P).T) && (InArea == true))
                         {
-                            KeyB = false;
-                            this.NengArea[this.SumNengArea].EL = new PointTP((double)(this.ZTCen[i].P), (double)(this.ZTCen[i].T));
+                            InArea = false;
+                            this.NengArea[this.SumNengArea].EL = new PointTP(this.ZTCen[i].P, this.ZTCen[i].T);
                         }
                         // Only environment levels that have both pressure and temperature are
                         // copied into the area. Their number is counted in SumCen.
-                        if (KeyB)
+                        if (InArea)
                         {
                             StepCen = this.Cens.FindCenFromP(this.ZTCen[i].P);
                             if (StepCen.IsPT)
@@ -451,7 +451,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         }
                         CinArea.SumCen = StepK;
                         StepK = 0;
-                        StepK2 = 0;
+                        DingAreaSum = 0;
 
                         // Above the EL the negative parcel-environment difference is added up by
                         // the trapezoid rule in ln p. YDC is the first level where this overshoot
@@ -474,8 +474,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                                     // Each trapezoid is (|dT1| + |dT2|) / 2 times the step in ln
                                     // p. For example, differences of 2 and 4 K over 500 to 450 hPa
                                     // give 3 × ln(500/450) ≈ 0.316.
-                                    StepK2
-                                        = StepK2
+                                    DingAreaSum
+                                        = DingAreaSum
                                         + (System.Math.Abs(
                                         DingArea.CJLines[StepK - 1].T -
                                         DingArea.ZTLines[StepK - 1].T) +
@@ -485,7 +485,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                                         DingArea.CJLines[StepK - 1].P) -
                                         System.Math.Log(
                                         DingArea.CJLines[StepK].P)) / 2;
-                                    if (StepK2 >= MQeArea)
+                                    if (DingAreaSum >= MQeArea)
                                     {
                                         YDC.P = DingArea.CJLines[StepK].P;
                                         YDC.T = DingArea.CJLines[StepK].T;
@@ -899,8 +899,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 // built parcel curve.
                 if (this.sSLW == 99999 && (this.ZTCen != null) && this.Cens.Is850PTd && this.Cens.Is500PT && this.Cens.Is700PTd)
                 {
-                    double ZT500 = this.ZTCen.FindCenFromP(500).T;
-                    double CJ500 = this.Cens.PKCen(500).T;
                     //ZT850~T500
                     double Sum500850 = this.ZTCen.FindCenFromP(500).T - this.Cens.PKCen(500).T;
                     // T850～T500 的垂直稳定度
@@ -1046,10 +1044,10 @@ namespace ZalneTix.CalsazaLogicAnlysis
             {
                 if (this.s_SWISS00 == 99999)
                 {
-                    double PI = this.SI();
-                    // SI is called again below instead of reusing PI, and the two calls give the
+                    double SIValue = this.SI();
+                    // SI is called again below instead of reusing SIValue, and the two calls give the
                     // same result.
-                    if ((PI < 99999) && (this.Cens.FindCenFromP(600.0).IsPTd))
+                    if ((SIValue < 99999) && (this.Cens.FindCenFromP(600.0).IsPTd))
                     {
                         // The shear here is the 3 to 6 km layer above the first level with wind
                         // direction.
@@ -1070,8 +1068,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
             {
                 if ((this.s_SWISS12 == 99999))
                 {
-                    double PI = this.SI();
-                    if ((PI < 99999) && (this.Cens.FindCenFromP(650.0).IsPTd))
+                    double SIValue = this.SI();
+                    if ((SIValue < 99999) && (this.Cens.FindCenFromP(650.0).IsPTd))
                     {
                         this.s_SWISS12 = this.SI() + 0.3 * this.SHR3(3000, 0) + 0.3 * this.Cens.FindCenFromP(650.0).T_td;
                         this.s_SWISS12 = CPhysicsChange.Sswr(this.s_SWISS12, 1);
@@ -1093,7 +1091,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     // The layer depth is 12000 ft in metres (3657.6 m). SHR3 measures it from the
                     // first level that has both height and wind.
                     double HH = 12000 * 0.3048;
-                    double SHR7_65;
+                    double Shear;
                     for (int i = 0; i < this.Cens.Count; i++)
                     {
                         if ((this.Cens[i].H < 99999) && (this.Cens[i].IsFF))
@@ -1101,16 +1099,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                             break;
                         }
                     }
-                    CCen StepCen = Cens.FindCenFromH(HH + 3600);
-
-                    SHR7_65 = this.SHR3(HH, 0);
+                    Shear = this.SHR3(HH, 0);
                     // The shear must be at least 0.001 before its logarithm is taken. Below that,
                     // or when CAPE is missing, s_SSI stays at the marker.
-                    if (SHR7_65 >= 0.001 && this.CAPE < 99999)
+                    if (Shear >= 0.001 && this.CAPE < 99999)
                     {
                         // For example, shear 10 and CAPE 1000 give 100 × (2 + 0.276 × ln 10 +
                         // 0.2011) ≈ 283.6.
-                        this.s_SSI = 100 * (2 + 0.276 * (Math.Log(SHR7_65)) + 2.011 * this.CAPE * 0.0001);
+                        this.s_SSI = 100 * (2 + 0.276 * (Math.Log(Shear)) + 2.011 * this.CAPE * 0.0001);
                     }
                     this.s_SSI = CPhysicsChange.Sswr(this.s_SSI, 1);
                 }
@@ -1200,7 +1196,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     Gu = Gd * (Math.Sin(Gs - ConstWeather.Pi));
                     Gv = Gd * (Math.Cos(Gs - ConstWeather.Pi));
                     int Num1 = 0;
-                    double Height0500 = 0;
+                    double Height3000 = 0;
                     this.sSRH = 0;
                     for (int i = 0; i <= this.Cens.Count - 1; i++)
                     {
@@ -1208,14 +1204,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         {
                             // The helicity layer top is 3000 m above the first level that has a
                             // valid height.
-                            Height0500 = this.Cens[i].H + 3000;
+                            Height3000 = this.Cens[i].H + 3000;
                             break;
                         }
                     }
                     int ii = 0;
                     for (int i = 0; i < this.Cens.Count; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height0500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height3000))
                         {
                             ii = i;
                             Num1 = Num1 + 1;
@@ -1224,7 +1220,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     for (int i = ii + 1; i < this.Cens.Count - 1; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height0500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height3000))
                         {
                             Num1 = Num1 + 1;
                             // Each term is the cross product of consecutive storm-relative wind
@@ -1235,7 +1231,7 @@ namespace ZalneTix.CalsazaLogicAnlysis
                         }
                     }
                     // This closes the sum with the layer-top wind and the last level used.
-                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height0500).u - Gu) * (this.Cens[ii].v - Gv) - (this.Cens[ii].u - Gu) * (this.Cens.FindCenFromH(Height0500).v - Gv));
+                    this.sSRH = this.sSRH + ((this.Cens.FindCenFromH(Height3000).u - Gu) * (this.Cens[ii].v - Gv) - (this.Cens[ii].u - Gu) * (this.Cens.FindCenFromH(Height3000).v - Gv));
                     // The raw sum is scaled by 0.01.
                     this.sSRH = CPhysicsChange.Sswr(this.sSRH * 0.01, 1);
                 }
@@ -1266,8 +1262,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                 Height = 99999;
                 if ((this.sShr == 99999))
                 {
-                    double Rho;
-                    double H500;
+                    double Height500;
+                    double Height6000;
                     int i;
                     //气块起始高度
                     for (i = 0; i < this.Cens.Count; i++)
@@ -1284,39 +1280,37 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     // The layer runs to 6 km above the first level with height and dew point. The
                     // 500 m low-level wind sets the reference.
-                    H500 = Height + 6000;
+                    Height6000 = Height + 6000;
                     // 0-底层
-                    Rho = Height + 500.0;
+                    Height500 = Height + 500.0;
                     // 0-底层
-                    double SumT500 = 0;
-                    double SumT = 0;
-                    double Width500 = 0;
-                    double WidthP = 0;
-                    CCen TempCen;
-                    TempCen = this.Cens.FindCenFromH(H500);
-                    double RoT500P = TempCen.P / (287.04 * (273.15 + TempCen.T));
+                    double SumRhoFv = 0;
+                    double SumRho = 0;
+                    CCen Cen6000;
+                    Cen6000 = this.Cens.FindCenFromH(Height6000);
+                    double Rho6000 = Cen6000.P / (287.04 * (273.15 + Cen6000.T));
                     int ii = 0;
-                    int IIT = 0;
+                    int LastNo = 0;
                     for (i = 1; i < this.Cens.Count; i++)
                     {
-                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < H500))
+                        if ((this.Cens[i].IsFF) && (this.Cens[i].H < 99999) && (this.Cens[i].H < Height6000))
                         {
-                            IIT = i;
+                            LastNo = i;
                             ii = ii + 1;
                             break;
                         }
                     }
-                    int k = IIT;
+                    int k = LastNo;
                     // Wind speeds weighted by density and height step are summed up to 6 km. The
                     // index is checked against Count - 1 so the loop stops at the last level.
-                    while (this.Cens[k].H < H500)
+                    while (this.Cens[k].H < Height6000)
                     {
                         if ((this.Cens[k].IsFF) && (this.Cens[k].H < 99999))
                         {
                             ii = ii + 1;
-                            SumT500 = SumT500 + (this.RR(k) * this.Cens[k].Fv * (this.Cens[k].H - this.Cens[IIT].H));
-                            WidthP = WidthP + (this.RR(k) * (this.Cens[k].H - this.Cens[IIT].H));
-                            IIT = k;
+                            SumRhoFv = SumRhoFv + (this.RR(k) * this.Cens[k].Fv * (this.Cens[k].H - this.Cens[LastNo].H));
+                            SumRho = SumRho + (this.RR(k) * (this.Cens[k].H - this.Cens[LastNo].H));
+                            LastNo = k;
                         }
                         if (k == this.Cens.Count - 1)
                         {
@@ -1327,9 +1321,9 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     }
                     // The last piece from the last used level up to exactly 6 km uses the level
                     // found at 6 km.
-                    SumT500 = SumT500 + (RoT500P * TempCen.Fv * (H500 - this.Cens[IIT].H));
-                    WidthP = WidthP + (RoT500P * (H500 - this.Cens[IIT].H));
-                    CCen TempCen1 = this.Cens.FindCenFromH(Rho);
+                    SumRhoFv = SumRhoFv + (Rho6000 * Cen6000.Fv * (Height6000 - this.Cens[LastNo].H));
+                    SumRho = SumRho + (Rho6000 * (Height6000 - this.Cens[LastNo].H));
+                    CCen Cen500 = this.Cens.FindCenFromH(Height500);
                     // The lowest level with wind among the first 11 is the surface reference. The
                     // 500 m wind is averaged with it only when present. If none of these levels
                     // has wind, Shr stays 99999.
@@ -1337,14 +1331,14 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     {
                         if ((this.Cens[i].IsFF))
                         {
-                            if ((TempCen1.Fv < 99999))
+                            if ((Cen500.Fv < 99999))
                             {
-                                this.sShr = SumT500 / WidthP - 0.5 * (Math.Abs(TempCen1.Fv + this.Cens[i].Fv));
+                                this.sShr = SumRhoFv / SumRho - 0.5 * (Math.Abs(Cen500.Fv + this.Cens[i].Fv));
                                 break;
                             }
                             else
                             {
-                                this.sShr = SumT500 / WidthP - (Math.Abs(this.Cens[i].Fv));
+                                this.sShr = SumRhoFv / SumRho - (Math.Abs(this.Cens[i].Fv));
                                 break;
                             }
                         }
@@ -1416,7 +1410,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// </summary>
         private double SHR3(double Hstart, double Hend)
         {
-            double SHR7_65;
             double H0 = 0;
             int i;
             for (i = 0; i <= this.Cens.Count - 1; i++)
@@ -1429,14 +1422,13 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     break;
                 }
             }
-            CCen TempCen = this.Cens.FindCenFromH(Hstart + H0);
+            CCen StartCen = this.Cens.FindCenFromH(Hstart + H0);
             // The +1 m offset on the lower bound is kept, so the lookup falls just above the base
             // height.
-            CCen TempCen1 = this.Cens.FindCenFromH(Hend + H0 + 1);
+            CCen EndCen = this.Cens.FindCenFromH(Hend + H0 + 1);
             // The vector wind difference is divided by the layer depth in m and scaled by 1000,
             // giving shear per km. For example, 12 m/s over 3000 m gives 4.
-            SHR7_65 = 1000 * Math.Sqrt(Math.Pow(TempCen.u - TempCen1.u, 2) + Math.Pow((TempCen.v - TempCen1.v), 2)) / Math.Abs((Hstart - Hend));
-            return SHR7_65;
+            return 1000 * Math.Sqrt(Math.Pow(StartCen.u - EndCen.u, 2) + Math.Pow((StartCen.v - EndCen.v), 2)) / Math.Abs((Hstart - Hend));
         }
 
         /// <summary>
@@ -1444,7 +1436,6 @@ namespace ZalneTix.CalsazaLogicAnlysis
         /// </summary>
         private double SHR3(double HH)
         {
-            double SHR7_65;
             double H0 = 0;
             int ii = 0;
             for (int i = 0; i <= this.Cens.Count - 1; i++)
@@ -1456,9 +1447,8 @@ namespace ZalneTix.CalsazaLogicAnlysis
                     break;
                 }
             }
-            CCen TempCen1 = this.Cens.FindCenFromH(HH + H0);
-            SHR7_65 = 1000 * Math.Sqrt(Math.Pow(TempCen1.u - this.Cens[ii].u, 2) + Math.Pow(TempCen1.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
-            return SHR7_65;
+            CCen TopCen = this.Cens.FindCenFromH(HH + H0);
+            return 1000 * Math.Sqrt(Math.Pow(TopCen.u - this.Cens[ii].u, 2) + Math.Pow(TopCen.v - this.Cens[ii].v, 2)) / Math.Abs(HH);
         }
 
         /// <summary>
@@ -1482,12 +1472,12 @@ namespace ZalneTix.CalsazaLogicAnlysis
             // hPa.
             if (this.Cens.PKCen(850).IsPTd)
             {
-                this.Temp_Dou = this.Cens.RiseT(850, 500);
-                if (this.Cens.PKCen(500).T < 99999 && this.Temp_Dou < 99999)
+                this.RiseT500 = this.Cens.RiseT(850, 500);
+                if (this.Cens.PKCen(500).T < 99999 && this.RiseT500 < 99999)
                 {
                     // The result is the environment temperature at 500 hPa minus the lifted 850
                     // hPa parcel temperature. Negative values mean the parcel ends up warmer.
-                    return this.Cens.PKCen(500).T - this.Temp_Dou;
+                    return this.Cens.PKCen(500).T - this.RiseT500;
                 }
                 return 99999;
             }
