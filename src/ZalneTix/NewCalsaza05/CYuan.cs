@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using ZalneTix.CPhysics;
 using ZalneTix.DrawText;
 using System.Drawing.Drawing2D;
 
@@ -157,7 +158,7 @@ namespace ZalneTix.NewCalsaza05
                 float da;
                 // Half-angle of the gap left in each ring so the label at 90 degrees does not
                 // overlap the line. With a 12 px label on a 50 px ring this is about 6.8 degrees.
-                da = (float)(Math.Atan(ha / (2 * rr)) * 180 / 3.1415926);
+                da = (float)(Math.Atan(ha / (2 * rr)) * 180 / ConstWeather.Pi);
 
                 // DrawArc starts at the positive X axis (screen east), which is where the label
                 // sits, so the ring is drawn all the way round except for that gap.
