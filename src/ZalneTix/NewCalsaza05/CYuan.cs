@@ -180,11 +180,11 @@ namespace ZalneTix.NewCalsaza05
                 DrawLine(pDC, dPen, ii, rr * 0.94f, ii, rr);
                 CS_DrawString.DrawStringR(pDC, ii.ToString(), dFont, sB, RdToXyPoint(new RdPoint(ii, rr * 0.9f)), ii);
             }
-            float ddd = 5f;
+            float dDu = 5f;
             // Ticks every 5 degrees are drawn at 4% of that radius. Labelled 10-degree positions
             // also get the 6% tick from the loop above, and the longer tick covers the shorter
             // one.
-            for (int ii = 1; ii <= 360 / ddd; ii++) DrawLine(pDC, dPen, ii * ddd, rr * 0.96f, ii * ddd, rr);//十状
+            for (int ii = 1; ii <= 360 / dDu; ii++) DrawLine(pDC, dPen, ii * dDu, rr * 0.96f, ii * dDu, rr);//十状
             // Shortest ticks are drawn only at whole degrees that are not multiples of 5.
             for (int ii = 1; ii <= 360; ii++) if (5 * (ii / 5) != ii) DrawLine(pDC, dPen, ii, rr * 0.98f, ii, rr);//5状
 
