@@ -542,7 +542,7 @@ namespace ZalneTix.NewCalsaza05
                 0.05,0.1,0.2,0.3,0.4,0.5,0.6,0.8,1.0,1.3,1.5,2.0,2.5,3.0,4.0,5.0,6.0,7.0,8.0,
                 10,12,14,16,18,20,25,30,35,40
             };
-            double TB = 5;
+            double q = 5;
 
             LinesJiao eLinesJiao = new LinesJiao();
             LinePoint eLinePoint = new LinePoint();
@@ -556,14 +556,14 @@ namespace ZalneTix.NewCalsaza05
                 ePointFs = new PointFs();
 
                 eLinesJiao = new LinesJiao();
-                TB = qs[i];
-                P1 = new PointF((float)CPhysicsChange.Tdqs(YMax, TB), YMax);
+                q = qs[i];
+                P1 = new PointF((float)CPhysicsChange.Tdqs(YMax, q), YMax);
                 // Samples every 1 pressure unit for smooth curves, which can cost around a
                 // thousand segments per line.
                 for (float Y = YMax; Y <= YMin; Y += 1)
                 {
                     P2 = P1;
-                    P1 = new PointF((float)CPhysicsChange.Tdqs(Y, TB), Y);
+                    P1 = new PointF((float)CPhysicsChange.Tdqs(Y, q), Y);
 
                     pXX = Point_TPtoXY(P1);
                     qXX = Point_TPtoXY(P2);
