@@ -65,9 +65,9 @@ namespace ZalneTix.NewCalsaza05
         {
             get
             {
-                float dt = (float)((XOYR.Width + XOYR.Height) * 0.008);
-                if (dt < 8) dt = 8;
-                return new Font("宋体", dt, FontStyle.Bold);
+                float fontSize = (float)((XOYR.Width + XOYR.Height) * 0.008);
+                if (fontSize < 8) fontSize = 8;
+                return new Font("宋体", fontSize, FontStyle.Bold);
             }
         }
 
