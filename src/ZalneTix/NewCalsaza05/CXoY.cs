@@ -149,7 +149,7 @@ namespace ZalneTix.NewCalsaza05
             // kx is pixels per degree and ky pixels per unit of ln(P). Both divide by zero if XMax
             // equals XMin or YMin equals YMax, so the ranges, width and height must be set before
             // this runs.
-            kx = (float)(width / (XMax - XMin));
+            kx = width / (XMax - XMin);
             // YMin is the larger pressure (the plot bottom), so the denominator is positive only
             // while YMin > YMax.
             ky = (float)(height / (Math.Log(YMin) - Math.Log(YMax)));
@@ -164,7 +164,7 @@ namespace ZalneTix.NewCalsaza05
         /// </summary>
         public void QInit()
         {
-            kx = (float)(width / (XMax - XMin));
+            kx = width / (XMax - XMin);
             ky = (float)(height / (Math.Log(YMin) - Math.Log(YMax)));
             sbsh = new SolidBrush(TPen.Color);
         }
@@ -978,19 +978,19 @@ namespace ZalneTix.NewCalsaza05
             PointF px = new PointF();
             // Screen Y grows downward while ln(P) shrinks with height; ky = height / (ln YMin - ln
             // YMax), so P = YMin lands on O.Y and P = YMax lands on O.Y - height.
-            px.Y = O.Y + (float)ky * (float)(Math.Log(pf.Y) - Math.Log((YMin)));
+            px.Y = O.Y + ky * (float)(Math.Log(pf.Y) - Math.Log((YMin)));
             px.X = (O.X + kx * (pf.X - XMin));
             if (TPdu != 90)
-                px.X += (float)(O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
+                px.X += (O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
             return px;
         }
         public PointF Point_TPtoXYA(PointTP pf)
         {
             PointF px = new PointF();
-            px.Y = O.Y + (float)ky * (float)(Math.Log((pf.P)) - Math.Log((YMin)));
+            px.Y = O.Y + ky * (float)(Math.Log((pf.P)) - Math.Log((YMin)));
             px.X = O.X + kx * ((float)pf.T - XMin);
             if (TPdu != 90)
-                px.X += (float)(O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
+                px.X += (O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
             return px;
         }
         public PointTP Point_XYtoTPA(PointF px)
