@@ -580,7 +580,7 @@ namespace ZalneTix.NewCalsaza05
                     {
                         // XMax+20 only supplies an x value for the conversion; only the converted
                         // y is used.
-                        P.Y = (float)XoY.Point_TPtoXY(new PointF((float)(XoY.XMax + 20), (float)Cen[i].P)).Y;
+                        P.Y = XoY.Point_TPtoXY(new PointF(XoY.XMax + 20, (float)Cen[i].P)).Y;
                         XoY.DrawWindXY(pDC, P, (float)Cen[i].Fv, (float)Cen[i].Fd, (float)(SizeJi), Color.Blue, 0, (float)SizeJi);
                     }
                 }
