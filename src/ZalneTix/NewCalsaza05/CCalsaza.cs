@@ -875,7 +875,7 @@ namespace ZalneTix.NewCalsaza05
             // Each successive hodograph segment loses 8 of alpha, so it fades with height. For
             // example, the 10th segment has alpha 175, and from the 32nd segment on it is fully
             // transparent.
-            int a = 0, cccc = 0;
+            int count = 0, alpha = 0;
             for (int i = 1; i <= Cen.Count - 1; i++)
             {
                 if (Cen[i].T < 99999 && Cen[i].P < 99999 && Cen[i].Fv < 9999 && Cen[i].Fd < 9999)
@@ -884,10 +884,10 @@ namespace ZalneTix.NewCalsaza05
                     // has been stored.
                     if (BackAngle < 9999)
                     {
-                        a++;
-                        cccc = 255 - a * 8;
-                        if (cccc < 0) cccc = 0;
-                        Yuan.DrawVLine(pDC, new Pen(Color.FromArgb(cccc, 255, 110, 0), 2), (float)Cen[i].Fd, (float)Cen[i].Fv, BackAngle, BackSpeed);
+                        count++;
+                        alpha = 255 - count * 8;
+                        if (alpha < 0) alpha = 0;
+                        Yuan.DrawVLine(pDC, new Pen(Color.FromArgb(alpha, 255, 110, 0), 2), (float)Cen[i].Fd, (float)Cen[i].Fv, BackAngle, BackSpeed);
                     }
                     BackAngle = (float)Cen[i].Fd;
                     BackSpeed = (float)Cen[i].Fv;
