@@ -915,13 +915,13 @@ namespace ZalneTix.NewCalsaza05
         public static void DrawTZ(Graphics pDc)
         {
             // This is the pressure of the level where temperature is 0, taken from the sounding.
-            double TZaa = CCalsaza.Cen.FindCenFromT(0).P;
+            double ZeroP = CCalsaza.Cen.FindCenFromT(0).P;
 
             //获取相当于1毫米的逻辑大小，根据坐标系的大小调节
             float LogiLine = (XoY.XOYR.Width + XoY.XOYR.Height) / 120;
             if (LogiLine > 11) LogiLine = 11;
             if (LogiLine < 7) LogiLine = 7;
-            PointF PZZ = XoY.Point_TPtoXYA(new PointTP(TZaa, 0));
+            PointF PZZ = XoY.Point_TPtoXYA(new PointTP(ZeroP, 0));
             //绘制0层参考线
             Pen p = new Pen(Color.FromArgb(120, 10, 10, 10));
             // The line starts 4 units right of the origin, which leaves room for the "0度层" label
