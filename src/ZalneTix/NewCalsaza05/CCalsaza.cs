@@ -601,7 +601,6 @@ namespace ZalneTix.NewCalsaza05
             {
                 return;
             }
-            Pen BluePen = new Pen(Color.Blue, 4);
             for (int i = 1; i < Cen.Count; i++)
             {
                 if (Cen[i].IsPT)
