@@ -19,7 +19,7 @@ namespace ZalneTix.CGeometry
 			if(StartP.X < EndP.X)
 				return Math.Acos((StartP.Y-EndP.Y)/l); // 弧度制度
 			else
-				return (double)( 2*Math.PI-Math.Acos((StartP.Y-EndP.Y)/l) );
+				return 2*Math.PI-Math.Acos((StartP.Y-EndP.Y)/l);
 			
 		}
 
