@@ -106,7 +106,7 @@ namespace ZalneTix.CGeometry
 
 		public float Getlengh()
 		{
-			return (float)System.Math.Sqrt(System.Math.Pow((double)(this.P1.X - this.P2.X), 2.0) + System.Math.Pow((double)(this.P1.Y - this.P2.Y), 2.0));
+			return (float)System.Math.Sqrt(System.Math.Pow(this.P1.X - this.P2.X, 2.0) + System.Math.Pow(this.P1.Y - this.P2.Y, 2.0));
 		}
 	}
 
