@@ -139,11 +139,11 @@ namespace ZalneTix.CGeometry
 			{
 				// Shifts entries No..Count up one slot to open No for the new point.
 				this.CountPointF++;
-				int num = this.CountPointF;
-				while (num > No)
+				int i = this.CountPointF;
+				while (i > No)
 				{
-					this.pointf[num] = this.pointf[num - 1];
-					num--;
+					this.pointf[i] = this.pointf[i - 1];
+					i--;
 				}
 				this.pointf[No] = pf;
 			}
@@ -158,12 +158,12 @@ namespace ZalneTix.CGeometry
 			if (No <= this.CountPointF)
 			{
 				this.CountPointF--;
-				int num = No;
+				int i = No;
 				// Shifts later entries down one slot over No.
-				while (num >= 0 && num <= this.CountPointF)
+				while (i >= 0 && i <= this.CountPointF)
 				{
-					this.pointf[num] = this.pointf[num + 1];
-					num++;
+					this.pointf[i] = this.pointf[i + 1];
+					i++;
 				}
 			}
 		}
@@ -172,11 +172,11 @@ namespace ZalneTix.CGeometry
 		{
 			// Draws segments between consecutive points 1..CountPointF; fewer than two points draw
 			// nothing.
-			int num = 1;
-			while (num < this.CountPointF)
+			int i = 1;
+			while (i < this.CountPointF)
 			{
-				g.DrawLine(bPen, this.pointf[num], this.pointf[num + 1]);
-				num++;
+				g.DrawLine(bPen, this.pointf[i], this.pointf[i + 1]);
+				i++;
 			}
 		}
 	}
@@ -192,11 +192,11 @@ namespace ZalneTix.CGeometry
 
 		public void Draw(Graphics g, Pen bPen)
 		{
-			int num = 1;
-			while (num <= this.CountLine)
+			int i = 1;
+			while (i <= this.CountLine)
 			{
-				this.line[num].Draw(g, bPen);
-				num++;
+				this.line[i].Draw(g, bPen);
+				i++;
 			}
 		}
 	}
