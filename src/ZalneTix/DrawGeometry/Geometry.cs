@@ -71,7 +71,7 @@ namespace ZalneTix.DrawGeometry
             {
                 if (P1.X != P2.X)
                 {
-                    s_b = (float)(P1.Y - P1.X * (P1.Y - P2.Y) / (P1.X - P2.X));
+                    s_b = P1.Y - P1.X * (P1.Y - P2.Y) / (P1.X - P2.X);
                 }
                 else
                 {
