@@ -72,8 +72,8 @@ namespace ZalneTix.CDrawText
 			}
 			// Each step of x or y moves the text by half its measured size. Example: Arrow 4 with
 			// a 100x20 string at (50,50) draws from (0,40), centring it on the point.
-			CS_DrawString.O_Point.X += (float)x * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Width / 2f);
-			CS_DrawString.O_Point.Y += (float)y * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Height / 2f);
+			CS_DrawString.O_Point.X += x * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Width / 2f);
+			CS_DrawString.O_Point.Y += y * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Height / 2f);
 			CS_DrawString.S_graphics.DrawString(dst, CS_DrawString.dfont, CS_DrawString.dsh, CS_DrawString.O_Point);
 		}
 
