@@ -187,14 +187,14 @@ namespace ZalneTix.CDrawText
 		/// </summary>
 		public static void DrawStringR(System.Drawing.Graphics gg, System.String str, System.Drawing.Font ft, System.Drawing.SolidBrush fsh, System.Drawing.PointF pf, float Du)
 		{
-			PointF pointF;
+			PointF pf1;
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-			pointF = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
+			pf1 = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
 			matrix.RotateAt(Du, pf);
 			// Replaces any transform already on gg, and the reset below leaves identity rather
 			// than restoring the previous one.
 			gg.Transform = matrix;
-			gg.DrawString(str, ft, fsh, pointF);
+			gg.DrawString(str, ft, fsh, pf1);
 			matrix.Reset();
 			gg.Transform = matrix;
 			return ;
@@ -202,12 +202,12 @@ namespace ZalneTix.CDrawText
 
 		public static void DrawStringRA(System.Drawing.Graphics gg, System.String str, System.Drawing.Font ft, System.Drawing.SolidBrush fsh, System.Drawing.PointF pf, float Du)
 		{
-			PointF pointF;
+			PointF pf1;
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-			pointF = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
+			pf1 = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
 			matrix.RotateAt(Du, pf);
 			gg.Transform = matrix;
-			gg.DrawString(str, ft, fsh, pointF);
+			gg.DrawString(str, ft, fsh, pf1);
 			matrix.Reset();
 			gg.Transform = matrix;
 			return ;
