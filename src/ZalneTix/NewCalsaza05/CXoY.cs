@@ -724,9 +724,7 @@ namespace ZalneTix.NewCalsaza05
         public void DrawWind(Graphics canvas, PointF PP, float fSpeed, float ang, float factor, Color color, int type, float lWidth)
         {
 
-            PointF P1;
-            P1 = Point_TPtoXY(PP);
-            DrawWindXY(canvas, P1, fSpeed, ang, factor, color, type, lWidth);
+            DrawWindXY(canvas, Point_TPtoXY(PP), fSpeed, ang, factor, color, type, lWidth);
 
 
         }
