@@ -72,8 +72,8 @@ namespace ZalneTix.CDrawText
 			}
 			// Each step of x or y moves the text by half its measured size. Example: Arrow 4 with
 			// a 100x20 string at (50,50) draws from (0,40), centring it on the point.
-			CS_DrawString.O_Point.X += (float)x * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Width / 2f);
-			CS_DrawString.O_Point.Y += (float)y * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Height / 2f);
+			CS_DrawString.O_Point.X += x * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Width / 2f);
+			CS_DrawString.O_Point.Y += y * (CS_DrawString.S_graphics.MeasureString(dst, CS_DrawString.dfont).Height / 2f);
 			CS_DrawString.S_graphics.DrawString(dst, CS_DrawString.dfont, CS_DrawString.dsh, CS_DrawString.O_Point);
 		}
 
@@ -187,14 +187,14 @@ namespace ZalneTix.CDrawText
 		/// </summary>
 		public static void DrawStringR(System.Drawing.Graphics gg, System.String str, System.Drawing.Font ft, System.Drawing.SolidBrush fsh, System.Drawing.PointF pf, float Du)
 		{
-			PointF pointF;
+			PointF pf1;
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-			pointF = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
+			pf1 = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
 			matrix.RotateAt(Du, pf);
 			// Replaces any transform already on gg, and the reset below leaves identity rather
 			// than restoring the previous one.
 			gg.Transform = matrix;
-			gg.DrawString(str, ft, fsh, pointF);
+			gg.DrawString(str, ft, fsh, pf1);
 			matrix.Reset();
 			gg.Transform = matrix;
 			return ;
@@ -202,12 +202,12 @@ namespace ZalneTix.CDrawText
 
 		public static void DrawStringRA(System.Drawing.Graphics gg, System.String str, System.Drawing.Font ft, System.Drawing.SolidBrush fsh, System.Drawing.PointF pf, float Du)
 		{
-			PointF pointF;
+			PointF pf1;
 			System.Drawing.Drawing2D.Matrix matrix = new System.Drawing.Drawing2D.Matrix();
-			pointF = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
+			pf1 = new PointF(pf.X - gg.MeasureString(str, ft).Width / 2f, pf.Y - gg.MeasureString(str, ft).Height / 2f);
 			matrix.RotateAt(Du, pf);
 			gg.Transform = matrix;
-			gg.DrawString(str, ft, fsh, pointF);
+			gg.DrawString(str, ft, fsh, pf1);
 			matrix.Reset();
 			gg.Transform = matrix;
 			return ;

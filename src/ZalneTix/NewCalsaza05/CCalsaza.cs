@@ -580,7 +580,7 @@ namespace ZalneTix.NewCalsaza05
                     {
                         // XMax+20 only supplies an x value for the conversion; only the converted
                         // y is used.
-                        P.Y = (float)XoY.Point_TPtoXY(new PointF((float)(XoY.XMax + 20), (float)Cen[i].P)).Y;
+                        P.Y = XoY.Point_TPtoXY(new PointF(XoY.XMax + 20, (float)Cen[i].P)).Y;
                         XoY.DrawWindXY(pDC, P, (float)Cen[i].Fv, (float)Cen[i].Fd, (float)(SizeJi), Color.Blue, 0, (float)SizeJi);
                     }
                 }
@@ -601,7 +601,6 @@ namespace ZalneTix.NewCalsaza05
             {
                 return;
             }
-            Pen BluePen = new Pen(Color.Blue, 4);
             for (int i = 1; i < Cen.Count; i++)
             {
                 if (Cen[i].IsPT)
@@ -875,7 +874,7 @@ namespace ZalneTix.NewCalsaza05
             // Each successive hodograph segment loses 8 of alpha, so it fades with height. For
             // example, the 10th segment has alpha 175, and from the 32nd segment on it is fully
             // transparent.
-            int a = 0, cccc = 0;
+            int count = 0, alpha = 0;
             for (int i = 1; i <= Cen.Count - 1; i++)
             {
                 if (Cen[i].T < 99999 && Cen[i].P < 99999 && Cen[i].Fv < 9999 && Cen[i].Fd < 9999)
@@ -884,10 +883,10 @@ namespace ZalneTix.NewCalsaza05
                     // has been stored.
                     if (BackAngle < 9999)
                     {
-                        a++;
-                        cccc = 255 - a * 8;
-                        if (cccc < 0) cccc = 0;
-                        Yuan.DrawVLine(pDC, new Pen(Color.FromArgb(cccc, 255, 110, 0), 2), (float)Cen[i].Fd, (float)Cen[i].Fv, BackAngle, BackSpeed);
+                        count++;
+                        alpha = 255 - count * 8;
+                        if (alpha < 0) alpha = 0;
+                        Yuan.DrawVLine(pDC, new Pen(Color.FromArgb(alpha, 255, 110, 0), 2), (float)Cen[i].Fd, (float)Cen[i].Fv, BackAngle, BackSpeed);
                     }
                     BackAngle = (float)Cen[i].Fd;
                     BackSpeed = (float)Cen[i].Fv;
@@ -915,13 +914,13 @@ namespace ZalneTix.NewCalsaza05
         public static void DrawTZ(Graphics pDc)
         {
             // This is the pressure of the level where temperature is 0, taken from the sounding.
-            double TZaa = CCalsaza.Cen.FindCenFromT(0).P;
+            double ZeroP = CCalsaza.Cen.FindCenFromT(0).P;
 
             //获取相当于1毫米的逻辑大小，根据坐标系的大小调节
             float LogiLine = (XoY.XOYR.Width + XoY.XOYR.Height) / 120;
             if (LogiLine > 11) LogiLine = 11;
             if (LogiLine < 7) LogiLine = 7;
-            PointF PZZ = XoY.Point_TPtoXYA(new PointTP(TZaa, 0));
+            PointF PZZ = XoY.Point_TPtoXYA(new PointTP(ZeroP, 0));
             //绘制0层参考线
             Pen p = new Pen(Color.FromArgb(120, 10, 10, 10));
             // The line starts 4 units right of the origin, which leaves room for the "0度层" label

@@ -65,9 +65,9 @@ namespace ZalneTix.NewCalsaza05
         {
             get
             {
-                float dt = (float)((XOYR.Width + XOYR.Height) * 0.008);
-                if (dt < 8) dt = 8;
-                return new Font("宋体", dt, FontStyle.Bold);
+                float fontSize = (float)((XOYR.Width + XOYR.Height) * 0.008);
+                if (fontSize < 8) fontSize = 8;
+                return new Font("宋体", fontSize, FontStyle.Bold);
             }
         }
 
@@ -149,7 +149,7 @@ namespace ZalneTix.NewCalsaza05
             // kx is pixels per degree and ky pixels per unit of ln(P). Both divide by zero if XMax
             // equals XMin or YMin equals YMax, so the ranges, width and height must be set before
             // this runs.
-            kx = (float)(width / (XMax - XMin));
+            kx = width / (XMax - XMin);
             // YMin is the larger pressure (the plot bottom), so the denominator is positive only
             // while YMin > YMax.
             ky = (float)(height / (Math.Log(YMin) - Math.Log(YMax)));
@@ -164,7 +164,7 @@ namespace ZalneTix.NewCalsaza05
         /// </summary>
         public void QInit()
         {
-            kx = (float)(width / (XMax - XMin));
+            kx = width / (XMax - XMin);
             ky = (float)(height / (Math.Log(YMin) - Math.Log(YMax)));
             sbsh = new SolidBrush(TPen.Color);
         }
@@ -542,7 +542,7 @@ namespace ZalneTix.NewCalsaza05
                 0.05,0.1,0.2,0.3,0.4,0.5,0.6,0.8,1.0,1.3,1.5,2.0,2.5,3.0,4.0,5.0,6.0,7.0,8.0,
                 10,12,14,16,18,20,25,30,35,40
             };
-            double TB = 5;
+            double q = 5;
 
             LinesJiao eLinesJiao = new LinesJiao();
             LinePoint eLinePoint = new LinePoint();
@@ -556,14 +556,14 @@ namespace ZalneTix.NewCalsaza05
                 ePointFs = new PointFs();
 
                 eLinesJiao = new LinesJiao();
-                TB = qs[i];
-                P1 = new PointF((float)CPhysicsChange.Tdqs(YMax, TB), YMax);
+                q = qs[i];
+                P1 = new PointF((float)CPhysicsChange.Tdqs(YMax, q), YMax);
                 // Samples every 1 pressure unit for smooth curves, which can cost around a
                 // thousand segments per line.
                 for (float Y = YMax; Y <= YMin; Y += 1)
                 {
                     P2 = P1;
-                    P1 = new PointF((float)CPhysicsChange.Tdqs(Y, TB), Y);
+                    P1 = new PointF((float)CPhysicsChange.Tdqs(Y, q), Y);
 
                     pXX = Point_TPtoXY(P1);
                     qXX = Point_TPtoXY(P2);
@@ -724,9 +724,7 @@ namespace ZalneTix.NewCalsaza05
         public void DrawWind(Graphics canvas, PointF PP, float fSpeed, float ang, float factor, Color color, int type, float lWidth)
         {
 
-            PointF P1;
-            P1 = Point_TPtoXY(PP);
-            DrawWindXY(canvas, P1, fSpeed, ang, factor, color, type, lWidth);
+            DrawWindXY(canvas, Point_TPtoXY(PP), fSpeed, ang, factor, color, type, lWidth);
 
 
         }
@@ -978,19 +976,19 @@ namespace ZalneTix.NewCalsaza05
             PointF px = new PointF();
             // Screen Y grows downward while ln(P) shrinks with height; ky = height / (ln YMin - ln
             // YMax), so P = YMin lands on O.Y and P = YMax lands on O.Y - height.
-            px.Y = O.Y + (float)ky * (float)(Math.Log(pf.Y) - Math.Log((YMin)));
+            px.Y = O.Y + ky * (float)(Math.Log(pf.Y) - Math.Log((YMin)));
             px.X = (O.X + kx * (pf.X - XMin));
             if (TPdu != 90)
-                px.X += (float)(O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
+                px.X += (O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
             return px;
         }
         public PointF Point_TPtoXYA(PointTP pf)
         {
             PointF px = new PointF();
-            px.Y = O.Y + (float)ky * (float)(Math.Log((pf.P)) - Math.Log((YMin)));
+            px.Y = O.Y + ky * (float)(Math.Log((pf.P)) - Math.Log((YMin)));
             px.X = O.X + kx * ((float)pf.T - XMin);
             if (TPdu != 90)
-                px.X += (float)(O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
+                px.X += (O.Y - px.Y) / (float)Math.Tan(TPdu * Pi / 180);
             return px;
         }
         public PointTP Point_XYtoTPA(PointF px)

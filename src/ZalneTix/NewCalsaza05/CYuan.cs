@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using ZalneTix.CPhysics;
 using ZalneTix.DrawText;
 using System.Drawing.Drawing2D;
 
@@ -157,7 +158,7 @@ namespace ZalneTix.NewCalsaza05
                 float da;
                 // Half-angle of the gap left in each ring so the label at 90 degrees does not
                 // overlap the line. With a 12 px label on a 50 px ring this is about 6.8 degrees.
-                da = (float)(Math.Atan(ha / (2 * rr)) * 180 / 3.1415926);
+                da = (float)(Math.Atan(ha / (2 * rr)) * 180 / ConstWeather.Pi);
 
                 // DrawArc starts at the positive X axis (screen east), which is where the label
                 // sits, so the ring is drawn all the way round except for that gap.
@@ -179,11 +180,11 @@ namespace ZalneTix.NewCalsaza05
                 DrawLine(pDC, dPen, ii, rr * 0.94f, ii, rr);
                 CS_DrawString.DrawStringR(pDC, ii.ToString(), dFont, sB, RdToXyPoint(new RdPoint(ii, rr * 0.9f)), ii);
             }
-            float ddd = 5f;
+            float dDu = 5f;
             // Ticks every 5 degrees are drawn at 4% of that radius. Labelled 10-degree positions
             // also get the 6% tick from the loop above, and the longer tick covers the shorter
             // one.
-            for (int ii = 1; ii <= 360 / ddd; ii++) DrawLine(pDC, dPen, ii * ddd, rr * 0.96f, ii * ddd, rr);//十状
+            for (int ii = 1; ii <= 360 / dDu; ii++) DrawLine(pDC, dPen, ii * dDu, rr * 0.96f, ii * dDu, rr);//十状
             // Shortest ticks are drawn only at whole degrees that are not multiples of 5.
             for (int ii = 1; ii <= 360; ii++) if (5 * (ii / 5) != ii) DrawLine(pDC, dPen, ii, rr * 0.98f, ii, rr);//5状
 
