@@ -36,7 +36,7 @@ namespace renvofen.micaps3
                 // An unparsable or empty value gives false.
                 dispalCalsazaPanel = (bool)TypeDescriptor.GetConverter(typeof(bool)).ConvertFromString(strValue);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 dispalCalsazaPanel = false;
             }
@@ -46,7 +46,7 @@ namespace renvofen.micaps3
             {
                 dispalProfilePanel = (bool)TypeDescriptor.GetConverter(typeof(bool)).ConvertFromString(strValue);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 dispalProfilePanel = false;
             }
@@ -56,7 +56,7 @@ namespace renvofen.micaps3
             {
                 displayStaID = (bool)TypeDescriptor.GetConverter(typeof(bool)).ConvertFromString(strValue);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 displayStaID = false;
             }
@@ -98,7 +98,7 @@ namespace renvofen.micaps3
             {
                 dispalCalsazaPanel = (bool)TypeDescriptor.GetConverter(typeof(bool)).ConvertFromString(strValue);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 dispalCalsazaPanel = false;
             }
@@ -111,7 +111,7 @@ namespace renvofen.micaps3
                 if (dispalCalsazaPanel == true)
                     dispalProfilePanel = false;
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 if (dispalCalsazaPanel == true)
                     dispalProfilePanel = false;
@@ -124,7 +124,7 @@ namespace renvofen.micaps3
                 if (displayTprofilePanel == true)
                     displayTprofilePanel = false;
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 displayTprofilePanel = false;
             }
@@ -134,7 +134,7 @@ namespace renvofen.micaps3
             {
                 displayStaID = (bool)TypeDescriptor.GetConverter(typeof(bool)).ConvertFromString(strValue);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 displayStaID = false;
             }
