@@ -205,8 +205,8 @@ namespace renvofen.micaps3
             displayCIN = false;
             displaySSI = false;
             displayTCLP = false;
-            displayELCP = false;
             displayLFCP = false;
+            displayELCP = false;
             displayZH = false;
 
         }
@@ -385,13 +385,13 @@ namespace renvofen.micaps3
         {
             get
             {
-                return displayELCP;
+                return displayLFCP;
             }
             set
             {
                 hideAllIndex();
-                displayELCP = value;
-                if (displayELCP == true)
+                displayLFCP = value;
+                if (displayLFCP == true)
                 {
                     ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "LFC_P";
                 }
@@ -406,13 +406,13 @@ namespace renvofen.micaps3
         {
             get
             {
-                return displayLFCP;
+                return displayELCP;
             }
             set
             {
                 hideAllIndex();
-                displayLFCP = value;
-                if (displayLFCP == true)
+                displayELCP = value;
+                if (displayELCP == true)
                 {
                     ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.CurrPhyfic = "ELC_P";
                 }
@@ -520,8 +520,8 @@ namespace renvofen.micaps3
         private bool displayCIN;
         private bool displaySSI;
         private bool displayTCLP;
-        private bool displayELCP;
         private bool displayLFCP;
+        private bool displayELCP;
         private bool displayZH;
 
         private bool dispalCalsazaPanel;
