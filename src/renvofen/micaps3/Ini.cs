@@ -32,8 +32,7 @@ namespace renvofen.micaps3
             {
                 // A zero result from the API means the write failed. A missing file is also
                 // reported as false rather than created.
-                long OpStation = WritePrivateProfileString(Section, Key, Value, this.path);
-                if (OpStation == 0)
+                if (WritePrivateProfileString(Section, Key, Value, this.path) == 0)
                 { return false; }
                 else { return true; }
             }
@@ -48,7 +47,7 @@ namespace renvofen.micaps3
             {
                 StringBuilder temp = new StringBuilder(255);
                 //temp 接收读到的值，255 是缓冲区大小
-                int i = GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
+                GetPrivateProfileString(Section, Key, "", temp, 255, this.path);
                 return temp.ToString();
             }
             else
