@@ -72,200 +72,200 @@ namespace renvofen.micaps3
         /// <returns>成功或失败</returns>
         public static bool setIni(string path, TimeProperty sProperty)
         {
-            // list1, list2 and list3 are parallel lists: entry i of each gives the section, key
+            // sections, keys and values are parallel lists: entry i of each gives the section, key
             // and value of one INI entry.
             Ini ini = new Ini(path);
-            ArrayList list1 = new ArrayList();
-            ArrayList list2 = new ArrayList();
-            ArrayList list3 = new ArrayList();
+            ArrayList sections = new ArrayList();
+            ArrayList keys = new ArrayList();
+            ArrayList values = new ArrayList();
             // Font name and size share one section; both are needed to rebuild the font.
-            list1.Add("填图字体设置");
-            list2.Add("name");
-            list3.Add(sProperty.字体字号.Name.ToString());
+            sections.Add("填图字体设置");
+            keys.Add("name");
+            values.Add(sProperty.字体字号.Name.ToString());
 
-            list1.Add("填图字体设置");
-            list2.Add("size");
-            list3.Add(sProperty.字体字号.Size.ToString());
+            sections.Add("填图字体设置");
+            keys.Add("size");
+            values.Add(sProperty.字体字号.Size.ToString());
 
-            list1.Add("符号大小");
-            list2.Add("风符号大小");
-            list3.Add(sProperty.风符号大小.ToString());
+            sections.Add("符号大小");
+            keys.Add("风符号大小");
+            values.Add(sProperty.风符号大小.ToString());
 
             // Colours are written through ColorTranslator.ToHtml, so a known colour is stored by
             // its name and any other colour as #RRGGBB.
-            list1.Add("填图颜色设置");
-            list2.Add("温度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("温度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("露点温度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("露点温度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("风颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("风颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("高度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("高度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度的填图颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("画笔线宽");
-            list3.Add(sProperty.线宽.ToString());
+            sections.Add("等值线画笔设置");
+            keys.Add("画笔线宽");
+            values.Add(sProperty.线宽.ToString());
 
-            list1.Add("等值线画笔设置");
-            list2.Add("温度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("温度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("露点温度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("露点温度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("温度露点差等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度露点差等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("温度露点差等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度露点差等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("风速等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风速等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("风速等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风速等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("高度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("高度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度等值线颜色));
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐温度要素");
-            list3.Add(sProperty.温度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐温度要素");
+            values.Add(sProperty.温度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐高度要素");
-            list3.Add(sProperty.高度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐高度要素");
+            values.Add(sProperty.高度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐露点温度要素");
-            list3.Add(sProperty.露点温度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐露点温度要素");
+            values.Add(sProperty.露点温度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐风要素");
-            list3.Add(sProperty.风的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐风要素");
+            values.Add(sProperty.风的填图显示.ToString());
 
             // The same key names appear under both 填图显示设置 and 等值线显示设置; the section is what tells
             // them apart.
-            list1.Add("等值线显示设置");
-            list2.Add("现隐温度要素");
-            list3.Add(sProperty.温度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐温度要素");
+            values.Add(sProperty.温度的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐露点温度要素");
-            list3.Add(sProperty.露点温度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐露点温度要素");
+            values.Add(sProperty.露点温度的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐温度露点差要素");
-            list3.Add(sProperty.温度露点差的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐温度露点差要素");
+            values.Add(sProperty.温度露点差的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐风要素");
-            list3.Add(sProperty.风速的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐风要素");
+            values.Add(sProperty.风速的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐高度要素");
-            list3.Add(sProperty.高度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐高度要素");
+            values.Add(sProperty.高度的等值线显示.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("温度增量");
-            list3.Add(sProperty.温度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("温度增量");
+            values.Add(sProperty.温度增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("露点温度增量");
-            list3.Add(sProperty.露点温度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("露点温度增量");
+            values.Add(sProperty.露点温度增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("温度露点差增量");
-            list3.Add(sProperty.温度露点差增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("温度露点差增量");
+            values.Add(sProperty.温度露点差增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("风速增量");
-            list3.Add(sProperty.风速增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("风速增量");
+            values.Add(sProperty.风速增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("高度增量");
-            list3.Add(sProperty.高度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("高度增量");
+            values.Add(sProperty.高度增量.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("温度下限");
-            list3.Add(sProperty.温度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("温度下限");
+            values.Add(sProperty.温度下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("露点温度下限");
-            list3.Add(sProperty.露点温度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("露点温度下限");
+            values.Add(sProperty.露点温度下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("温度露点差下限");
-            list3.Add(sProperty.温度露点差下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("温度露点差下限");
+            values.Add(sProperty.温度露点差下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("风速下限");
-            list3.Add(sProperty.风速下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("风速下限");
+            values.Add(sProperty.风速下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("高度下限");
-            list3.Add(sProperty.高度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("高度下限");
+            values.Add(sProperty.高度下限.ToString());
 
-            list1.Add("时间剖面设置");
-            list2.Add("选择文件路径");
-            list3.Add(sProperty.选择文件路径.ToString());
+            sections.Add("时间剖面设置");
+            keys.Add("选择文件路径");
+            values.Add(sProperty.选择文件路径.ToString());
 
-            list1.Add("时间剖面设置");
-            list2.Add("站点号");
-            list3.Add(sProperty.站点号.ToString());
+            sections.Add("时间剖面设置");
+            keys.Add("站点号");
+            values.Add(sProperty.站点号.ToString());
 
-            list1.Add("时间剖面设置");
-            list2.Add("最长时间限制");
-            list3.Add(sProperty.最长时间限制.ToString());
+            sections.Add("时间剖面设置");
+            keys.Add("最长时间限制");
+            values.Add(sProperty.最长时间限制.ToString());
 
             // Key 最小时间限制 holds the property 最小间隔时间限制; the stored key name must stay as it is for
             // existing files to keep matching.
-            list1.Add("时间剖面设置");
-            list2.Add("最小时间限制");
-            list3.Add(sProperty.最小间隔时间限制.ToString());
+            sections.Add("时间剖面设置");
+            keys.Add("最小时间限制");
+            values.Add(sProperty.最小间隔时间限制.ToString());
 
-            list1.Add("标题显隐设置");
-            list2.Add("标题显示");
-            list3.Add(sProperty.标题显示.ToString());
+            sections.Add("标题显隐设置");
+            keys.Add("标题显示");
+            values.Add(sProperty.标题显示.ToString());
 
-            list1.Add("辅助线显隐设置");
-            list2.Add("辅助线显示");
-            list3.Add(sProperty.辅助线显示.ToString());
+            sections.Add("辅助线显隐设置");
+            keys.Add("辅助线显示");
+            values.Add(sProperty.辅助线显示.ToString());
 
             // Y-axis bounds are added without ToString, so these two properties must already be
             // strings.
-            list1.Add("设置");
-            list2.Add("Y轴最小值");
-            list3.Add(sProperty.Y轴最小值);
+            sections.Add("设置");
+            keys.Add("Y轴最小值");
+            values.Add(sProperty.Y轴最小值);
 
-            list1.Add("设置");
-            list2.Add("Y轴最大值");
-            list3.Add(sProperty.Y轴最大值);
+            sections.Add("设置");
+            keys.Add("Y轴最大值");
+            values.Add(sProperty.Y轴最大值);
             // Every step adds exactly one item to each list, so the counts only differ if a step
             // is edited and one Add is dropped.
-            if (list1.Count != list3.Count || list3.Count != list2.Count)
+            if (sections.Count != values.Count || values.Count != keys.Count)
             {
-                list1.Clear();
-                list2.Clear();
-                list3.Clear();
+                sections.Clear();
+                keys.Clear();
+                values.Clear();
                 return false;
             }
-            bool bl = true;
-            // The loop stops at the first write that returns false, and bl then carries that
+            bool written = true;
+            // The loop stops at the first write that returns false, and written then carries that
             // failure to the return value.
-            for (int i = 0; (i < list1.Count) && (bl != false); i++)
+            for (int i = 0; (i < sections.Count) && (written != false); i++)
             {
-                bl = ini.IniWriteValue(list1[i].ToString(), list2[i].ToString(), list3[i].ToString());
+                written = ini.IniWriteValue(sections[i].ToString(), keys[i].ToString(), values[i].ToString());
             }
-            list1.Clear();
-            list2.Clear();
-            list3.Clear();
-            if (!bl)
+            sections.Clear();
+            keys.Clear();
+            values.Clear();
+            if (!written)
                 return false;
             return true;
         }
@@ -278,179 +278,179 @@ namespace renvofen.micaps3
         public static bool setIni(string path, SpaceProperty sProperty)
         {
             Ini ini = new Ini(path);
-            ArrayList list1 = new ArrayList();
-            ArrayList list2 = new ArrayList();
-            ArrayList list3 = new ArrayList();
-            list1.Add("填图字体设置");
-            list2.Add("name");
-            list3.Add(sProperty.字体字号.Name.ToString());
+            ArrayList sections = new ArrayList();
+            ArrayList keys = new ArrayList();
+            ArrayList values = new ArrayList();
+            sections.Add("填图字体设置");
+            keys.Add("name");
+            values.Add(sProperty.字体字号.Name.ToString());
 
-            list1.Add("填图字体设置");
-            list2.Add("size");
-            list3.Add(sProperty.字体字号.Size.ToString());
+            sections.Add("填图字体设置");
+            keys.Add("size");
+            values.Add(sProperty.字体字号.Size.ToString());
 
-            list1.Add("符号大小");
-            list2.Add("风符号大小");
-            list3.Add(sProperty.风符号大小.ToString());
+            sections.Add("符号大小");
+            keys.Add("风符号大小");
+            values.Add(sProperty.风符号大小.ToString());
 
-            list1.Add("填图颜色设置");
-            list2.Add("温度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("温度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("露点温度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("露点温度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("风颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("风颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风的填图颜色));
 
-            list1.Add("填图颜色设置");
-            list2.Add("高度颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度的填图颜色));
+            sections.Add("填图颜色设置");
+            keys.Add("高度颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度的填图颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("画笔线宽");
-            list3.Add(sProperty.线宽.ToString());
+            sections.Add("等值线画笔设置");
+            keys.Add("画笔线宽");
+            values.Add(sProperty.线宽.ToString());
 
-            list1.Add("等值线画笔设置");
-            list2.Add("温度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("温度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("露点温度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("露点温度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.露点温度等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("温度露点差等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度露点差等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("温度露点差等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.温度露点差等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("风速等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风速等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("风速等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.风速等值线颜色));
 
-            list1.Add("等值线画笔设置");
-            list2.Add("高度等值线颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度等值线颜色));
+            sections.Add("等值线画笔设置");
+            keys.Add("高度等值线颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.高度等值线颜色));
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐温度要素");
-            list3.Add(sProperty.温度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐温度要素");
+            values.Add(sProperty.温度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐高度要素");
-            list3.Add(sProperty.高度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐高度要素");
+            values.Add(sProperty.高度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐露点温度要素");
-            list3.Add(sProperty.露点温度的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐露点温度要素");
+            values.Add(sProperty.露点温度的填图显示.ToString());
 
-            list1.Add("填图显示设置");
-            list2.Add("现隐风要素");
-            list3.Add(sProperty.风的填图显示.ToString());
+            sections.Add("填图显示设置");
+            keys.Add("现隐风要素");
+            values.Add(sProperty.风的填图显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐温度要素");
-            list3.Add(sProperty.温度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐温度要素");
+            values.Add(sProperty.温度的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐露点温度要素");
-            list3.Add(sProperty.露点温度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐露点温度要素");
+            values.Add(sProperty.露点温度的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐温度露点差要素");
-            list3.Add(sProperty.温度露点差的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐温度露点差要素");
+            values.Add(sProperty.温度露点差的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐风要素");
-            list3.Add(sProperty.风速的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐风要素");
+            values.Add(sProperty.风速的等值线显示.ToString());
 
-            list1.Add("等值线显示设置");
-            list2.Add("现隐高度要素");
-            list3.Add(sProperty.高度的等值线显示.ToString());
+            sections.Add("等值线显示设置");
+            keys.Add("现隐高度要素");
+            values.Add(sProperty.高度的等值线显示.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("温度增量");
-            list3.Add(sProperty.温度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("温度增量");
+            values.Add(sProperty.温度增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("露点温度增量");
-            list3.Add(sProperty.露点温度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("露点温度增量");
+            values.Add(sProperty.露点温度增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("温度露点差增量");
-            list3.Add(sProperty.温度露点差增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("温度露点差增量");
+            values.Add(sProperty.温度露点差增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("风速增量");
-            list3.Add(sProperty.风速增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("风速增量");
+            values.Add(sProperty.风速增量.ToString());
 
-            list1.Add("增量设置");
-            list2.Add("高度增量");
-            list3.Add(sProperty.高度增量.ToString());
+            sections.Add("增量设置");
+            keys.Add("高度增量");
+            values.Add(sProperty.高度增量.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("温度下限");
-            list3.Add(sProperty.温度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("温度下限");
+            values.Add(sProperty.温度下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("露点温度下限");
-            list3.Add(sProperty.露点温度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("露点温度下限");
+            values.Add(sProperty.露点温度下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("温度露点差下限");
-            list3.Add(sProperty.温度露点差下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("温度露点差下限");
+            values.Add(sProperty.温度露点差下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("风速下限");
-            list3.Add(sProperty.风速下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("风速下限");
+            values.Add(sProperty.风速下限.ToString());
 
-            list1.Add("下限设置");
-            list2.Add("高度下限");
-            list3.Add(sProperty.高度下限.ToString());
+            sections.Add("下限设置");
+            keys.Add("高度下限");
+            values.Add(sProperty.高度下限.ToString());
 
 
             // The 地形显示设置 section is filled in two places, here and with 地形填充颜色 below. Write order
             // does not change the result because each entry is addressed by section and key.
-            list1.Add("地形显示设置");
-            list2.Add("显示地形");
-            list3.Add(sProperty.显示地形.ToString());
+            sections.Add("地形显示设置");
+            keys.Add("显示地形");
+            values.Add(sProperty.显示地形.ToString());
 
-            list1.Add("标题显隐设置");
-            list2.Add("标题显示");
-            list3.Add(sProperty.标题显示.ToString());
+            sections.Add("标题显隐设置");
+            keys.Add("标题显示");
+            values.Add(sProperty.标题显示.ToString());
 
-            list1.Add("辅助线显隐设置");
-            list2.Add("辅助线显示");
-            list3.Add(sProperty.辅助线显示.ToString());
+            sections.Add("辅助线显隐设置");
+            keys.Add("辅助线显示");
+            values.Add(sProperty.辅助线显示.ToString());
 
-            list1.Add("地形显示设置");
-            list2.Add("地形填充颜色");
-            list3.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.地形填充颜色));
+            sections.Add("地形显示设置");
+            keys.Add("地形填充颜色");
+            values.Add(System.Drawing.ColorTranslator.ToHtml(sProperty.地形填充颜色));
 
-            list1.Add("设置");
-            list2.Add("Y轴最小值");
-            list3.Add(sProperty.Y轴最小值);
+            sections.Add("设置");
+            keys.Add("Y轴最小值");
+            values.Add(sProperty.Y轴最小值);
 
-            list1.Add("设置");
-            list2.Add("Y轴最大值");
-            list3.Add(sProperty.Y轴最大值);
-            if (list1.Count != list3.Count || list3.Count != list2.Count)
+            sections.Add("设置");
+            keys.Add("Y轴最大值");
+            values.Add(sProperty.Y轴最大值);
+            if (sections.Count != values.Count || values.Count != keys.Count)
             {
-                list1.Clear();
-                list2.Clear();
-                list3.Clear();
+                sections.Clear();
+                keys.Clear();
+                values.Clear();
                 return false;
             }
-            bool bl = true;
-            for (int i = 0; (i < list1.Count) && (bl != false); i++)
+            bool written = true;
+            for (int i = 0; (i < sections.Count) && (written != false); i++)
             {
-                bl = ini.IniWriteValue(list1[i].ToString(), list2[i].ToString(), list3[i].ToString());
+                written = ini.IniWriteValue(sections[i].ToString(), keys[i].ToString(), values[i].ToString());
             }
-            list1.Clear();
-            list2.Clear();
-            list3.Clear();
-            if (!bl)
+            sections.Clear();
+            keys.Clear();
+            values.Clear();
+            if (!written)
                 return false;
             return true;
         }
