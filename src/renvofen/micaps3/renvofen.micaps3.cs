@@ -31,13 +31,13 @@ namespace renvofen.micaps3
         /// Values run from low to high. HigHeightConverter holds the same entries in the opposite
         /// order, so a change to one list must be made to the other as well.
         /// </summary>
-        public string[] ColorKind={"75","100","150","200","300","400","500","700","850","1000","1060"}; 
+        public string[] HeightKind={"75","100","150","200","300","400","500","700","850","1000","1060"}; 
         /// <summary>
         /// GetStandardValuesSupported returns true but exclusivity is not overridden, so a property
         /// grid offers these as a drop-down and still lets other text be typed in.
         /// </summary>
         public override TypeConverter.StandardValuesCollection    GetStandardValues(ITypeDescriptorContext context)   { 
-            return new TypeConverter.StandardValuesCollection(ColorKind);    } 
+            return new TypeConverter.StandardValuesCollection(HeightKind);    } 
     }
     /// <summary>
     /// 高高度列表项
@@ -51,10 +51,10 @@ namespace renvofen.micaps3
         /// <summary>
         /// Same entries as LowHeightConverter, listed from high to low.
         /// </summary>
-        public string[] ColorKind = { "1060", "1000", "850", "700", "500", "400", "300", "200", "150", "100", "75" };
+        public string[] HeightKind = { "1060", "1000", "850", "700", "500", "400", "300", "200", "150", "100", "75" };
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            return new TypeConverter.StandardValuesCollection(ColorKind);
+            return new TypeConverter.StandardValuesCollection(HeightKind);
         }
     }
     #endregion
