@@ -81,7 +81,7 @@ namespace renvofen.micaps3
             // Font name and size share one section; both are needed to rebuild the font.
             sections.Add("填图字体设置");
             keys.Add("name");
-            values.Add(sProperty.字体字号.Name.ToString());
+            values.Add(sProperty.字体字号.Name);
 
             sections.Add("填图字体设置");
             keys.Add("size");
@@ -283,7 +283,7 @@ namespace renvofen.micaps3
             ArrayList values = new ArrayList();
             sections.Add("填图字体设置");
             keys.Add("name");
-            values.Add(sProperty.字体字号.Name.ToString());
+            values.Add(sProperty.字体字号.Name);
 
             sections.Add("填图字体设置");
             keys.Add("size");
