@@ -19,7 +19,7 @@ namespace renvofen.micaps3
     public static CalsazaUser calsazaPanel;
     public static profileDisplay pdis;
     public static timeprofile tdis;
-    private UIMessage f = null;
+    private UIMessage messageHandler = null;
     public string openFileName;
     public bool createUIMessage = true;
     public string dataPath;
@@ -45,8 +45,8 @@ namespace renvofen.micaps3
      deployPath  = AppDomain.CurrentDomain.SetupInformation.ApplicationBase + "/modual/calsaza";
      registeredName = "RENVOFEN_MICAPS3_CALSAZA";
 
-     IniFile inifile1 = new IniFile(deployPath + @"\calsaza.ini");
-     dataPath = inifile1.ReadString("设置", "文件路径", "");
+     IniFile iniFile = new IniFile(deployPath + @"\calsaza.ini");
+     dataPath = iniFile.ReadString("设置", "文件路径", "");
 
      presButton = 0;
      curPntNum = 0;
@@ -68,24 +68,24 @@ namespace renvofen.micaps3
        // Add and remove lock on this, so combining and removing delegates cannot interleave.
        lock(this)
        {
-         f = (UIMessage) Delegate.Combine(f,value);
+         messageHandler = (UIMessage) Delegate.Combine(messageHandler,value);
        }
      }
      remove
      {
        lock(this)
        {
-         f = (UIMessage) Delegate.Remove(f,value) ;
+         messageHandler = (UIMessage) Delegate.Remove(messageHandler,value) ;
        }
      }
    }
 
    public void FireUIMessage(string type,object param)
    {
-     if(f != null)
+     if(messageHandler != null)
      {
        // The type argument is ignored; every message is raised as "DataReady".
-       f("DataReady",param);
+       messageHandler("DataReady",param);
      }
    }
 
@@ -173,38 +173,38 @@ namespace renvofen.micaps3
      // previous day. For example, 09:30 becomes 07:30, which picks yesterday's 20 file.
      DateTime dt = DateTime.Now;
      dt = dt.AddHours(-2);
-     string a1 = " " ;
+     string runHour = " " ;
      if(dt.Hour > 20)
-       a1 = "20";
+       runHour = "20";
      if(dt.Hour > 8 && dt.Hour <= 20)
-       a1 = "08";
+       runHour = "08";
      if(dt.Hour <= 8)
      {     
-       a1 = "20";
+       runHour = "20";
        dt = dt.AddDays(-1);
      }
      // The name is yyMMdd plus the run plus ".000", for example "24031508.000".
-     string a =dt.ToString("yyMMdd");
-     a += a1 ;
-     a += ".000";
+     string fileName =dt.ToString("yyMMdd");
+     fileName += runHour ;
+     fileName += ".000";
 
      if (dataPath == null) return null;
 
      if (!Directory.Exists(dataPath))
        return null;
 
-     string fff = dataPath + @"\" + a;
+     string filePath = dataPath + @"\" + fileName;
 
-     if(File.Exists(fff))
-       return fff;
+     if(File.Exists(filePath))
+       return filePath;
      else
      {
        // If the expected file is missing, the fallback is the last "*.000" entry that GetFiles
        // returns. GetFiles does not promise any order. Null is returned when the directory has no
        // such file.
-       string[] strs = Directory.GetFiles(dataPath, "*.000");
-       if (strs.Length > 0)
-         return strs[strs.Length - 1].Replace('/', '\\'); // Mono joins the listed name with '/'
+       string[] files = Directory.GetFiles(dataPath, "*.000");
+       if (files.Length > 0)
+         return files[files.Length - 1].Replace('/', '\\'); // Mono joins the listed name with '/'
        else
          return null;
      }
@@ -238,19 +238,19 @@ namespace renvofen.micaps3
    public override string TestFormatByHeader (string header)
    {
      string retVal = "no";
-     string [] header0 = ToStringArray(header);
-     int number = Convert.ToInt32(header0[0]);
-     if( number < 2 ) return "no";
+     string [] items = ToStringArray(header);
+     int count = Convert.ToInt32(items[0]);
+     if( count < 2 ) return "no";
      // A header whose first token is "5" is accepted only if tokens 2 and 1 exceed 50000 and
      // 60000. A "DIAMOND 5" header is also accepted, and only that case loads the file named by
      // the last TestFormatByFileName call. Fewer than three tokens, or a non-numeric token here,
      // makes Convert throw.
-     if (header0[0] == "5" && Convert.ToInt32(header0[2]) > 50000
-         && Convert.ToInt32(header0[1]) > 60000)
+     if (items[0] == "5" && Convert.ToInt32(items[2]) > 50000
+         && Convert.ToInt32(items[1]) > 60000)
      {
          retVal = "yes";
      }
-     if (header0[1].Trim().ToUpper() == "DIAMOND" && header0[2].Trim() == "5")
+     if (items[1].Trim().ToUpper() == "DIAMOND" && items[2].Trim() == "5")
      {
          retVal = "yes";
          readCalsazaData(calsazaFile);
@@ -273,43 +273,43 @@ namespace renvofen.micaps3
           // The native reader returns one flat float buffer: element 0 is the total count, data
           // records start at index 6. Null means nothing is loaded and the panel is left
           // unchanged.
-          float *dataGot1 = readMicaps5Only(filename);
+          float *result = readMicaps5Only(filename);
 
-          int okPoint = 6;
-          if ((dataGot1 != null))
+          int pos = 6;
+          if ((result != null))
           {
-              int ns = (int)dataGot1[0];
-              int nSize = -1;
+              int dataLen = (int)result[0];
+              int stationIndex = -1;
               ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.IsReaded = true ;//设置已读标志
               ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData = new ZalneTix.CalsaZaData.ReadBasic.CCalsazaStationData();
               calsazaPanel.Com_Station.Items.Clear();
               // Each station record is 5 header values (number, longitude, latitude, height, level
               // count) followed by 6 values per level. The loop stops when fewer than 5 values
               // remain, so a truncated header is never read.
-              while (okPoint < ns - 1)
+              while (pos < dataLen - 1)
               {
-                  if (ns - okPoint < 5)
+                  if (dataLen - pos < 5)
                       break;
 
                   ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData.Add();
-                  nSize++;
-                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Station_No = ((int)dataGot1[okPoint++]).ToString();
+                  stationIndex++;
+                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Station_No = ((int)result[pos++]).ToString();
 
 
-                  string Station_No = ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Station_No;
+                  string Station_No = ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Station_No;
                   if (Station_No[0] >= '\0')
                   {
                       calsazaPanel.Com_Station.Items.Add(Station_No);
                   }
-                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].fLong = dataGot1[okPoint++];
-                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].fLat = dataGot1[okPoint++];
-                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].fHai = dataGot1[okPoint++];
+                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].fLong = result[pos++];
+                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].fLat = result[pos++];
+                  ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].fHai = result[pos++];
 
-                  int datalength = (int)dataGot1[okPoint++];
-                  // The level count is clamped to what is left in the buffer. For example, with ns
-                  // = 100 and okPoint = 40, at most (100 - 40) / 6 = 10 levels are read, even if
+                  int datalength = (int)result[pos++];
+                  // The level count is clamped to what is left in the buffer. For example, with dataLen
+                  // = 100 and pos = 40, at most (100 - 40) / 6 = 10 levels are read, even if
                   // the record claims more.
-                  int maxLength = (ns - okPoint) / 6;
+                  int maxLength = (dataLen - pos) / 6;
                   if (datalength > maxLength)
                       datalength = maxLength;
                   int kCen = -1;
@@ -319,17 +319,17 @@ namespace renvofen.micaps3
                     // from the second level onward. kCen then always indexes the level just
                     // filled.
                     if (kCen != -1)
-                        ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen.Add();
+                        ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen.Add();
                     kCen++;
 
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].No         = kCen + 1;
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].P          = dataGot1[okPoint++];
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].No         = kCen + 1;
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].P          = result[pos++];
                     // Height is stored multiplied by 10, so a raw value of 150 becomes 1500.
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].H          = dataGot1[okPoint++] * 10;
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].T          = dataGot1[okPoint++];
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].Td         = dataGot1[okPoint++];
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].Fd         = dataGot1[okPoint++];
-                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[nSize].Cen[kCen].Fv         = dataGot1[okPoint++];
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].H          = result[pos++] * 10;
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].T          = result[pos++];
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].Td         = result[pos++];
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].Fd         = result[pos++];
+                    ZalneTix.CalsaZaData.ReadBasic.CalsazaDT.CalsazaData.StationData[stationIndex].Cen[kCen].Fv         = result[pos++];
                     
                   }
                   calsazaPanel.panel3.Visible = false;
