@@ -403,8 +403,8 @@ namespace renvofen.micaps3
   {
     public static void  DrawCaption(Graphics pDC,RectangleF XOYR , string str,Pen TPen,int flag)
     {
-      RectangleF sbr ;
-      sbr = new RectangleF();
+      RectangleF box ;
+      box = new RectangleF();
 
       float fontNameSize,fontTimeSize;
       // Font sizes scale with the frame width, are capped by its height, and never fall below 8.
@@ -422,33 +422,33 @@ namespace renvofen.micaps3
       // Any other flag draws nothing.
       if(flag == 1)
       {
-        sbr.Width = fontNameSize * 16;
-        sbr.Height = 2 * fontNameSize + 2 * fontTimeSize ;
+        box.Width = fontNameSize * 16;
+        box.Height = 2 * fontNameSize + 2 * fontTimeSize ;
 
         // The box is aligned to the top-right corner of the frame. Only its left and bottom edges
         // are drawn.
-        sbr.X = XOYR.X + XOYR.Width - sbr.Width;
-        sbr.Y = XOYR.Y;
-        pDC.FillRectangle(new SolidBrush(Color.White),sbr);
-        pDC.DrawLine(TPen,sbr.X,sbr.Y + 1,sbr.X,sbr.Y + sbr.Height);
-        pDC.DrawLine(TPen,sbr.X+1,sbr.Y + sbr.Height,sbr.X + sbr.Width - 1,sbr.Y + sbr.Height);
+        box.X = XOYR.X + XOYR.Width - box.Width;
+        box.Y = XOYR.Y;
+        pDC.FillRectangle(new SolidBrush(Color.White),box);
+        pDC.DrawLine(TPen,box.X,box.Y + 1,box.X,box.Y + box.Height);
+        pDC.DrawLine(TPen,box.X+1,box.Y + box.Height,box.X + box.Width - 1,box.Y + box.Height);
 
-        CS_DrawString.DrawString(pDC,"空间剖面图(探空)",new Font("黑体",fontNameSize),new SolidBrush(TPen.Color),new PointF((float)(sbr.X + sbr.Width * 0.5),(float)(sbr.Y + sbr.Height * 0.08)),E_StringArrow.Mid_Up);
-        CS_DrawString.DrawString(pDC,"时间："+str,new Font("宋体",fontTimeSize),new SolidBrush(TPen.Color),new PointF((float)(sbr.X + sbr.Width * 0.5),(float)(sbr.Y + sbr.Height * 0.08+ fontNameSize + fontTimeSize)),E_StringArrow.Mid_Up);
+        CS_DrawString.DrawString(pDC,"空间剖面图(探空)",new Font("黑体",fontNameSize),new SolidBrush(TPen.Color),new PointF((float)(box.X + box.Width * 0.5),(float)(box.Y + box.Height * 0.08)),E_StringArrow.Mid_Up);
+        CS_DrawString.DrawString(pDC,"时间："+str,new Font("宋体",fontTimeSize),new SolidBrush(TPen.Color),new PointF((float)(box.X + box.Width * 0.5),(float)(box.Y + box.Height * 0.08+ fontNameSize + fontTimeSize)),E_StringArrow.Mid_Up);
       }
       if(flag == 2)
       {
-        sbr.Width = fontNameSize * 24;
-        sbr.Height = 2 * fontNameSize + 2 * fontTimeSize ;
+        box.Width = fontNameSize * 24;
+        box.Height = 2 * fontNameSize + 2 * fontTimeSize ;
 
-        sbr.X = XOYR.X + XOYR.Width - sbr.Width;
-        sbr.Y = XOYR.Y;
-        pDC.FillRectangle(new SolidBrush(Color.White),sbr);
-        pDC.DrawLine(TPen,sbr.X,sbr.Y + 1,sbr.X,sbr.Y + sbr.Height);
-        pDC.DrawLine(TPen,sbr.X+1,sbr.Y + sbr.Height,sbr.X + sbr.Width - 1,sbr.Y + sbr.Height);
+        box.X = XOYR.X + XOYR.Width - box.Width;
+        box.Y = XOYR.Y;
+        pDC.FillRectangle(new SolidBrush(Color.White),box);
+        pDC.DrawLine(TPen,box.X,box.Y + 1,box.X,box.Y + box.Height);
+        pDC.DrawLine(TPen,box.X+1,box.Y + box.Height,box.X + box.Width - 1,box.Y + box.Height);
 
-        CS_DrawString.DrawString(pDC,"时间剖面图（探空）",new Font("黑体",fontNameSize),new SolidBrush(TPen.Color),new PointF((float)(sbr.X + sbr.Width * 0.5),(float)(sbr.Y + sbr.Height * 0.08)),E_StringArrow.Mid_Up);
-        CS_DrawString.DrawString(pDC,"站点："+str,new Font("宋体",fontTimeSize),new SolidBrush(TPen.Color),new PointF((float)(sbr.X + sbr.Width * 0.5),(float)(sbr.Y + sbr.Height * 0.08+ fontNameSize + fontTimeSize)),E_StringArrow.Mid_Up);
+        CS_DrawString.DrawString(pDC,"时间剖面图（探空）",new Font("黑体",fontNameSize),new SolidBrush(TPen.Color),new PointF((float)(box.X + box.Width * 0.5),(float)(box.Y + box.Height * 0.08)),E_StringArrow.Mid_Up);
+        CS_DrawString.DrawString(pDC,"站点："+str,new Font("宋体",fontTimeSize),new SolidBrush(TPen.Color),new PointF((float)(box.X + box.Width * 0.5),(float)(box.Y + box.Height * 0.08+ fontNameSize + fontTimeSize)),E_StringArrow.Mid_Up);
 
       }
     }
