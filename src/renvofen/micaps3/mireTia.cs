@@ -393,8 +393,7 @@ namespace renvofen.micaps3
     // Fewer than 3 corners cannot form a polygon, so nothing is drawn.
     if(polygonCorners.Length >= 3)
     {
-      System.Drawing.Drawing2D.FillMode fillMode = System.Drawing.Drawing2D.FillMode.Winding;
-      pDC.FillPolygon( brush,polygonCorners,fillMode);
+      pDC.FillPolygon( brush,polygonCorners,System.Drawing.Drawing2D.FillMode.Winding);
     }
   }
  }
