@@ -471,7 +471,7 @@ namespace renvofen.micaps3 {
             #region 绘制探空图标
             // 99999 acts as the missing-value mark. Only values below it are written, while the
             // station dot is drawn either way.
-            double VV = 99999.0;
+            double indexValue = 99999.0;
 
             /// <summary>
             /// 可能用到的变量声明
@@ -501,9 +501,9 @@ namespace renvofen.micaps3 {
                     while (n0 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n0].fLong, CalsazaData.StationData[n0].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n0].CenIndex.A;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n0].CenIndex.A;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n0++;
                     }
@@ -513,9 +513,9 @@ namespace renvofen.micaps3 {
                     while (n1 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n1].fLong, CalsazaData.StationData[n1].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n1].CenIndex.IntegralQ;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n1].CenIndex.IntegralQ;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n1++;
                     }
@@ -525,9 +525,9 @@ namespace renvofen.micaps3 {
                     while (n2 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n2].fLong, CalsazaData.StationData[n2].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n2].CenIndex.K;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n2].CenIndex.K;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n2++;
                     }
@@ -538,9 +538,9 @@ namespace renvofen.micaps3 {
                         map.MemTY(CalsazaData.StationData[n3].fLong, CalsazaData.StationData[n3].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
 
-                        VV = CalsazaData.StationData[n3].CenIndex.TT;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n3].CenIndex.TT;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n3++;
                     }
@@ -550,9 +550,9 @@ namespace renvofen.micaps3 {
                     while (n4 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n4].fLong, CalsazaData.StationData[n4].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n4].CenIndex.Tg;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n4].CenIndex.Tg;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n4++;
                     }
@@ -562,9 +562,9 @@ namespace renvofen.micaps3 {
                     while (n5 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n5].fLong, CalsazaData.StationData[n5].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n5].CenIndex.SI;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n5].CenIndex.SI;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n5++;
                     }
@@ -574,9 +574,9 @@ namespace renvofen.micaps3 {
                     while (n6 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n6].fLong, CalsazaData.StationData[n6].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n6].CenIndex.mK;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n6].CenIndex.mK;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n6++;
                     }
@@ -588,9 +588,9 @@ namespace renvofen.micaps3 {
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), y - 2.0f, 4.0f, 4.0f);
                         // These cases read PhysiceIndex[0], which readCalsazaData builds for every
                         // station.
-                        VV = CalsazaData.StationData[n7].PhysiceIndex[0].DCI;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n7].PhysiceIndex[0].DCI;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n7++;
                     }
@@ -600,9 +600,9 @@ namespace renvofen.micaps3 {
                     while (n8 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n8].fLong, CalsazaData.StationData[n8].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n8].PhysiceIndex[0].LI;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n8].PhysiceIndex[0].LI;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n8++;
                     }
@@ -612,9 +612,9 @@ namespace renvofen.micaps3 {
                     while (n9 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n9].fLong, CalsazaData.StationData[n9].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n9].PhysiceIndex[0].SLW;
-                        if (VV < 99999) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n9].PhysiceIndex[0].SLW;
+                        if (indexValue < 99999) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n9++;
                     }
@@ -624,9 +624,9 @@ namespace renvofen.micaps3 {
                     while (n10 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n10].fLong, CalsazaData.StationData[n10].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n10].CenIndex.Wd_C;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n10].CenIndex.Wd_C;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n10++;
                     }
@@ -636,9 +636,9 @@ namespace renvofen.micaps3 {
                     while (n11 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n11].fLong, CalsazaData.StationData[n11].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n11].CenIndex.Wd_D;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n11].CenIndex.Wd_D;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n11++;
                     }
@@ -648,9 +648,9 @@ namespace renvofen.micaps3 {
                     while (n12 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n12].fLong, CalsazaData.StationData[n12].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n12].CenIndex.Wd_L;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n12].CenIndex.Wd_L;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n12++;
                     }
@@ -660,9 +660,9 @@ namespace renvofen.micaps3 {
                     while (n13 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n13].fLong, CalsazaData.StationData[n13].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n13].CenIndex.Wd_P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n13].CenIndex.Wd_P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n13++;
                     }
@@ -672,9 +672,9 @@ namespace renvofen.micaps3 {
                     while (n14 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n14].fLong, CalsazaData.StationData[n14].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n14].CenIndex.Wd_S;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n14].CenIndex.Wd_S;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n14++;
                     }
@@ -684,9 +684,9 @@ namespace renvofen.micaps3 {
                     while (n15 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n15].fLong, CalsazaData.StationData[n15].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n15].CenIndex.BLI;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n15].CenIndex.BLI;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n15++;
                     }
@@ -696,9 +696,9 @@ namespace renvofen.micaps3 {
                     while (n16 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n16].fLong, CalsazaData.StationData[n16].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n16].CenIndex.BIC;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n16].CenIndex.BIC;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n16++;
                     }
@@ -708,9 +708,9 @@ namespace renvofen.micaps3 {
                     while (n17 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n17].fLong, CalsazaData.StationData[n17].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n17].CenIndex.Faust;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n17].CenIndex.Faust;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n17++;
                     }
@@ -720,9 +720,9 @@ namespace renvofen.micaps3 {
                     while (n18 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n18].fLong, CalsazaData.StationData[n18].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n18].CenIndex.IC;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n18].CenIndex.IC;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n18++;
                     }
@@ -732,9 +732,9 @@ namespace renvofen.micaps3 {
                     while (n19 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n19].fLong, CalsazaData.StationData[n19].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n19].CenIndex.ICC;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n19].CenIndex.ICC;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n19++;
                     }
@@ -744,9 +744,9 @@ namespace renvofen.micaps3 {
                     while (n20 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n20].fLong, CalsazaData.StationData[n20].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n20].CenIndex.ILC;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n20].CenIndex.ILC;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n20++;
                     }
@@ -756,9 +756,9 @@ namespace renvofen.micaps3 {
                     while (n21 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n21].fLong, CalsazaData.StationData[n21].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n21].CenIndex.JI;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n21].CenIndex.JI;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n21++;
                     }
@@ -768,9 +768,9 @@ namespace renvofen.micaps3 {
                     while (n22 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n22].fLong, CalsazaData.StationData[n22].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n22].CenIndex.TMJ;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n22].CenIndex.TMJ;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n22++;
                     }
@@ -780,9 +780,9 @@ namespace renvofen.micaps3 {
                     while (n23 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n23].fLong, CalsazaData.StationData[n23].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n23].CenIndex.Teffer;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n23].CenIndex.Teffer;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n23++;
                     }
@@ -792,9 +792,9 @@ namespace renvofen.micaps3 {
                     while (n24 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n24].fLong, CalsazaData.StationData[n24].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n24].CenIndex.ChTT;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n24].CenIndex.ChTT;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n24++;
                     }
@@ -804,9 +804,9 @@ namespace renvofen.micaps3 {
                     while (n25 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n25].fLong, CalsazaData.StationData[n25].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n25].CenIndex.mK0;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n25].CenIndex.mK0;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n25++;
                     }
@@ -816,9 +816,9 @@ namespace renvofen.micaps3 {
                     while (n26 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n26].fLong, CalsazaData.StationData[n26].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n26].PhysiceIndex[0].Shr;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n26].PhysiceIndex[0].Shr;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n26++;
                     }
@@ -828,9 +828,9 @@ namespace renvofen.micaps3 {
                     while (n27 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n27].fLong, CalsazaData.StationData[n27].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n27].CenIndex.Ls;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n27].CenIndex.Ls;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n27++;
                     }
@@ -840,9 +840,9 @@ namespace renvofen.micaps3 {
                     while (n28 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n28].fLong, CalsazaData.StationData[n28].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n28].PhysiceIndex[0].w_cape;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n28].PhysiceIndex[0].w_cape;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n28++;
                     }
@@ -852,9 +852,9 @@ namespace renvofen.micaps3 {
                     while (n29 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n29].fLong, CalsazaData.StationData[n29].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n29].PhysiceIndex[0].w_cin;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n29].PhysiceIndex[0].w_cin;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n29++;
                     }
@@ -864,9 +864,9 @@ namespace renvofen.micaps3 {
                     while (n30 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n30].fLong, CalsazaData.StationData[n30].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n30].PhysiceIndex[0].Wm;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n30].PhysiceIndex[0].Wm;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n30++;
                     }
@@ -876,9 +876,9 @@ namespace renvofen.micaps3 {
                     while (n31 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n31].fLong, CalsazaData.StationData[n31].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n31].CenIndex.MDPI;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n31].CenIndex.MDPI;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n31++;
                     }
@@ -888,9 +888,9 @@ namespace renvofen.micaps3 {
                     while (n32 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n32].fLong, CalsazaData.StationData[n32].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n32].CenIndex.VV;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n32].CenIndex.VV;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n32++;
                     }
@@ -900,9 +900,9 @@ namespace renvofen.micaps3 {
                     while (n33 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n33].fLong, CalsazaData.StationData[n33].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n33].PhysiceIndex[0].BRN;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n33].PhysiceIndex[0].BRN;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n33++;
                     }
@@ -912,9 +912,9 @@ namespace renvofen.micaps3 {
                     while (n34 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n34].fLong, CalsazaData.StationData[n34].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n34].PhysiceIndex[0].SSI;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n34].PhysiceIndex[0].SSI;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n34++;
                     }
@@ -924,9 +924,9 @@ namespace renvofen.micaps3 {
                     while (n35 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n35].fLong, CalsazaData.StationData[n35].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n35].PhysiceIndex[0].SWISS00;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n35].PhysiceIndex[0].SWISS00;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n35++;
                     }
@@ -936,9 +936,9 @@ namespace renvofen.micaps3 {
                     while (n36 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n36].fLong, CalsazaData.StationData[n36].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n36].PhysiceIndex[0].SWISS12;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n36].PhysiceIndex[0].SWISS12;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n36++;
                     }
@@ -948,9 +948,9 @@ namespace renvofen.micaps3 {
                     while (n37 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n37].fLong, CalsazaData.StationData[n37].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n37].CenIndex.SWEAT;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n37].CenIndex.SWEAT;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n37++;
                     }
@@ -960,9 +960,9 @@ namespace renvofen.micaps3 {
                     while (n38 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n38].fLong, CalsazaData.StationData[n38].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n38].CenIndex.TQG;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n38].CenIndex.TQG;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n38++;
                     }
@@ -972,9 +972,9 @@ namespace renvofen.micaps3 {
                     while (n39 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n39].fLong, CalsazaData.StationData[n39].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n39].PhysiceIndex[0].SRH;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n39].PhysiceIndex[0].SRH;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n39++;
                     }
@@ -984,9 +984,9 @@ namespace renvofen.micaps3 {
                     while (n40 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n40].fLong, CalsazaData.StationData[n40].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n40].PhysiceIndex[0].Dm;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n40].PhysiceIndex[0].Dm;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n40++;
                     }
@@ -996,9 +996,9 @@ namespace renvofen.micaps3 {
                     while (n41 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n41].fLong, CalsazaData.StationData[n41].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n41].PhysiceIndex[0].CAPE;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n41].PhysiceIndex[0].CAPE;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n41++;
                     }
@@ -1008,9 +1008,9 @@ namespace renvofen.micaps3 {
                     while (n42 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n42].fLong, CalsazaData.StationData[n42].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n42].PhysiceIndex[0].CIN;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n42].PhysiceIndex[0].CIN;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n42++;
                     }
@@ -1020,9 +1020,9 @@ namespace renvofen.micaps3 {
                     while (n43 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n43].fLong, CalsazaData.StationData[n43].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n43].PhysiceIndex[0].GCAPE;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n43].PhysiceIndex[0].GCAPE;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n43++;
                     }
@@ -1032,9 +1032,9 @@ namespace renvofen.micaps3 {
                     while (n44 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n44].fLong, CalsazaData.StationData[n44].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n44].PhysiceIndex[0].EHI;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n44].PhysiceIndex[0].EHI;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n44++;
                     }
@@ -1044,9 +1044,9 @@ namespace renvofen.micaps3 {
                     while (n45 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n45].fLong, CalsazaData.StationData[n45].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n45].PhysiceIndex[0].WCAPE;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n45].PhysiceIndex[0].WCAPE;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n45++;
                     }
@@ -1056,9 +1056,9 @@ namespace renvofen.micaps3 {
                     while (n46 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n46].fLong, CalsazaData.StationData[n46].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n46].PhysiceIndex[0].Dc;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n46].PhysiceIndex[0].Dc;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n46++;
                     }
@@ -1068,9 +1068,9 @@ namespace renvofen.micaps3 {
                     while (n47 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n47].fLong, CalsazaData.StationData[n47].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n47].CenIndex.aa4;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n47].CenIndex.aa4;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n47++;
                     }
@@ -1080,9 +1080,9 @@ namespace renvofen.micaps3 {
                     while (n48 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n48].fLong, CalsazaData.StationData[n48].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n48].CenIndex.aa8;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n48].CenIndex.aa8;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n48++;
                     }
@@ -1092,9 +1092,9 @@ namespace renvofen.micaps3 {
                     while (n49 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n49].fLong, CalsazaData.StationData[n49].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n49].CenIndex.ZH;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n49].CenIndex.ZH;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n49++;
                     }
@@ -1104,9 +1104,9 @@ namespace renvofen.micaps3 {
                     while (n50 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n50].fLong, CalsazaData.StationData[n50].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n50].CenIndex.ZH20;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n50].CenIndex.ZH20;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n50++;
                     }
@@ -1116,9 +1116,9 @@ namespace renvofen.micaps3 {
                     while (n51 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n51].fLong, CalsazaData.StationData[n51].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n51].CenIndex.ZH30;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n51].CenIndex.ZH30;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n51++;
                     }
@@ -1128,9 +1128,9 @@ namespace renvofen.micaps3 {
                     while (n52 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n52].fLong, CalsazaData.StationData[n52].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n52].PhysiceIndex[0].TCL.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n52].PhysiceIndex[0].TCL.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n52++;
                     }
@@ -1142,9 +1142,9 @@ namespace renvofen.micaps3 {
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
                         // Temperature fields are passed through Sswr with argument 1 before
                         // drawing. Pressure fields are drawn unchanged.
-                        VV = CPhysicsChange.Sswr(CalsazaData.StationData[n53].PhysiceIndex[0].TCL.T, 1);
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CPhysicsChange.Sswr(CalsazaData.StationData[n53].PhysiceIndex[0].TCL.T, 1);
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n53++;
                     }
@@ -1154,9 +1154,9 @@ namespace renvofen.micaps3 {
                     while (n54 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n54].fLong, CalsazaData.StationData[n54].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n54].PhysiceIndex[0].ELC.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n54].PhysiceIndex[0].ELC.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n54++;
                     }
@@ -1166,9 +1166,9 @@ namespace renvofen.micaps3 {
                     while (n55 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n55].fLong, CalsazaData.StationData[n55].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CPhysicsChange.Sswr(CalsazaData.StationData[n55].PhysiceIndex[0].ELC.T, 1);
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CPhysicsChange.Sswr(CalsazaData.StationData[n55].PhysiceIndex[0].ELC.T, 1);
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n55++;
                     }
@@ -1178,9 +1178,9 @@ namespace renvofen.micaps3 {
                     while (n56 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n56].fLong, CalsazaData.StationData[n56].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n56].PhysiceIndex[0].LFC.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n56].PhysiceIndex[0].LFC.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n56++;
                     }
@@ -1190,9 +1190,9 @@ namespace renvofen.micaps3 {
                     while (n57 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n57].fLong, CalsazaData.StationData[n57].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CPhysicsChange.Sswr(CalsazaData.StationData[n57].PhysiceIndex[0].LFC.T, 1);
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CPhysicsChange.Sswr(CalsazaData.StationData[n57].PhysiceIndex[0].LFC.T, 1);
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n57++;
                     }
@@ -1202,9 +1202,9 @@ namespace renvofen.micaps3 {
                     while (n58 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n58].fLong, CalsazaData.StationData[n58].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n58].CenIndex.CCL.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n58].CenIndex.CCL.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n58++;
                     }
@@ -1214,9 +1214,9 @@ namespace renvofen.micaps3 {
                     while (n59 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n59].fLong, CalsazaData.StationData[n59].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CPhysicsChange.Sswr(CalsazaData.StationData[n59].CenIndex.CCL.T, 1);
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CPhysicsChange.Sswr(CalsazaData.StationData[n59].CenIndex.CCL.T, 1);
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n59++;
                     }
@@ -1226,9 +1226,9 @@ namespace renvofen.micaps3 {
                     while (n60 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n60].fLong, CalsazaData.StationData[n60].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n60].CenIndex.CCL_mod.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n60].CenIndex.CCL_mod.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n60++;
                     }
@@ -1238,9 +1238,9 @@ namespace renvofen.micaps3 {
                     while (n61 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n61].fLong, CalsazaData.StationData[n61].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n61].PhysiceIndex[0].YDC.P;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n61].PhysiceIndex[0].YDC.P;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n61++;
                     }
@@ -1250,9 +1250,9 @@ namespace renvofen.micaps3 {
                     while (n62 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n62].fLong, CalsazaData.StationData[n62].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CPhysicsChange.Sswr(CalsazaData.StationData[n62].PhysiceIndex[0].YDC.T, 1);
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CPhysicsChange.Sswr(CalsazaData.StationData[n62].PhysiceIndex[0].YDC.T, 1);
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n62++;
                     }
@@ -1262,9 +1262,9 @@ namespace renvofen.micaps3 {
                     while (n63 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n63].fLong, CalsazaData.StationData[n63].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n63].PhysiceIndex[0].Wd_EL;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n63].PhysiceIndex[0].Wd_EL;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n63++;
                     }
@@ -1274,9 +1274,9 @@ namespace renvofen.micaps3 {
                     while (n64 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n64].fLong, CalsazaData.StationData[n64].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n64].PhysiceIndex[0].Ld_EL;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n64].PhysiceIndex[0].Ld_EL;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n64++;
                     }
@@ -1286,9 +1286,9 @@ namespace renvofen.micaps3 {
                     while (n65 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n65].fLong, CalsazaData.StationData[n65].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n65].CenIndex.Hd_020;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n65].CenIndex.Hd_020;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n65++;
                     }
@@ -1298,9 +1298,9 @@ namespace renvofen.micaps3 {
                     while (n66 < CalsazaData.StationData.Count) {
                         map.MemTY(CalsazaData.StationData[n66].fLong, CalsazaData.StationData[n66].fLat, ref x, ref y);
                         pDC.FillEllipse(new SolidBrush(Color.Black), (x - 2.0f), (y - 2.0f), 4.0f, 4.0f);
-                        VV = CalsazaData.StationData[n66].CenIndex.Hd_204;
-                        if (VV < 99999.0) {
-                            pDC.DrawString(VV.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
+                        indexValue = CalsazaData.StationData[n66].CenIndex.Hd_204;
+                        if (indexValue < 99999.0) {
+                            pDC.DrawString(indexValue.ToString().Trim(), this.property.Font, new SolidBrush(Color.Red), x, y); //字符显示
                         }
                         n66++;
                     }
