@@ -1696,11 +1696,11 @@ namespace renvofen.micaps3 {
             // Files are sorted by name so the scan order is stable. With YYMMDDHH names this is
             // also time order.
             Array.Sort(aFile);
-            int dirInt = 0;
-            TimeSpan tLong;
-            tLong = TimeSpan.MaxValue;
-            double tmpLong;
-            double tLCompare = tLong.TotalMinutes;
+            int nearestIndex = 0;
+            TimeSpan span;
+            span = TimeSpan.MaxValue;
+            double minutes;
+            double nearestMinutes = span.TotalMinutes;
             for (int i = 0; i < aFile.Length; i++) {
                 DateTime tmpDateTime;
                 int tmpFcst;
@@ -1709,24 +1709,24 @@ namespace renvofen.micaps3 {
                 if (tmpDateTime == specialDate) {
                     continue;
                 }
-                tLong = tmpDateTime - specialTime;
-                tmpLong = tLong.TotalMinutes;
+                span = tmpDateTime - specialTime;
+                minutes = span.TotalMinutes;
                 // Files before and after specialTime are compared by absolute distance in minutes.
-                if (tmpLong < 0.0) {
-                    tmpLong = -tmpLong;
+                if (minutes < 0.0) {
+                    minutes = -minutes;
                 }
 
                 // The comparison is strict, so on equal distances the earlier file in sorted order
                 // is kept.
-                if (tLCompare > tmpLong) {
-                    tLCompare = tmpLong;
-                    dirInt = i;
+                if (nearestMinutes > minutes) {
+                    nearestMinutes = minutes;
+                    nearestIndex = i;
                 }
             }
             // If the directory is empty the loop never runs, and aFile[0] is then read from an
             // empty array.
-            realInterval = tLCompare;
-            return aFile[dirInt];
+            realInterval = nearestMinutes;
+            return aFile[nearestIndex];
         }
         
 
@@ -1743,7 +1743,7 @@ namespace renvofen.micaps3 {
             map.RevScrTY((float)x, (float)y, ref X1, ref Y1);
             if (this.property.显示时间剖面) {
                 if (MireTia.tdis.Visible && (!MireTia.tdis.IsDisposed)) {
-                    int num = -9999;
+                    int hitStaID = -9999;
                     calsazaNodeT = startNode;
                     while (calsazaNodeT != null) {
                         // A station id of 0 ends the station list, the same rule the station
@@ -1754,15 +1754,15 @@ namespace renvofen.micaps3 {
                         // A station counts as hit within 0.1 in the map coordinates returned by
                         // RevScrTY, measured as straight distance on lon and lat.
                         if (Math.Sqrt((X1 - calsazaNodeT.lon) * (X1 - calsazaNodeT.lon) + (Y1 - calsazaNodeT.lat) * (Y1 - calsazaNodeT.lat)) <= 0.1) {
-                            num = calsazaNodeT.staID;
+                            hitStaID = calsazaNodeT.staID;
                             break;
                         }
                         calsazaNodeT = calsazaNodeT.next;
                     }
-                    // num keeps -9999 when nothing is hit, so the time-section window is refreshed
+                    // hitStaID keeps -9999 when nothing is hit, so the time-section window is refreshed
                     // only when a positive station id is found.
-                    if (num > 0) {
-                        MireTia.tdis.sProperty.站点号 = num;
+                    if (hitStaID > 0) {
+                        MireTia.tdis.sProperty.站点号 = hitStaID;
                         MireTia.tdis.prepareData();
                         MireTia.tdis.drawProfile();
                         MireTia.tdis.propertyGrid1.Refresh();
@@ -1902,7 +1902,7 @@ namespace renvofen.micaps3 {
             if (resultb == null) { return; }
             int dataLen = (int)(*resultb);  //获得返回第一个数的个数
             int i = 6;   //总共有六个标题,从第六个开始实际数据
-            int num, j;
+            int levelCount, j;
             int no;
             int Listnum = -1;   //从0开始吧
             // This marks the data as read and replaces the shared station list before parsing.
@@ -1920,10 +1920,10 @@ namespace renvofen.micaps3 {
                 }
                 // The level count is read ahead at offset 4 of the record header, before i
                 // advances, so the bound can be checked before any station is added.
-                num = (int)resultb[i + 4];
+                levelCount = (int)resultb[i + 4];
                 // dataLen - i - 5 is the room left after the 5 header floats. A negative or
                 // too-large count stops parsing without adding a partial station.
-                if (num < 0 || (long)num * 6 > dataLen - i - 5) {
+                if (levelCount < 0 || (long)levelCount * 6 > dataLen - i - 5) {
                     break;
                 }
                 CalsazaData.StationData.Add();
@@ -1939,12 +1939,12 @@ namespace renvofen.micaps3 {
                 CalsazaData.StationData[Listnum].fLat = resultb[i++];
                 CalsazaData.StationData[Listnum].fHai = resultb[i++];
 
-                num = (int)resultb[i++];
+                levelCount = (int)resultb[i++];
                 no = -1;
                 // The first level fills the Cen entry that already exists, because no is still -1
-                // there. Each later level adds a new entry first. With num 0 the station keeps
+                // there. Each later level adds a new entry first. With levelCount 0 the station keeps
                 // that one existing entry untouched.
-                for (j = 0; j < num; j++) {
+                for (j = 0; j < levelCount; j++) {
                     if (no != -1)
                         CalsazaData.StationData[Listnum].Cen.Add();
                     no++;
