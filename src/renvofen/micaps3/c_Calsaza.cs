@@ -253,7 +253,7 @@ namespace renvofen.micaps3 {
                         // view.
                         MireTia.pdis.Location = new Point(0, GlobalRes.vireAreaHeight - MireTia.pdis.Height - 24);
                         MireTia.pdis.TopLevel = false;
-                        MireTia.pdis.Parent = (Control)map.ViewWidget;
+                        MireTia.pdis.Parent = map.ViewWidget;
                         MireTia.pdis.BringToFront();
                     }
                 }
@@ -280,7 +280,7 @@ namespace renvofen.micaps3 {
                     } else {
                         MireTia.pdis.Location = new Point(0, GlobalRes.vireAreaHeight - MireTia.pdis.Height - 24);
                         MireTia.pdis.TopLevel = false;
-                        MireTia.pdis.Parent = (Control)map.ViewWidget;
+                        MireTia.pdis.Parent = map.ViewWidget;
                         MireTia.pdis.BringToFront();
                     }
                 }
@@ -375,7 +375,7 @@ namespace renvofen.micaps3 {
                     MireTia.tdis.Location = new Point(0, GlobalRes.vireAreaHeight - MireTia.tdis.Height - 24);
                     MireTia.tdis.Visible = true;
                     MireTia.tdis.TopLevel = false;
-                    MireTia.tdis.Parent = (Control)map.ViewWidget;
+                    MireTia.tdis.Parent = map.ViewWidget;
                     MireTia.tdis.BringToFront();
                 }
                 MireTia.tdis.Visible = true;
@@ -439,7 +439,7 @@ namespace renvofen.micaps3 {
                     MireTia.calsazaPanel.TopMost = true;
                 } else {
                     MireTia.calsazaPanel.TopLevel = false;
-                    MireTia.calsazaPanel.Parent = (Control)map.ViewWidget;
+                    MireTia.calsazaPanel.Parent = map.ViewWidget;
                 }
 
                 if (GlobalRes.popFormDisplayAlone && (isFirstOpen != false)) {
@@ -458,7 +458,7 @@ namespace renvofen.micaps3 {
                     MireTia.calsazaPanel.Visible = true;
                     MireTia.calsazaPanel.StantionChange(GlobalRes.homeStationID);
                     MireTia.calsazaPanel.TopLevel = false;
-                    MireTia.calsazaPanel.Parent = (Control)map.ViewWidget;
+                    MireTia.calsazaPanel.Parent = map.ViewWidget;
                     MireTia.calsazaPanel.BringToFront();
                 }
 
@@ -1378,7 +1378,7 @@ namespace renvofen.micaps3 {
             // looking at items[1] or items[2].
             if (Convert.ToInt32(items[0]) == 0 || (items[1] == "diamond") || (items[2] == "5")) {  //V5.1的数据文件格式
                 // The description shown for this layer is the fourth header token.
-                this.file_description = items[3].ToString();
+                this.file_description = items[3];
                 readCalsaza5(filename);
                 // The index values Draw puts on the map come from this file too, also when the host
                 // reads another file into the same layer (previous/next time).
@@ -1740,7 +1740,7 @@ namespace renvofen.micaps3 {
         /// <param name="y"></param>
         public override void ProcessMouseMove(int mouseId, int statusId, int KEYStatus, int x, int y) {
             float X1 = 0.0f, Y1 = 0.0f;
-            map.RevScrTY((float)x, (float)y, ref X1, ref Y1);
+            map.RevScrTY(x, y, ref X1, ref Y1);
             if (this.property.显示时间剖面) {
                 if (MireTia.tdis.Visible && (!MireTia.tdis.IsDisposed)) {
                     int hitStaID = -9999;
@@ -1770,7 +1770,7 @@ namespace renvofen.micaps3 {
                 }
             } else {
                 // While the sounding panel exists but is hidden, hovering does nothing.
-                if ((MireTia.calsazaPanel != null) && Convert.ToBoolean(!MireTia.calsazaPanel.Visible)) {
+                if ((MireTia.calsazaPanel != null) && !MireTia.calsazaPanel.Visible) {
                     return;
                 }
                 calsazaNodeT = startNode;
@@ -1829,7 +1829,7 @@ namespace renvofen.micaps3 {
                 float scrX = 0.0f;
                 float scrY = 0.0f;
                 if (mouseId == 0) {
-                    map.RevScrTY((float)x, (float)y, ref x1, ref y1);
+                    map.RevScrTY(x, y, ref x1, ref y1);
                     profileRoad[this.currentPntNum4Profile].X = x1;
                     profileRoad[this.currentPntNum4Profile].Y = y1;
                     this.currentPntNum4Profile++;
