@@ -368,9 +368,7 @@ namespace renvofen.micaps3
             set
             {
                 swline = value;
-                // The width is cast to float because Pen.Width is a float, which matches the
-                // implicit conversion used by the other width setters.
-                CCalsaza.ZPen.Width = (float)swline;
+                CCalsaza.ZPen.Width = swline;
                 CCalsaza.DrawCalsaza(CCalsaza.XoY.pDC);
                 CCalsaza.XoY.PB.Refresh();
 
