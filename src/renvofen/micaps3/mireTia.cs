@@ -239,8 +239,7 @@ namespace renvofen.micaps3
    {
      string retVal = "no";
      string [] items = ToStringArray(header);
-     int count = Convert.ToInt32(items[0]);
-     if( count < 2 ) return "no";
+     if( Convert.ToInt32(items[0]) < 2 ) return "no";
      // A header whose first token is "5" is accepted only if tokens 2 and 1 exceed 50000 and
      // 60000. A "DIAMOND 5" header is also accepted, and only that case loads the file named by
      // the last TestFormatByFileName call. Fewer than three tokens, or a non-numeric token here,
