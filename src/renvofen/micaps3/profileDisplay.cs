@@ -11,7 +11,7 @@ namespace renvofen.micaps3
     public partial class profileDisplay : Form, FORM_Interface
     {
         bool IsCanPanel = true;
-        TianTu t = new TianTu();
+        TianTu tianTu = new TianTu();
         IsoLine isoline = new IsoLine();
 
         private void InitializeComponent()

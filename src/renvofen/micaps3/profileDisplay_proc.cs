@@ -241,8 +241,8 @@ namespace renvofen.micaps3
 
                     isoline.property = sProperty;
                     isoline.isoLanalysis(grap, space.ListSpaceShow, space.ListSpaceShow.Count, 2);
-                    t.property = sProperty;
-                    t.drawTianTu(grap, space.ListSpaceShow.Count, space.ListSpaceShow);
+                    tianTu.property = sProperty;
+                    tianTu.drawTianTu(grap, space.ListSpaceShow.Count, space.ListSpaceShow);
                     if (sProperty.标题显示)
                     {
                         string DateTime;
