@@ -10,7 +10,7 @@ namespace renvofen.micaps3
 {
     public partial class timeprofile : Form, FORM_Interface
     {
-        TianTu t = new TianTu();
+        TianTu tianTu = new TianTu();
         IsoLine isoline = new IsoLine();
 
         private void InitializeComponent()

@@ -163,8 +163,8 @@ namespace renvofen.micaps3
 
                     isoline.property = sProperty;
                     isoline.isoLanalysis(grap, time.ListTimeShow, time.ListTimeShow.Count, 2);
-                    t.property = sProperty;
-                    t.drawTianTu(grap, time.ListTimeShow.Count, time.ListTimeShow);
+                    tianTu.property = sProperty;
+                    tianTu.drawTianTu(grap, time.ListTimeShow.Count, time.ListTimeShow);
                     if (sProperty.标题显示)
                     {
                         Title.DrawCaption(grap, this.XOYR, sProperty.站点号.ToString(), pen, 2);
