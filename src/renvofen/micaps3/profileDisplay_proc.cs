@@ -245,16 +245,16 @@ namespace renvofen.micaps3
                     tianTu.drawTianTu(grap, space.ListSpaceShow.Count, space.ListSpaceShow);
                     if (sProperty.标题显示)
                     {
-                        string DateTime;
+                        string timeText;
 
                         // The title uses the first station's time. Example: 2015-07-03 08h gives
                         // "15年7月3日8时"; the year string must have at least 3 digits or Substring
                         // throws.
-                        DateTime = ((ShowDataStruct)space.ListSpaceShow[0]).dataDT.Year.ToString().Substring(2, 2) + "年"
+                        timeText = ((ShowDataStruct)space.ListSpaceShow[0]).dataDT.Year.ToString().Substring(2, 2) + "年"
                             + ((ShowDataStruct)space.ListSpaceShow[0]).dataDT.Month.ToString() + "月"
                             + ((ShowDataStruct)space.ListSpaceShow[0]).dataDT.Day.ToString() + "日"
                             + ((ShowDataStruct)space.ListSpaceShow[0]).dataDT.Hour.ToString() + "时";
-                        Title.DrawCaption(grap, this.XOYR, DateTime, pen, 1);
+                        Title.DrawCaption(grap, this.XOYR, timeText, pen, 1);
                     }
 
                     RPath2 = null;
