@@ -167,7 +167,6 @@ namespace renvofen.micaps3
             this.drawFrame(grap);
 
             Brush textbrush = new SolidBrush(Color.DimGray);
-            Brush textbrushstation = new SolidBrush(Color.DarkGray);
             Pen pen_order = new Pen(Color.DimGray, 2);
 
             Pen pen = new Pen(Color.DarkGray);
