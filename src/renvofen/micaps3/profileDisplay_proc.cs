@@ -270,8 +270,8 @@ namespace renvofen.micaps3
             // Margins: 30 px left, right and top, and 50 px below for the slanted station labels.
             // Example: a 526x466 box gives a 466x386 frame.
             XOYR = new RectangleF(30, 30,
-            (float)(profilePicture.Width - 60),
-              (float)(profilePicture.Height - 80));
+            profilePicture.Width - 60,
+              profilePicture.Height - 80);
             XMax = XOYR.Width;
             XMin = 0;
             return XOYR;  //返回外矩形
@@ -314,8 +314,8 @@ namespace renvofen.micaps3
                 endIndex = 10;
             }
             // The chosen bounds always snap to levels in PY, not to the exact values typed in.
-            this.YMax = (float)PY[beginIndex];
-            this.YMin = (float)PY[endIndex];
+            this.YMax = PY[beginIndex];
+            this.YMin = PY[endIndex];
         }
 
         /// <summary>
@@ -326,15 +326,15 @@ namespace renvofen.micaps3
         {
             if (XMax - XMin != 0)
             {
-                kx = (float)(this.XOYR.Width / (XMax - XMin)); //显示比例尺
+                kx = this.XOYR.Width / (XMax - XMin); //显示比例尺
             }
             else
             {
                 return;
             }
-            if (((Math.Log((float)YMin) - Math.Log((float)YMax))) != 0)
+            if (((Math.Log(YMin) - Math.Log(YMax))) != 0)
             {
-                ky = (float)(this.XOYR.Height / (Math.Log((float)YMin) - Math.Log((float)YMax))); //显示比例尺
+                ky = (float)(this.XOYR.Height / (Math.Log(YMin) - Math.Log(YMax))); //显示比例尺
             }
             else
             {
@@ -363,11 +363,11 @@ namespace renvofen.micaps3
         {
             if (XMax - XMin != 0)
             {
-                kx = (float)(this.XOYR.Width / (XMax - XMin)); //显示比例尺
+                kx = this.XOYR.Width / (XMax - XMin); //显示比例尺
             }
             // Unlike drawCoordinate this has no zero guard, so equal bounds give an infinite
             // scale.
-            ky = (float)(this.XOYR.Height / (Math.Log((float)YMin) - Math.Log((float)YMax))); //显示比例尺
+            ky = (float)(this.XOYR.Height / (Math.Log(YMin) - Math.Log(YMax))); //显示比例尺
             PointF point1, point2;
             PointF O = new PointF(XOYR.X, XOYR.Y + XOYR.Height);
             PointF pointXY1, pointXY2;
@@ -493,7 +493,7 @@ namespace renvofen.micaps3
             {
                 // Changing the file rebuilds the section object so no data from the old file
                 // remains.
-                if (e.ChangedItem.Label.ToString() == "选择文件")
+                if (e.ChangedItem.Label == "选择文件")
                 {
                     space = null;
                     space = new SpaceSection();
@@ -501,8 +501,8 @@ namespace renvofen.micaps3
                     prepareData();
                 }
 
-                if (e.ChangedItem.Label.ToString() == "Y轴最大值" ||
-                    e.ChangedItem.Label.ToString() == "Y轴最小值")
+                if (e.ChangedItem.Label == "Y轴最大值" ||
+                    e.ChangedItem.Label == "Y轴最小值")
                 {
                     // Changing the range clamps it to PY levels, then prepareData must rerun so
                     // station Y values use the new bounds.
