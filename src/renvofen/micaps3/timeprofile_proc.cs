@@ -182,8 +182,8 @@ namespace renvofen.micaps3
         public RectangleF initRectangle()
         {
             XOYR = new RectangleF(30, 30,
-            (float)(profilePicture.Width - 60),
-              (float)(profilePicture.Height - 80));
+            profilePicture.Width - 60,
+              profilePicture.Height - 80);
             XMax = XOYR.Width;
             XMin = 0;
             return XOYR;  //返回外矩形
@@ -218,8 +218,8 @@ namespace renvofen.micaps3
                 beginIndex = 0;
                 endIndex = 10;
             }
-            this.YMax = (float)PY[beginIndex];
-            this.YMin = (float)PY[endIndex];
+            this.YMax = PY[beginIndex];
+            this.YMin = PY[endIndex];
         }
 
         /// <summary>
@@ -230,15 +230,15 @@ namespace renvofen.micaps3
         {
             if (XMax - XMin != 0)
             {
-                kx = (float)(this.XOYR.Width / (XMax - XMin)); //显示比例尺
+                kx = this.XOYR.Width / (XMax - XMin); //显示比例尺
             }
             else
             {
                 return;
             }
-            if ((Math.Log((float)YMin) - Math.Log((float)YMax)) != 0)
+            if ((Math.Log(YMin) - Math.Log(YMax)) != 0)
             {
-                ky = (float)(this.XOYR.Height / (Math.Log((float)YMin) - Math.Log((float)YMax))); //显示比例尺
+                ky = (float)(this.XOYR.Height / (Math.Log(YMin) - Math.Log(YMax))); //显示比例尺
             }
             else
             {
@@ -267,9 +267,9 @@ namespace renvofen.micaps3
         {
             if (XMax - XMin != 0)
             {
-                kx = (float)(this.XOYR.Width / (XMax - XMin)); //显示比例尺
+                kx = this.XOYR.Width / (XMax - XMin); //显示比例尺
             }
-            ky = (float)(this.XOYR.Height / (Math.Log((float)YMin) - Math.Log((float)YMax))); //显示比例尺
+            ky = (float)(this.XOYR.Height / (Math.Log(YMin) - Math.Log(YMax))); //显示比例尺
             PointF point1, point2;
             PointF O = new PointF(XOYR.X, XOYR.Y + XOYR.Height);
             PointF pointXY1, pointXY2;
@@ -383,22 +383,22 @@ namespace renvofen.micaps3
             // 在这里对数据进行检查
             if (time != null && sProperty != null && sProperty.iniOK)
             {
-                if (e.ChangedItem.Label.ToString() == "选择文件路径")
+                if (e.ChangedItem.Label == "选择文件路径")
                 {
                     time = null;
                     time = new TimeSection();
                     prepareData();
                 }
 
-                if (e.ChangedItem.Label.ToString() == "站点号" ||
-                    e.ChangedItem.Label.ToString() == "最长时间限制" ||
-                    e.ChangedItem.Label.ToString() == "最小间隔时间限制")
+                if (e.ChangedItem.Label == "站点号" ||
+                    e.ChangedItem.Label == "最长时间限制" ||
+                    e.ChangedItem.Label == "最小间隔时间限制")
                 {
                     prepareData();
                 }
 
-                if (e.ChangedItem.Label.ToString() == "Y轴最大值" ||
-                    e.ChangedItem.Label.ToString() == "Y轴最小值")
+                if (e.ChangedItem.Label == "Y轴最大值" ||
+                    e.ChangedItem.Label == "Y轴最小值")
                 {
                     changYMinMax();
                     // 修改范围后必须重新初始化Y轴的值
