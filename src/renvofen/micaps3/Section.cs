@@ -63,7 +63,7 @@ namespace renvofen.micaps3
                     newCalsazaDataStruct calsazaData = new newCalsazaDataStruct();
                     calsazaData.staID=(int)ptlnp[i];
                     i++;
-                    calsazaData.lon =(float)ptlnp[i];
+                    calsazaData.lon =ptlnp[i];
                     i++;
                     calsazaData.lat = ptlnp[i];
                     i++;
