@@ -30,8 +30,7 @@ namespace renvofen.micaps3
            // Takes the part after the last backslash; with no backslash the whole string is used.
            string fname = filename.Substring(filename.LastIndexOf('\\') + 1, filename.Length - filename.LastIndexOf('\\') - 1);
            System.DateTime aDate;
-           bool dfn = getDateFromFilename(fname, out aDate);
-           if (dfn == false)
+           if (getDateFromFilename(fname, out aDate) == false)
            {
                MessageBox.Show("文件名不正确");
                return;
