@@ -96,9 +96,8 @@ namespace renvofen.micaps3
             // Projection parameter of p onto the segment, scaled so 0 is the start and 1 is the
             // end; for start (0,0), end (4,0) and p (1,3) this gives 4/16 = 0.25. A zero-length
             // segment divides by zero and yields NaN or infinity.
-            double mol = dotmultiply(px, py, lex, ley, lsx, lsy) /
+            return dotmultiply(px, py, lex, ley, lsx, lsy) /
                          (PointLengh(lsx, lsy, lex, ley) * PointLengh(lsx, lsy, lex, ley));
-            return mol;
         }
         /// <summary>
         /// 计算出垂足点
