@@ -203,7 +203,7 @@ namespace renvofen.micaps3
             double distanceToLineStart = 0, distToSegStart = 0, midx = 0, midy = 0;
             double pointx = px;
             double pointy = py;
-            bool flg = false;
+            bool found = false;
             int il;
             bool isFirst = false; //判断是否为第1线段
             bool isEnd = false; //判断是否为最后线段
@@ -242,7 +242,7 @@ namespace renvofen.micaps3
                 if (ptolinesegdist(ref px, ref py, ix, iy, x, y, ref distance,
                     ref distToSegStart, isFirst, isEnd))
                 {
-                    flg = true;
+                    found = true;
                     // A strict comparison keeps the earliest segment when two distances are equal.
                     if (distance < curdistance)
                     {
@@ -254,7 +254,7 @@ namespace renvofen.micaps3
                 }
             }
             //最小距离小于判断阀值的点，该点为离折线最近的点
-            if (flg == true && curdistance < MaxDistance)
+            if (found == true && curdistance < MaxDistance)
             {
                 px = midx;
                 py = midy;
