@@ -206,18 +206,18 @@ namespace renvofen.micaps3
 		/// </summary>
 		private bool InOrNot(ArrayList ListT,int staID)
 		{
-			bool tmpB = false;
+			bool found = false;
 
 			for(int i=0;i<ListT.Count;i++)
 			{
 				if(((calsazaSpaceDataStruct)ListT[i]).staID == staID)
 				{
-					tmpB = true;
+					found = true;
 					break;
 				}
 			}
 
-			return tmpB;
+			return found;
 		}
 
 		public ArrayList ListSpaceShow;//存放散点数据集合
@@ -294,8 +294,8 @@ namespace renvofen.micaps3
 			// Text after the last backslash. With no backslash, LastIndexOf returns -1 and the
 			// whole path is used.
 			string fileName = pathFilename.Substring(pathFilename.LastIndexOf('\\')+1,pathFilename.Length-pathFilename.LastIndexOf('\\')-1);
-			DateTime typeHour ;
-			bool getDateS = getDateFromFilename(fileName,out typeHour);
+			DateTime fileTime ;
+			bool getDateS = getDateFromFilename(fileName,out fileTime);
 			// The name must parse as a date and be exactly 12 characters long.
 			if(!getDateS || fileName.Length != 12)
 			{		
@@ -311,7 +311,7 @@ namespace renvofen.micaps3
 				// Characters 9 to 11 are read as a forecast hour. A non-numeric value throws, and
 				// the file is rejected.
 				FHour = System.Convert.ToInt32(fileName.Substring(9,3));
-				DateTime temptDT =typeHour.AddHours(FHour);
+				DateTime temptDT =fileTime.AddHours(FHour);
 			}
 			catch
 			{
@@ -371,13 +371,13 @@ namespace renvofen.micaps3
 			}
 			// Pressure axis is logarithmic. Pixels per ln unit is Height / (ln YMin − ln YMax), so
 			// a larger YMin gives a positive scale.
-			float yetStep = (float)(XOYR.Height/(Math.Log(YMin)-Math.Log(YMax)));
+			float yStep = (float)(XOYR.Height/(Math.Log(YMin)-Math.Log(YMax)));
 			for(int i=0;i<ListSpaceShow.Count;i++)
 			{
 				PointF dataT = new PointF(((ShowDataStruct)ListSpaceShow[i]).lineDistance,((ShowDataStruct)ListSpaceShow[i]).P);
 				// The origin is the bottom-left of XOYR, so screen Y is measured upward from the
 				// bottom edge.
-				PointF tempF = PointChange.LnPXYChange(dataT,new PointF(XOYR.X,XOYR.Y+XOYR.Height),xStart,YMin,xStep,yetStep);
+				PointF tempF = PointChange.LnPXYChange(dataT,new PointF(XOYR.X,XOYR.Y+XOYR.Height),xStart,YMin,xStep,yStep);
 				((ShowDataStruct)ListSpaceShow[i]).X=tempF.X;
 				((ShowDataStruct)ListSpaceShow[i]).Y=tempF.Y;
 			}
@@ -389,11 +389,11 @@ namespace renvofen.micaps3
 		/// </summary>
 		public bool preLandFormPoints(RectangleF XOYR)
 		{
-			bool isTrue = false;
+			bool built = false;
 
 			if(ListSpaceShow == null || ListSpaceShow.Count<1)
 			{
-				return isTrue;
+				return built;
 			}
 			ArrayList tempxy = new ArrayList();
 
@@ -418,15 +418,15 @@ namespace renvofen.micaps3
 			// did not line up, and landFormPoints is left unchanged.
 			if(tempxy.Count != ListSpace.Count + 2)//GetNearestPoints中重复的点不用在这里计算
 			{
-				return isTrue;
+				return built;
 			}
 			landFormPoints = new PointF[tempxy.Count];//包含底边的两个点
 			for(int i=0;i<tempxy.Count;i++)
 			{
 				landFormPoints[i]=(PointF)tempxy[i];
 			}
-			isTrue = true;
-			return isTrue;
+			built = true;
+			return built;
 		}
 		public PointF[] landFormPoints;
 	}
