@@ -235,11 +235,9 @@ namespace renvofen.micaps3
 			ListSpaceShow = new ArrayList();
 			//获得文件的日期时间，作为此数据的日期时间
 			DateTime dataDT;
-			bool getTimeS = false;
 			// The file name gives the time for every record. If it cannot be parsed, ListSpaceShow
 			// stays empty rather than null.
-			getTimeS = getDateFromFilename(fileName,out dataDT);
-			if(getTimeS==false)
+			if(getDateFromFilename(fileName,out dataDT)==false)
 			{
 				return;
 			}
@@ -295,9 +293,8 @@ namespace renvofen.micaps3
 			// whole path is used.
 			string fileName = pathFilename.Substring(pathFilename.LastIndexOf('\\')+1,pathFilename.Length-pathFilename.LastIndexOf('\\')-1);
 			DateTime fileTime ;
-			bool getDateS = getDateFromFilename(fileName,out fileTime);
 			// The name must parse as a date and be exactly 12 characters long.
-			if(!getDateS || fileName.Length != 12)
+			if(!getDateFromFilename(fileName,out fileTime) || fileName.Length != 12)
 			{		
 				MessageBox.Show("文件类型不符");
 				return;
