@@ -300,7 +300,6 @@ namespace renvofen.micaps3
 				return;
 			}
 			int FHour;
-			string FHS = fileName.Substring(8,4);
 			
 			FHour = -1;
 			try 
