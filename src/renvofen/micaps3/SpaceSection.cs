@@ -363,7 +363,7 @@ namespace renvofen.micaps3
 			float xStep = 0;
 			if(xEnd - xStart != 0)
 			{
-				xStep = (float)(XOYR.Width/(xEnd-xStart));
+				xStep = XOYR.Width/(xEnd-xStart);
 			}
 			// Pressure axis is logarithmic. Pixels per ln unit is Height / (ln YMin − ln YMax), so
 			// a larger YMin gives a positive scale.
