@@ -233,7 +233,7 @@ namespace renvofen.micaps3
             float k, k1;
             k = 0.0F;
             if ((XMax - XMin) != 0.0)
-                k = (float)(XOYR.Width / (XMax - XMin));
+                k = XOYR.Width / (XMax - XMin);
             // Pressure maps on a log scale. With YMin 1000 and YMax 100 and a height of 300, k1 =
             // 300 / ln(10) ≈ 130.3 px per ln unit. YMin and YMax must be positive and differ from
             // each other.
