@@ -44,7 +44,7 @@ namespace renvofen.micaps3
                 fileNames = System.IO.Directory.GetFiles(path, filePattern);
                 Array.Sort(fileNames);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 // If the directory can't be listed, TimeFiles is left as it was, so a previous
                 // read stays in use.
