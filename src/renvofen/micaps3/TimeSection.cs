@@ -162,11 +162,11 @@ namespace renvofen.micaps3
         /// </summary>
         private bool InOrNot(System.Collections.ArrayList ListT, DateTime Time)
         {
-            bool ehecong = false;
+            bool found = false;
             for (int i = 0; i < ListT.Count; i++)
                 if (((calsazaTimeDataStruct)ListT[i]).time == Time)
-                { ehecong = true; break; }
-            return ehecong;
+                { found = true; break; }
+            return found;
 
         }
         /* structToShow */
