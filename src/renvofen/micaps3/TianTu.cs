@@ -48,16 +48,16 @@ namespace renvofen.micaps3
 				//温度
 				if (property.温度的填图显示 & ((ShowDataStruct)ListData[i]).T != NO_DATA && ((ShowDataStruct)ListData[i]).T != NO_DATA2)
 				{
-					int tmptTInt;
-					float tmp;
+					int T_Int;
+					float T_F;
 					// Rounds half away from zero for positives. Negatives subtract 0.4, so -2.5
 					// becomes -2 and -2.6 becomes -3.
 					if (((ShowDataStruct)ListData[i]).T >= 0)
-						tmp = ((ShowDataStruct)ListData[i]).T + 0.5f;
+						T_F = ((ShowDataStruct)ListData[i]).T + 0.5f;
 					else
-						tmp = ((ShowDataStruct)ListData[i]).T - 0.4f;
-					tmptTInt = (int)(tmp);
-					sz = tmptTInt.ToString("d");
+						T_F = ((ShowDataStruct)ListData[i]).T - 0.4f;
+					T_Int = (int)(T_F);
+					sz = T_Int.ToString("d");
 
 					// Temperature is placed up-left of the station, height up-right and dew point
 					// down-left, each pushed out by its measured text size.
@@ -102,14 +102,14 @@ namespace renvofen.micaps3
 				{
 					pt2.X = (((ShowDataStruct)(ListData[i])).X);
 					pt2.Y = ((ShowDataStruct)(ListData[i])).Y;
-					int tmptFlag;
+					int featherSide;
 					// The feather side is chosen by the sign of the station's screen Y.
 					if (((ShowDataStruct)ListData[i]).Y >= 0)
-						tmptFlag = 0;
+						featherSide = 0;
 					else
-						tmptFlag = 1;
+						featherSide = 1;
 					//画风矢,矢半径长的长度用factor控制
-					DrawWinFlag.DrawWind(pDC, pt2, ((ShowDataStruct)ListData[i]).FS, (float)((ShowDataStruct)ListData[i]).FX, factor, property.风的填图颜色.ToArgb(), tmptFlag);
+					DrawWinFlag.DrawWind(pDC, pt2, ((ShowDataStruct)ListData[i]).FS, (float)((ShowDataStruct)ListData[i]).FX, factor, property.风的填图颜色.ToArgb(), featherSide);
 				}
 			}
 		}
