@@ -109,7 +109,7 @@ namespace renvofen.micaps3
 					else
 						featherSide = 1;
 					//画风矢,矢半径长的长度用factor控制
-					DrawWinFlag.DrawWind(pDC, pt2, ((ShowDataStruct)ListData[i]).FS, (float)((ShowDataStruct)ListData[i]).FX, factor, property.风的填图颜色.ToArgb(), featherSide);
+					DrawWinFlag.DrawWind(pDC, pt2, ((ShowDataStruct)ListData[i]).FS, ((ShowDataStruct)ListData[i]).FX, factor, property.风的填图颜色.ToArgb(), featherSide);
 				}
 			}
 		}
