@@ -198,20 +198,20 @@ namespace renvofen.micaps3
 					ptxy = null;
 				}
 				//每一条线的点个数
-				float sjj;
-				float jj1 = anaLine[pp];
+				float lineValue;
+				float pointCount = anaLine[pp];
 				pp = pp + 1;
 				//绘等值线的值
-				sjj = anaLine[pp];
+				lineValue = anaLine[pp];
 				pp = pp + 1;
 
-				if (jj1 < 0)
+				if (pointCount < 0)
 				{
 					return;
 				}
-				ptxy = new PointF[(int)jj1];
+				ptxy = new PointF[(int)pointCount];
 				int j;
-				for (j = 0; j < jj1; j++)
+				for (j = 0; j < pointCount; j++)
 				{
 					sx = anaLine[pp];
 					pp = pp + 1;
@@ -225,7 +225,7 @@ namespace renvofen.micaps3
 				SolidBrush dshV = new SolidBrush(sectionPen.Color);
 
 				// The label is the truncated contour value, placed at the line's first point.
-				pDC.DrawString(((int)sjj).ToString(), fontV, dshV, ptxy[0]);
+				pDC.DrawString(((int)lineValue).ToString(), fontV, dshV, ptxy[0]);
 
 
 				pDC.DrawLines(sectionPen, ptxy);
