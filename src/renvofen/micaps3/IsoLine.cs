@@ -170,10 +170,9 @@ namespace renvofen.micaps3
 				return;
 
 
-			int jj = LineNum;
 			// The third argument is the value array. autoAna is fixed at 1, and LineNum is passed
 			// through as lineNum.
-			float* af = SanJiao(xx, yy, value, vs, showNum, 1, startV, fJianju, jj);
+			float* af = SanJiao(xx, yy, value, vs, showNum, 1, startV, fJianju, LineNum);
 			if (af == null)
 			{
 				return;
