@@ -96,9 +96,8 @@ namespace renvofen.micaps3
             // Projection parameter of p onto the segment, scaled so 0 is the start and 1 is the
             // end; for start (0,0), end (4,0) and p (1,3) this gives 4/16 = 0.25. A zero-length
             // segment divides by zero and yields NaN or infinity.
-            double mol = dotmultiply(px, py, lex, ley, lsx, lsy) /
+            return dotmultiply(px, py, lex, ley, lsx, lsy) /
                          (PointLengh(lsx, lsy, lex, ley) * PointLengh(lsx, lsy, lex, ley));
-            return mol;
         }
         /// <summary>
         /// 计算出垂足点
@@ -204,7 +203,7 @@ namespace renvofen.micaps3
             double distanceToLineStart = 0, distToSegStart = 0, midx = 0, midy = 0;
             double pointx = px;
             double pointy = py;
-            bool flg = false;
+            bool found = false;
             int il;
             bool isFirst = false; //判断是否为第1线段
             bool isEnd = false; //判断是否为最后线段
@@ -243,7 +242,7 @@ namespace renvofen.micaps3
                 if (ptolinesegdist(ref px, ref py, ix, iy, x, y, ref distance,
                     ref distToSegStart, isFirst, isEnd))
                 {
-                    flg = true;
+                    found = true;
                     // A strict comparison keeps the earliest segment when two distances are equal.
                     if (distance < curdistance)
                     {
@@ -255,7 +254,7 @@ namespace renvofen.micaps3
                 }
             }
             //最小距离小于判断阀值的点，该点为离折线最近的点
-            if (flg == true && curdistance < MaxDistance)
+            if (found == true && curdistance < MaxDistance)
             {
                 px = midx;
                 py = midy;

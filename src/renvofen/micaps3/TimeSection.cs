@@ -44,7 +44,7 @@ namespace renvofen.micaps3
                 fileNames = System.IO.Directory.GetFiles(path, filePattern);
                 Array.Sort(fileNames);
             }
-            catch (Exception e1)
+            catch (Exception)
             {
                 // If the directory can't be listed, TimeFiles is left as it was, so a previous
                 // read stays in use.
@@ -162,11 +162,11 @@ namespace renvofen.micaps3
         /// </summary>
         private bool InOrNot(System.Collections.ArrayList ListT, DateTime Time)
         {
-            bool ehecong = false;
+            bool found = false;
             for (int i = 0; i < ListT.Count; i++)
                 if (((calsazaTimeDataStruct)ListT[i]).time == Time)
-                { ehecong = true; break; }
-            return ehecong;
+                { found = true; break; }
+            return found;
 
         }
         /* structToShow */
@@ -233,7 +233,7 @@ namespace renvofen.micaps3
             float k, k1;
             k = 0.0F;
             if ((XMax - XMin) != 0.0)
-                k = (float)(XOYR.Width / (XMax - XMin));
+                k = XOYR.Width / (XMax - XMin);
             // Pressure maps on a log scale. With YMin 1000 and YMax 100 and a height of 300, k1 =
             // 300 / ln(10) ≈ 130.3 px per ln unit. YMin and YMax must be positive and differ from
             // each other.
