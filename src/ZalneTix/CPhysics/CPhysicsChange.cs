@@ -298,7 +298,7 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         public static double F(double PP, double Td)
         {
-            double Tdk, L2, qs, Rd, Rv;
+            double Tdk, L2, qs;
             double t1, t2, t3, f;
             Tdk = Td + 273.15;
             L2 = L(Td);
@@ -307,7 +307,6 @@ namespace ZalneTix.CPhysics
             t1 = qs * (0.622 * L2 / (0.24 * Tdk) - 1) / (PP - 0.378 * E(Td));
             // qs is in g/kg, and 0.02644 (cp*Rd/0.622 in cal/g/K) wants g/g.
             t2 = L2 * L2 * qs * 0.001 * PP / (0.02644 * Tdk * Tdk * (PP - 0.378 * E(Td)));
-            Rv = ConstWeather.Rv;
             t3 = (1 + t2);
             f = 100 * t1 / t3;
             return f;
@@ -335,7 +334,7 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteA4(double PP, double TT)
         {
-            double a, b, c, cc, mixR;
+            double a, b, c, mixR;
             double tk;
             tk = TT + 273.15;
             // Saturation mixing ratio in g/kg at TT, so TT is treated as saturated.
@@ -389,7 +388,7 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteA(double PP, double TT)
         {
-            double x, y;
+            double x;
             double Ta = TT + 273.15;
             // Assumes saturation at TT and returns deg C. TSteA2 and TSteAA invert this function,
             // so changing it shifts those results too.
@@ -405,7 +404,7 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteAA(double PP, double TT, double Td)
         {
-            double x, y;
+            double x;
             // Evaluates at the LCL pressure and temperature but keeps the surface Td for q.
             double TTT = LCL(PP, TT, Td).T;
             double PPP = LCL(PP, TT, Td).P;
@@ -453,12 +452,11 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Tdqs(double PP, double qq)
         {
-            double c, c2, c4, c5, tmp, c3, p1, e, p, d;
+            double c, c2, c4, tmp, c3;
             c = -100;
             c2 = 100;
             c3 = (c + c2) / 2;
             c4 = 1;
-            c5 = 0;
 
             // Converts q in g/kg to vapour pressure, the same as Eq.
             tmp = PP * qq / (622 + 0.378 * qq);
