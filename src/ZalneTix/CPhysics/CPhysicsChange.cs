@@ -303,7 +303,6 @@ namespace ZalneTix.CPhysics
             Tdk = Td + 273.15;
             L2 = L(Td);
             qs = q(PP, Td);
-            // Uses the parameter PP here.
             t1 = qs * (0.622 * L2 / (0.24 * Tdk) - 1) / (PP - 0.378 * E(Td));
             // qs is in g/kg, and 0.02644 (cp*Rd/0.622 in cal/g/K) wants g/g.
             t2 = L2 * L2 * qs * 0.001 * PP / (0.02644 * Tdk * Tdk * (PP - 0.378 * E(Td)));

@@ -13,9 +13,6 @@ namespace ZalneTix.CPhysics
         public static double Earth_R = 6370.949;
         //重力加速度
         public static double g=9.80665;
-        /// <summary>
-        /// Values are kept as given; the units are not stated here.
-        /// </summary>
         public static double L0 = 2501;
         public static double L100=2250;
         public static double R = 287.3;        
