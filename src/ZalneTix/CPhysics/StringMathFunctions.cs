@@ -62,7 +62,7 @@ namespace ZalneTix.CPhysics
         {
             THPoint v_THPoint = new THPoint();
             v_THPoint.H = HH;
-            int i, j, k, m = 0;
+            int i, j;
             double iHH;
             // Valid points are packed from index 1 upward. Trailing slots stay 0 when points are
             // filtered out.
@@ -80,7 +80,7 @@ namespace ZalneTix.CPhysics
 
             }
             iHH = 99999;
-            double t, u;
+            double t;
             // The range check uses the last valid point j. HH exactly on an end point fails the
             // strict test and returns 99999.
             if ((HH - SSs[0, 1]) * (HH - SSs[0, j]) < 0)
@@ -121,7 +121,6 @@ namespace ZalneTix.CPhysics
             double i = 0;
             int k = 0, n = 0;
             bool v_GetSIndex = false;
-            double iValue;
             for (int j = 1; j < HPoint.Count; j++)
             {
                 // k is the first index whose H is at or above StartH, and n the last one below
