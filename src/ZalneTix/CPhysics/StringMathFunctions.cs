@@ -66,7 +66,7 @@ namespace ZalneTix.CPhysics
             double iHH;
             // Valid points are packed from index 1 upward. Trailing slots stay 0 when points are
             // filtered out.
-            double[,] SSs = new double[2, this.Count];
+            double[,] HValue = new double[2, this.Count];
             j = 0;
             for (i = 1; i < this.Count; i++)
             {
@@ -74,8 +74,8 @@ namespace ZalneTix.CPhysics
                 if (this[i].H < 99999 && this[i].Value < 99999)
                 {
                     j = j + 1;
-                    SSs[0, j] = this[i].H;
-                    SSs[1, j] = this[i].Value;
+                    HValue[0, j] = this[i].H;
+                    HValue[1, j] = this[i].Value;
                 }
 
             }
@@ -83,16 +83,16 @@ namespace ZalneTix.CPhysics
             double t;
             // The range check uses the last valid point j. HH exactly on an end point fails the
             // strict test and returns 99999.
-            if ((HH - SSs[0, 1]) * (HH - SSs[0, j]) < 0)
+            if ((HH - HValue[0, 1]) * (HH - HValue[0, j]) < 0)
             {
                 for (i = 1; i < this.Count - 1; i++)
                 {
                     // Linear interpolation in the first bracketing interval. Heights may run
                     // either up or down.
-                    if ((SSs[0, i] - HH) * (SSs[0, i + 1] - HH) <= 0)
+                    if ((HValue[0, i] - HH) * (HValue[0, i + 1] - HH) <= 0)
                     {
-                        t = (HH - SSs[0, i]) / (SSs[0, i + 1] - SSs[0, i]);
-                        iHH = SSs[1, i] + t * (SSs[1, i + 1] - SSs[1, i]);
+                        t = (HH - HValue[0, i]) / (HValue[0, i + 1] - HValue[0, i]);
+                        iHH = HValue[1, i] + t * (HValue[1, i + 1] - HValue[1, i]);
                         break;
                     }
                 }
@@ -118,7 +118,7 @@ namespace ZalneTix.CPhysics
         }
         static public double Value(double StartH, double EndH)
         {
-            double i = 0;
+            double sum = 0;
             int k = 0, n = 0;
             bool v_GetSIndex = false;
             for (int j = 1; j < HPoint.Count; j++)
@@ -132,14 +132,14 @@ namespace ZalneTix.CPhysics
             for (int j = k; j < n; j++)
             {
                 // Trapezoid rule over the whole layers between k and n.
-                i = i + (HPoint[j].Value + HPoint[j + 1].Value) * (HPoint[j + 1].H - HPoint[j].H) * 0.5;
+                sum = sum + (HPoint[j].Value + HPoint[j + 1].Value) * (HPoint[j + 1].H - HPoint[j].H) * 0.5;
 
             }
 
-            i = i + (HPoint[k].Value + HPoint.FindCenFromH(StartH).Value) * (HPoint[k].H - StartH) * 0.5;
+            sum = sum + (HPoint[k].Value + HPoint.FindCenFromH(StartH).Value) * (HPoint[k].H - StartH) * 0.5;
 
-            i = i + (HPoint[n].Value + HPoint.FindCenFromH(EndH).Value) * (EndH - HPoint[n].H) * 0.5;
-            return i;
+            sum = sum + (HPoint[n].Value + HPoint.FindCenFromH(EndH).Value) * (EndH - HPoint[n].H) * 0.5;
+            return sum;
         }
         /// <summary>
         /// 求指定索引间积分值
@@ -149,15 +149,15 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Value(int StartNo, int EndNo)
         {
-            double i = 0;
+            double sum = 0;
             for (int j = StartNo; j <= EndNo; j++)
             {
                 // Trapezoid sum from StartNo to EndNo+1. EndNo must be at most Count-2, and
                 // StartNo 0 includes the placeholder point.
-                i = i + (HPoint[j].Value + HPoint[j + 1].Value) * (HPoint[j + 1].H - HPoint[j].H) * 0.5;
+                sum = sum + (HPoint[j].Value + HPoint[j + 1].Value) * (HPoint[j + 1].H - HPoint[j].H) * 0.5;
 
             }
-            return i;
+            return sum;
         }
 
 
