@@ -27,7 +27,7 @@ namespace ZalneTix.Calsaza.Basic
             {
                 // Each character of sp is a separator; an empty sp leaves the whole string as one
                 // item. Empty pieces are dropped and the rest are trimmed.
-                string[] tempstring = value.ToString().Split(sp.ToCharArray());
+                string[] tempstring = value.Split(sp.ToCharArray());
                 OutString = new ArrayList();
                 for (int i = 0; i < tempstring.Length; i++)
                 {
