@@ -898,8 +898,8 @@ namespace ZalneTix.Calsaza.Basic
         /// </summary>
         private double ChaValue(double H0, double[,] HValue, int iH0)
         {
-            double OutPut;
-            double Temp = 99999;
+            double t;
+            double Result = 99999;
 
             // Valid samples sit at indices 1..iH0, and index 0 is an optional seed slot. The loop
             // stops at iH0-1 because it reads i+1. With fewer than two samples nothing matches and
@@ -911,12 +911,12 @@ namespace ZalneTix.Calsaza.Basic
                 // monotonic in the key.
                 if ((HValue[0, i] - H0) * (HValue[0, i + 1] - H0) <= 0)
                 {
-                    OutPut = (H0 - HValue[0, i]) / (HValue[0, i + 1] - HValue[0, i]);
-                    Temp = HValue[1, i] + OutPut * (HValue[1, i + 1] - HValue[1, i]);
+                    t = (H0 - HValue[0, i]) / (HValue[0, i + 1] - HValue[0, i]);
+                    Result = HValue[1, i] + t * (HValue[1, i + 1] - HValue[1, i]);
                     break;
                 }
             }
-            return Temp;
+            return Result;
 
         }
         /// <summary>
@@ -925,8 +925,8 @@ namespace ZalneTix.Calsaza.Basic
         /// </summary>
         private double ChaValueP(double P0, double[,] PValue, int iP0)
         {
-            double OutPut;
-            double Temp = 99999;
+            double t;
+            double Result = 99999;
             // A P0 below the last (top) sampled pressure is rejected up front. A sentinel P0 is
             // also rejected, so the result stays 99999.
             if (P0 >= PValue[0, iP0] && P0 < 99999)
@@ -940,13 +940,13 @@ namespace ZalneTix.Calsaza.Basic
 
                         // Interpolation is linear in ln(P), not in P. Example: P0=700 between 850
                         // and 500 gives (ln700-ln850)/(ln500-ln850), about 0.366.
-                        OutPut = (System.Math.Log(P0) - System.Math.Log(PValue[0, i])) / (System.Math.Log(PValue[0, i + 1]) - System.Math.Log(PValue[0, i]));
-                        Temp = PValue[1, i] + OutPut * (PValue[1, i + 1] - PValue[1, i]);
+                        t = (System.Math.Log(P0) - System.Math.Log(PValue[0, i])) / (System.Math.Log(PValue[0, i + 1]) - System.Math.Log(PValue[0, i]));
+                        Result = PValue[1, i] + t * (PValue[1, i + 1] - PValue[1, i]);
                         break;
                     }
                 }
             }
-            return Temp;
+            return Result;
 
         }
 
