@@ -671,27 +671,27 @@ namespace ZalneTix.Calsaza.Basic
             double[,] TdPValue = new double[2, this.Count + 1];
             double[,] uPValue = new double[2, this.Count + 1];
             double[,] vPValue = new double[2, this.Count + 1];
-            int iP = 0;
-            int iHP = 0;
-            int iTP = 0;
-            int iuvP = 0;
+            int iH = 0;
+            int iT = 0;
+            int iTd = 0;
+            int iuv = 0;
             for (int i = 0; i < this.Count; i++)
             {
                 // A zero pressure is excluded because ChaValueP takes its logarithm.
                 if (this[i].H < 99990 && this[i].P < 99990 && this[i].P != 0)
                 {
-                    iP++;
-                    HPValue[0, iP] = this[i].P;
-                    HPValue[1, iP] = this[i].H;
+                    iH++;
+                    HPValue[0, iH] = this[i].P;
+                    HPValue[1, iH] = this[i].H;
                 }
             }
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].P < 99990 && this[i].T < 9999 && this[i].P != 0)
                 {
-                    iHP++;
-                    TPValue[0, iHP] = this[i].P;
-                    TPValue[1, iHP] = this[i].T;
+                    iT++;
+                    TPValue[0, iT] = this[i].P;
+                    TPValue[1, iT] = this[i].T;
                 }
 
             }
@@ -699,9 +699,9 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].P < 99990 && this[i].Td < 9999 && this[i].P != 0)
                 {
-                    iTP++;
-                    TdPValue[0, iTP] = this[i].P;
-                    TdPValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdPValue[0, iTd] = this[i].P;
+                    TdPValue[1, iTd] = this[i].Td;
                 }
             }
 
@@ -709,11 +709,11 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].P < 99990 && this[i].u < 9999 && this[i].v < 9999 && this[i].P != 0)
                 {
-                    iuvP++;
-                    uPValue[0, iuvP] = this[i].P;
-                    vPValue[0, iuvP] = this[i].P;
-                    uPValue[1, iuvP] = this[i].u;
-                    vPValue[1, iuvP] = this[i].v;
+                    iuv++;
+                    uPValue[0, iuv] = this[i].P;
+                    vPValue[0, iuv] = this[i].P;
+                    uPValue[1, iuv] = this[i].u;
+                    vPValue[1, iuv] = this[i].v;
 
                 }
             }
@@ -727,11 +727,11 @@ namespace ZalneTix.Calsaza.Basic
             }
             //此处的求值是针对封闭地区，所以必须满足高度是递增关系的
 
-            OutPut.H = ChaValueP(PP, HPValue, iP);
-            OutPut.T = ChaValueP(PP, TPValue, iHP);
-            OutPut.Td = ChaValueP(PP, TdPValue, iTP);
-            OutPut.u = ChaValueP(PP, uPValue, iuvP);
-            OutPut.v = ChaValueP(PP, vPValue, iuvP);
+            OutPut.H = ChaValueP(PP, HPValue, iH);
+            OutPut.T = ChaValueP(PP, TPValue, iT);
+            OutPut.Td = ChaValueP(PP, TdPValue, iTd);
+            OutPut.u = ChaValueP(PP, uPValue, iuv);
+            OutPut.v = ChaValueP(PP, vPValue, iuv);
             return OutPut;
         }
         /// <summary>
@@ -749,7 +749,7 @@ namespace ZalneTix.Calsaza.Basic
             OutPut.v = 99999;
 
 
-            int iP, iHP, iTP, iuvP;
+            int iP, iT, iTd, iuv;
             double[,] PHValue = new double[2, this.Count + 1];
             double[,] THValue = new double[2, this.Count + 1];
             double[,] TdHValue = new double[2, this.Count + 1];
@@ -759,9 +759,9 @@ namespace ZalneTix.Calsaza.Basic
 
 
             iP = 0;
-            iHP = 0;
-            iTP = 0;
-            iuvP = 0;
+            iT = 0;
+            iTd = 0;
+            iuv = 0;
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].H < 99999 && this[i].P < 99999)
@@ -775,18 +775,18 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].T < 99999)
                 {
-                    iHP++;
-                    THValue[0, iHP] = this[i].H;
-                    THValue[1, iHP] = this[i].T;
+                    iT++;
+                    THValue[0, iT] = this[i].H;
+                    THValue[1, iT] = this[i].T;
                 }
             }
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].H < 99999 && this[i].Td < 99999)
                 {
-                    iTP++;
-                    TdHValue[0, iTP] = this[i].H;
-                    TdHValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdHValue[0, iTd] = this[i].H;
+                    TdHValue[1, iTd] = this[i].Td;
                 }
             }
 
@@ -794,11 +794,11 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].u < 99999 && this[i].v < 99999)
                 {
-                    iuvP++;
-                    uHValue[0, iuvP] = this[i].H;
-                    vHValue[0, iuvP] = this[i].H;
-                    uHValue[1, iuvP] = this[i].u;
-                    vHValue[1, iuvP] = this[i].v;
+                    iuv++;
+                    uHValue[0, iuv] = this[i].H;
+                    vHValue[0, iuv] = this[i].H;
+                    uHValue[1, iuv] = this[i].u;
+                    vHValue[1, iuv] = this[i].v;
 
                 }
             }
@@ -817,10 +817,10 @@ namespace ZalneTix.Calsaza.Basic
             //此处的求值是针对封闭地区，所以必须满足高度是递增关系的
 
             OutPut.P = ChaValue(HH, PHValue, iP);
-            OutPut.T = ChaValue(HH, THValue, iHP);
-            OutPut.Td = ChaValue(HH, TdHValue, iTP);
-            OutPut.u = ChaValue(HH, uHValue, iuvP);
-            OutPut.v = ChaValue(HH, vHValue, iuvP);
+            OutPut.T = ChaValue(HH, THValue, iT);
+            OutPut.Td = ChaValue(HH, TdHValue, iTd);
+            OutPut.u = ChaValue(HH, uHValue, iuv);
+            OutPut.v = ChaValue(HH, vHValue, iuv);
             return OutPut;
         }
 
@@ -840,8 +840,8 @@ namespace ZalneTix.Calsaza.Basic
             double[,] TdTValue = new double[2, this.Count + 1];
 
             int iP = 0;
-            int iHP = 0;
-            int iTP = 0;
+            int iH = 0;
+            int iTd = 0;
             int iTT = 0;
             // iTT ends at the last (highest) level that has both H and T.
             for (int i = 0; i < this.Count; i++)
@@ -861,9 +861,9 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].T < 99999)
                 {
-                    iHP++;
-                    HTValue[0, iHP] = this[i].T;
-                    HTValue[1, iHP] = this[i].H;
+                    iH++;
+                    HTValue[0, iH] = this[i].T;
+                    HTValue[1, iH] = this[i].H;
                 }
             }
             for (int i = 0; i < this.Count; i++)
@@ -880,15 +880,15 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].T < 99999 && this[i].Td < 99999)
                 {
-                    iTP++;
-                    TdTValue[0, iTP] = this[i].T;
-                    TdTValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdTValue[0, iTd] = this[i].T;
+                    TdTValue[1, iTd] = this[i].Td;
                 }
             }
             OutPut.P = ChaValue(TT, PTValue, iP);
             OutPut.T = TT;
-            OutPut.Td = ChaValue(TT, TdTValue, iTP);
-            OutPut.H = ChaValue(TT, HTValue, iHP);
+            OutPut.Td = ChaValue(TT, TdTValue, iTd);
+            OutPut.H = ChaValue(TT, HTValue, iH);
             return OutPut;
         }
 
