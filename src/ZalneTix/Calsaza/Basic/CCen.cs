@@ -1130,41 +1130,41 @@ namespace ZalneTix.Calsaza.Basic
                 // T 0, so the sums start from zero.
                 if (sAvgSur100.No == 99999)
                 {
-                    double S = 0;
-                    int No = 0;
-                    int sum;
-                    // The reference pressure S comes from the first level after index 0 that has
+                    double SurP = 0;
+                    int StartNo = 0;
+                    int count;
+                    // The reference pressure SurP comes from the first level after index 0 that has
                     // P, T and Td.
                     for (int i = 1; i < Count; i++)
                     {
                         if (this[i].IsPTd)
                         {
-                            S = this[i].P;
-                            No = i;
+                            SurP = this[i].P;
+                            StartNo = i;
                             break;
                         }
                     }
-                    sum = 0;
-                    for (int i = No; i < Count; i++)
+                    count = 0;
+                    for (int i = StartNo; i < Count; i++)
                     {
                         // Every level from there on that has P, T and Td and lies at most 100 hPa
-                        // above S is averaged.
-                        if (this[i].IsPTd && S - this[i].P <= 100)
+                        // above SurP is averaged.
+                        if (this[i].IsPTd && SurP - this[i].P <= 100)
                         {
                             sAvgSur100.P = sAvgSur100.P + this[i].P;
                             sAvgSur100.T = sAvgSur100.T + this[i].T;
                             sAvgSur100.Td = sAvgSur100.Td + this[i].Td;
-                            sum = sum + 1;
+                            count = count + 1;
                         }
                     }
                     // When nothing qualifies, No stays 99999 and the accumulated fields are left
                     // as they are, so the next read adds to them again.
-                    if ((sum != 0))
+                    if ((count != 0))
                     {
                         sAvgSur100.No = 0 ;
-                        sAvgSur100.P = sAvgSur100.P / sum;
-                        sAvgSur100.T = sAvgSur100.T / sum;
-                        sAvgSur100.Td = sAvgSur100.Td / sum;
+                        sAvgSur100.P = sAvgSur100.P / count;
+                        sAvgSur100.T = sAvgSur100.T / count;
+                        sAvgSur100.Td = sAvgSur100.Td / count;
                     }
                 }
                 return sAvgSur100;
@@ -1177,36 +1177,36 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (sAvgSur200.No == 99999)
                 {
-                    double S = 0;
-                    int No = 0;
-                    int sum;
+                    double SurP = 0;
+                    int StartNo = 0;
+                    int count;
                     for (int i = 1; i < Count; i++)
                     {
                         if (this[i].IsPTd)
                         {
-                            S = this[i].P;
-                            No = i;
+                            SurP = this[i].P;
+                            StartNo = i;
                             break;
                         }
                     }
-                    sum = 0;
-                    for (int i = No; i < Count; i++)
+                    count = 0;
+                    for (int i = StartNo; i < Count; i++)
                     {
                         // Same as AvgSur100, but with a 200 hPa window.
-                        if (this[i].IsPTd && S - this[i].P <= 200)
+                        if (this[i].IsPTd && SurP - this[i].P <= 200)
                         {
                             sAvgSur200.P = sAvgSur200.P + this[i].P;
                             sAvgSur200.T = sAvgSur200.T + this[i].T;
                             sAvgSur200.Td = sAvgSur200.Td + this[i].Td;
-                            sum = sum + 1;
+                            count = count + 1;
                         }
                     }
-                    if ((sum != 0))
+                    if ((count != 0))
                     {
                         sAvgSur200.No = 0;
-                        sAvgSur200.P = sAvgSur200.P / sum;
-                        sAvgSur200.T = sAvgSur200.T / sum;
-                        sAvgSur200.Td = sAvgSur200.Td / sum;
+                        sAvgSur200.P = sAvgSur200.P / count;
+                        sAvgSur200.T = sAvgSur200.T / count;
+                        sAvgSur200.Td = sAvgSur200.Td / count;
                     }
                 }
                 return sAvgSur200;
