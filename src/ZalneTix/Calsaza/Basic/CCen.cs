@@ -462,8 +462,7 @@ namespace ZalneTix.Calsaza.Basic
 
         public PointTP ToPointTP()
         {
-            PointTP OutPointTP = new PointTP(P, T);
-            return OutPointTP;
+            return new PointTP(P, T);
         }
 
         public double sTv = 99999;
@@ -539,8 +538,7 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (sStsw == 99999 && IsPTd)
                 {
-                    double Temp_Dou = CPhysics.CPhysicsChange.SteA(CPhysics.CPhysicsChange.LCL(P, T, Td).P, CPhysics.CPhysicsChange.LCL(P, T, Td).T);
-                    sStsw = CPhysics.CPhysicsChange.TSteA2(1000, Temp_Dou);
+                    sStsw = CPhysics.CPhysicsChange.TSteA2(1000, CPhysics.CPhysicsChange.SteA(CPhysics.CPhysicsChange.LCL(P, T, Td).P, CPhysics.CPhysicsChange.LCL(P, T, Td).T));
                 }
                 return sStsw;
             }
