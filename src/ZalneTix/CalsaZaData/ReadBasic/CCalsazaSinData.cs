@@ -660,14 +660,14 @@ namespace ZalneTix.CalsaZaData.ReadBasic
             CAnalyseFile.FileName = this.sFileName;
             string CurDir = CAnalyseFile.PreDir;
 
-            string Hours ;
+            string SurfaceFile ;
 
              int k = -1;
              // The surface file sits under the sounding directory's grandparent (PreDir is read
              // twice), in surface\plot, named by the same yyMMddHH plus ".000".
-             Hours = CAnalyseFile.PreDir + @"surface\plot\" + CAnalyseFile.DT.ToString("yyMMddHH") + ".000";
+             SurfaceFile = CAnalyseFile.PreDir + @"surface\plot\" + CAnalyseFile.DT.ToString("yyMMddHH") + ".000";
 
-            if(File.Exists(Hours) && !IsReadSurA)
+            if(File.Exists(SurfaceFile) && !IsReadSurA)
             {
                 IsReadSurA = true;
                 this.SurfaceData .Add();
@@ -677,7 +677,7 @@ namespace ZalneTix.CalsaZaData.ReadBasic
 
                 int r;
 
-                FileStream fs = new FileStream(Hours, FileMode.Open, FileAccess.Read);
+                FileStream fs = new FileStream(SurfaceFile, FileMode.Open, FileAccess.Read);
                 StreamReader Tr = new StreamReader(fs, System.Text.Encoding.Default);
 
                 // The first two lines are a header and are skipped.
@@ -765,28 +765,28 @@ namespace ZalneTix.CalsaZaData.ReadBasic
             string CurDir = CAnalyseFile.PreDir;
 
             CurDir = CAnalyseFile.PreDir + @"surface\plot\" + CAnalyseFile.DT.ToString("yyMMdd");
-            string Hours;
+            string SurfaceFile;
             // Only these five hours of the sounding's day are tried; missing files are skipped, so
             // SurfaceData may end up holding fewer entries, or none.
-            string[] FileName = { "08", "11", "14", "17", "20" };
+            string[] Hours = { "08", "11", "14", "17", "20" };
             int k = -1;
             int r;
                         
             // Set before any file is checked, so it is true even when no surface file exists.
             IsReadSur = true;
-            for(int i = 0;i<FileName.Length;i++)
+            for(int i = 0;i<Hours.Length;i++)
             {
-                Hours = CurDir + FileName[i] + ".000";
-                if (File.Exists(Hours))
+                SurfaceFile = CurDir + Hours[i] + ".000";
+                if (File.Exists(SurfaceFile))
                 {
                     // Adds to any surface entries already present; calling twice puts each hour in
                     // twice and k no longer matches the entry being filled.
                     this.SurfaceData.Add();
                     k++;
 
-                    this.SurfaceData[k].Str_Hours = FileName[i];
+                    this.SurfaceData[k].Str_Hours = Hours[i];
 
-                    FileStream fs = new FileStream(Hours, FileMode.Open, FileAccess.Read);
+                    FileStream fs = new FileStream(SurfaceFile, FileMode.Open, FileAccess.Read);
                     StreamReader Tr = new StreamReader(fs, System.Text.Encoding.Default);
 
                     Tr.ReadLine();
