@@ -121,67 +121,67 @@ namespace ZalneTix.CalsaZaData.ReadT213
             
             for (int nT = 0; nT < LayerOption.TimeForcast.Count; nT++)
             {
-                CSingleForeTimeData CSingleForeTimeData = new CSingleForeTimeData();
+                CSingleForeTimeData sForeTimeData = new CSingleForeTimeData();
 
-                CSingleForeTimeData.strForeTime = LayerOption.TimeForcast[nT].ToString();
+                sForeTimeData.strForeTime = LayerOption.TimeForcast[nT].ToString();
 
-                CSingleTypeData CSingleTypeData = new CSingleTypeData();
+                CSingleTypeData sTypeData = new CSingleTypeData();
 
-                CSingleTypeData.Name = "Height";
+                sTypeData.Name = "Height";
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "Height", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Height", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
-                CSingleTypeData.Name = "Temper";
+                sTypeData = new CSingleTypeData();
+                sTypeData.Name = "Temper";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "Temper", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Temper", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
+                sTypeData = new CSingleTypeData();
                 // The Td type reads the RH files. The values hold relative humidity until a read
                 // step turns them into dew point.
-                CSingleTypeData.Name = "Td";
+                sTypeData.Name = "Td";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "RH", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "RH", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
-                CSingleTypeData.Name = "Wind";
+                sTypeData = new CSingleTypeData();
+                sTypeData.Name = "Wind";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CWindLayerData CLayerData = new CWindLayerData(
+                    CWindLayerData sLayerData = new CWindLayerData(
                                             SetT213Path,
-                                            "Wind", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Wind", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
                 
 
 
-                ForeData.Add(CSingleForeTimeData);
+                ForeData.Add(sForeTimeData);
 
             }
 
@@ -363,17 +363,17 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CSingleForeTimeData ForeTimeDataFromTime(string sForeTime)
         {
-            CSingleForeTimeData CSingleForeTimeData = new CSingleForeTimeData();
+            CSingleForeTimeData sForeTimeData = new CSingleForeTimeData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].strForeTime == sForeTime)
                 {
-                    CSingleForeTimeData = this[i];
+                    sForeTimeData = this[i];
                     this.CurrentIndex = i;
                     break;
                 }
             }
-            return CSingleForeTimeData;
+            return sForeTimeData;
         }
 
         /// <summary>
@@ -470,16 +470,16 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CSingleTypeData TypeDataFromName(string sName)
         {
-            CSingleTypeData CSingleTypeData = new CSingleTypeData();
+            CSingleTypeData sTypeData = new CSingleTypeData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Name == sName)
                 {
-                    CSingleTypeData = this[i];
+                    sTypeData = this[i];
                     break;
                 }
             }
-            return CSingleTypeData;
+            return sTypeData;
         }
 
 
@@ -653,16 +653,16 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CLayerData LayerDataFromHeight(string sPP)
         {
-            CLayerData CLayerData = new CLayerData();
+            CLayerData sLayerData = new CLayerData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].PP == sPP)
                 {
-                    CLayerData = this[i];
+                    sLayerData = this[i];
                     break;
                 }
             }
-            return CLayerData;
+            return sLayerData;
         }
 
     }
