@@ -498,8 +498,8 @@ namespace ZalneTix.CalsaZaData.ReadT213
             CenPoint.Long = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Long;
             CenPoint.Lat = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Lat;
 
-            float s = this[0].LayerData[0].LatDistance;
-            float s1 = this[0].LayerData[0].LongDistance;
+            float dLat = this[0].LayerData[0].LatDistance;
+            float dLong = this[0].LayerData[0].LongDistance;
 
             for (int i = 0; i < this[0].LayerData.Count; i++)
             {
@@ -523,22 +523,22 @@ namespace ZalneTix.CalsaZaData.ReadT213
             // of the sign of the grid steps.
             if (CenPoint.Lat > fLat)
             {
-                CurrentPointRange.North_Lat = CenPoint.Lat - Math.Abs(s);
+                CurrentPointRange.North_Lat = CenPoint.Lat - Math.Abs(dLat);
                 CurrentPointRange.South_Lat = CenPoint.Lat;
             }
             else
             {
                 CurrentPointRange.North_Lat = CenPoint.Lat;
-                CurrentPointRange.South_Lat = CenPoint.Lat + Math.Abs(s);
+                CurrentPointRange.South_Lat = CenPoint.Lat + Math.Abs(dLat);
             }
             if (CenPoint.Long > fLong)
             {
                 CurrentPointRange.East_Long = CenPoint.Long;
-                CurrentPointRange.West_Long = CenPoint.Long - Math.Abs(s1);
+                CurrentPointRange.West_Long = CenPoint.Long - Math.Abs(dLong);
             }
             else
             {
-                CurrentPointRange.East_Long = CenPoint.Long + Math.Abs(s1);
+                CurrentPointRange.East_Long = CenPoint.Long + Math.Abs(dLong);
                 CurrentPointRange.West_Long = CenPoint.Long;
             }
         }
@@ -557,8 +557,8 @@ namespace ZalneTix.CalsaZaData.ReadT213
             CenPoint.Long = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Long;
             CenPoint.Lat = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Lat;
 
-            float s = this[0].LayerData[0].LatDistance;
-            float s1 = this[0].LayerData[0].LongDistance;
+            float dLat = this[0].LayerData[0].LatDistance;
+            float dLong = this[0].LayerData[0].LongDistance;
 
             for (int i = 0; i < this[0].LayerData.Count; i++)
             {
@@ -577,22 +577,22 @@ namespace ZalneTix.CalsaZaData.ReadT213
 
             if (CenPoint.Lat > fLat)
             {
-                CurrentPointRange.North_Lat = CenPoint.Lat - s;
+                CurrentPointRange.North_Lat = CenPoint.Lat - dLat;
                 CurrentPointRange.South_Lat = CenPoint.Lat;
             }
             else
             {
                 CurrentPointRange.North_Lat = CenPoint.Lat;
-                CurrentPointRange.South_Lat = CenPoint.Lat + s;
+                CurrentPointRange.South_Lat = CenPoint.Lat + dLat;
             }
             if (CenPoint.Long > fLong)
             {
                 CurrentPointRange.East_Long = CenPoint.Long;
-                CurrentPointRange.West_Long = CenPoint.Long - s1;
+                CurrentPointRange.West_Long = CenPoint.Long - dLong;
             }
             else
             {
-                CurrentPointRange.East_Long = CenPoint.Long + s1;
+                CurrentPointRange.East_Long = CenPoint.Long + dLong;
                 CurrentPointRange.West_Long = CenPoint.Long;
             }
         }
