@@ -757,7 +757,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
         public virtual void LoadFile()
         {
             ValueData = new ArrayList();
-            ArrayList TP = new ArrayList();
+            ArrayList Values = new ArrayList();
 
             if (System.IO.File.Exists(sFileName) && !IsRead)
             {
@@ -789,11 +789,11 @@ namespace ZalneTix.CalsaZaData.ReadT213
 
                         for (int i = 0; i < CstringSpilt.OutString.Count; i++)
                         {
-                            TP.Add(CstringSpilt.OutString[i].ToString());
+                            Values.Add(CstringSpilt.OutString[i].ToString());
                         }
                     }
 
-                    int sum = 0;
+                    int index = 0;
                     // Extending MaxLong by one step lets the strict lo < MaxLong include the last
                     // column. A full 360-degree grid does not get this step, so its wrapped column
                     // is not read twice.
@@ -811,12 +811,12 @@ namespace ZalneTix.CalsaZaData.ReadT213
                             && lo >= LayerOption.Range.West_Long && lo <= LayerOption.Range.East_Long)
                             {
                                 G = new TGeoPoint(la, lo);
-                                G.Value = double.Parse(TP[sum].ToString());
+                                G.Value = double.Parse(Values[index].ToString());
                                 ValueData.Add(G);
                             }
                             // Counts every grid value, including those outside the range, so that
-                            // TP[sum] stays in line with the file order.
-                            sum++;
+                            // Values[index] stays in line with the file order.
+                            index++;
                         }
                     }
                     MaxLong = MaxLong - LongDistance;
