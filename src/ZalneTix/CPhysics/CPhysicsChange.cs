@@ -451,24 +451,24 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Tdqs(double PP, double qq)
         {
-            double c, c2, c4, tmp, c3;
+            double c, c2, c4, e, c3;
             c = -100;
             c2 = 100;
             c3 = (c + c2) / 2;
             c4 = 1;
 
             // Converts q in g/kg to vapour pressure, the same as Eq.
-            tmp = PP * qq / (622 + 0.378 * qq);
+            e = PP * qq / (622 + 0.378 * qq);
             // 99999 marks an out-of-range result. It is the same sentinel the height profiles use
             // for missing values.
-            if (tmp < E(-100) || tmp > E(60))
+            if (e < E(-100) || e > E(60))
             {
                 return 99999;
             }
             // The bracket halves until the last step is 0.1 or less.
             while (c4 > 0.1)
             {
-                if (tmp < E(c3))
+                if (e < E(c3))
                 {
                     c4 = c2 - c3;
                     c2 = c3;
