@@ -213,14 +213,12 @@ namespace ZalneTix.CPhysics
         // */
         static public double tR1(double P, double TT)
         {
-            double ret;
             double Ta;
             Ta = TT + 273.16;
             // Dry part uses the partial pressure of dry air (P - e), moist part uses a latent heat
             // that falls with TT. Rs is in g/kg, and the exponent (L in J/kg, cp 1005) wants kg/kg.
             // Returns Kelvin, not deg C.
-            ret = Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) * 0.001 / (1005 * (TT + 273.15)));
-            return ret;
+            return Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) * 0.001 / (1005 * (TT + 273.15)));
         }
 
         /// <summary>
@@ -281,13 +279,11 @@ namespace ZalneTix.CPhysics
         private static double FF(double PP, double Td)
         {
             Double Tdk, L2, qs;
-            Double F;
             Tdk = Td + 273.15;
             L2 = L(Td);
             qs = q(PP, Td);
             // Td is in deg C while Tdk is in Kelvin. Both appear in the denominator as written.
-            F = qs * Tdk / PP * (L2 * ConstWeather.R - 0.0264 * Tdk) / (0.0264 * Td * Td + qs * L2 * L2);
-            return F;
+            return qs * Tdk / PP * (L2 * ConstWeather.R - 0.0264 * Tdk) / (0.0264 * Td * Td + qs * L2 * L2);
         }
 
         /// <summary>
@@ -299,7 +295,7 @@ namespace ZalneTix.CPhysics
         public static double F(double PP, double Td)
         {
             double Tdk, L2, qs;
-            double t1, t2, t3, f;
+            double t1, t2, t3;
             Tdk = Td + 273.15;
             L2 = L(Td);
             qs = q(PP, Td);
@@ -307,8 +303,7 @@ namespace ZalneTix.CPhysics
             // qs is in g/kg, and 0.02644 (cp*Rd/0.622 in cal/g/K) wants g/g.
             t2 = L2 * L2 * qs * 0.001 * PP / (0.02644 * Tdk * Tdk * (PP - 0.378 * E(Td)));
             t3 = (1 + t2);
-            f = 100 * t1 / t3;
-            return f;
+            return 100 * t1 / t3;
         }
 
 
@@ -387,12 +382,10 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteA(double PP, double TT)
         {
-            double x;
             double Ta = TT + 273.15;
             // Assumes saturation at TT and returns deg C. TSteA2 and TSteAA invert this function,
             // so changing it shifts those results too.
-            x = Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, TT) / Ta) - 273.15;
-            return x;
+            return Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, TT) / Ta) - 273.15;
         }
 
         /// <summary>
@@ -403,15 +396,13 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteAA(double PP, double TT, double Td)
         {
-            double x;
             // Evaluates at the LCL pressure and temperature but keeps the surface Td for q.
             double TTT = LCL(PP, TT, Td).T;
             double PPP = LCL(PP, TT, Td).P;
             TT = TTT;
             double Ta = TTT + 273.15;
             PP = PPP;
-            x = Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, Td) / Ta) - 273.15;
-            return x;
+            return Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, Td) / Ta) - 273.15;
 
         }
 
