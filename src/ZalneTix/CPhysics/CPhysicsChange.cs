@@ -213,14 +213,12 @@ namespace ZalneTix.CPhysics
         // */
         static public double tR1(double P, double TT)
         {
-            double ret;
             double Ta;
             Ta = TT + 273.16;
             // Dry part uses the partial pressure of dry air (P - e), moist part uses a latent heat
             // that falls with TT. Rs is in g/kg, and the exponent (L in J/kg, cp 1005) wants kg/kg.
             // Returns Kelvin, not deg C.
-            ret = Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) * 0.001 / (1005 * (TT + 273.15)));
-            return ret;
+            return Ta * Math.Pow((1000 / (P - E(TT))), 0.286) * Math.Exp((2.5e+6 - 2368 * TT) * Rs(P, TT) * 0.001 / (1005 * (TT + 273.15)));
         }
 
         /// <summary>
@@ -281,13 +279,11 @@ namespace ZalneTix.CPhysics
         private static double FF(double PP, double Td)
         {
             Double Tdk, L2, qs;
-            Double F;
             Tdk = Td + 273.15;
             L2 = L(Td);
             qs = q(PP, Td);
             // Td is in deg C while Tdk is in Kelvin. Both appear in the denominator as written.
-            F = qs * Tdk / PP * (L2 * ConstWeather.R - 0.0264 * Tdk) / (0.0264 * Td * Td + qs * L2 * L2);
-            return F;
+            return qs * Tdk / PP * (L2 * ConstWeather.R - 0.0264 * Tdk) / (0.0264 * Td * Td + qs * L2 * L2);
         }
 
         /// <summary>
@@ -298,19 +294,16 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         public static double F(double PP, double Td)
         {
-            double Tdk, L2, qs, Rd, Rv;
-            double t1, t2, t3, f;
+            double Tdk, L2, qs;
+            double t1, t2, t3;
             Tdk = Td + 273.15;
             L2 = L(Td);
             qs = q(PP, Td);
-            // Uses the parameter PP here.
             t1 = qs * (0.622 * L2 / (0.24 * Tdk) - 1) / (PP - 0.378 * E(Td));
             // qs is in g/kg, and 0.02644 (cp*Rd/0.622 in cal/g/K) wants g/g.
             t2 = L2 * L2 * qs * 0.001 * PP / (0.02644 * Tdk * Tdk * (PP - 0.378 * E(Td)));
-            Rv = ConstWeather.Rv;
             t3 = (1 + t2);
-            f = 100 * t1 / t3;
-            return f;
+            return 100 * t1 / t3;
         }
 
 
@@ -335,7 +328,7 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteA4(double PP, double TT)
         {
-            double a, b, c, cc, mixR;
+            double a, b, c, mixR;
             double tk;
             tk = TT + 273.15;
             // Saturation mixing ratio in g/kg at TT, so TT is treated as saturated.
@@ -389,12 +382,10 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteA(double PP, double TT)
         {
-            double x, y;
             double Ta = TT + 273.15;
             // Assumes saturation at TT and returns deg C. TSteA2 and TSteAA invert this function,
             // so changing it shifts those results too.
-            x = Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, TT) / Ta) - 273.15;
-            return x;
+            return Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, TT) / Ta) - 273.15;
         }
 
         /// <summary>
@@ -405,15 +396,13 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double SteAA(double PP, double TT, double Td)
         {
-            double x, y;
             // Evaluates at the LCL pressure and temperature but keeps the surface Td for q.
             double TTT = LCL(PP, TT, Td).T;
             double PPP = LCL(PP, TT, Td).P;
             TT = TTT;
             double Ta = TTT + 273.15;
             PP = PPP;
-            x = Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, Td) / Ta) - 273.15;
-            return x;
+            return Ta * Math.Pow(1000 / (PP - E(TT)), 0.2866) * Math.Exp(2.490086 * q(PP, Td) / Ta) - 273.15;
 
         }
 
@@ -453,25 +442,24 @@ namespace ZalneTix.CPhysics
         /// <returns></returns>
         static public double Tdqs(double PP, double qq)
         {
-            double c, c2, c4, c5, tmp, c3, p1, e, p, d;
+            double c, c2, c4, e, c3;
             c = -100;
             c2 = 100;
             c3 = (c + c2) / 2;
             c4 = 1;
-            c5 = 0;
 
             // Converts q in g/kg to vapour pressure, the same as Eq.
-            tmp = PP * qq / (622 + 0.378 * qq);
+            e = PP * qq / (622 + 0.378 * qq);
             // 99999 marks an out-of-range result. It is the same sentinel the height profiles use
             // for missing values.
-            if (tmp < E(-100) || tmp > E(60))
+            if (e < E(-100) || e > E(60))
             {
                 return 99999;
             }
             // The bracket halves until the last step is 0.1 or less.
             while (c4 > 0.1)
             {
-                if (tmp < E(c3))
+                if (e < E(c3))
                 {
                     c4 = c2 - c3;
                     c2 = c3;

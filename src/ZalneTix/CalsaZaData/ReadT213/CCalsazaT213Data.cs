@@ -121,67 +121,67 @@ namespace ZalneTix.CalsaZaData.ReadT213
             
             for (int nT = 0; nT < LayerOption.TimeForcast.Count; nT++)
             {
-                CSingleForeTimeData CSingleForeTimeData = new CSingleForeTimeData();
+                CSingleForeTimeData sForeTimeData = new CSingleForeTimeData();
 
-                CSingleForeTimeData.strForeTime = LayerOption.TimeForcast[nT].ToString();
+                sForeTimeData.strForeTime = LayerOption.TimeForcast[nT].ToString();
 
-                CSingleTypeData CSingleTypeData = new CSingleTypeData();
+                CSingleTypeData sTypeData = new CSingleTypeData();
 
-                CSingleTypeData.Name = "Height";
+                sTypeData.Name = "Height";
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "Height", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Height", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
-                CSingleTypeData.Name = "Temper";
+                sTypeData = new CSingleTypeData();
+                sTypeData.Name = "Temper";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "Temper", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Temper", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
+                sTypeData = new CSingleTypeData();
                 // The Td type reads the RH files. The values hold relative humidity until a read
                 // step turns them into dew point.
-                CSingleTypeData.Name = "Td";
+                sTypeData.Name = "Td";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CLayerData CLayerData = new CLayerData(
+                    CLayerData sLayerData = new CLayerData(
                                             SetT213Path,
-                                            "RH", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "RH", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
 
-                CSingleTypeData = new CSingleTypeData();
-                CSingleTypeData.Name = "Wind";
+                sTypeData = new CSingleTypeData();
+                sTypeData.Name = "Wind";
 
                 for (int j = 0; j < LayerOption.Layers.Count; j++)
                 {
-                    CWindLayerData CLayerData = new CWindLayerData(
+                    CWindLayerData sLayerData = new CWindLayerData(
                                             SetT213Path,
-                                            "Wind", LayerOption.Layers[j].ToString(), YMD, SetStartTime, CSingleForeTimeData.strForeTime);
-                    CLayerData.PP = LayerOption.Layers[j].ToString();
-                    CSingleTypeData.LayerData.Add(CLayerData);
+                                            "Wind", LayerOption.Layers[j].ToString(), YMD, SetStartTime, sForeTimeData.strForeTime);
+                    sLayerData.PP = LayerOption.Layers[j].ToString();
+                    sTypeData.LayerData.Add(sLayerData);
                 }
-                CSingleForeTimeData.TypeData.Add(CSingleTypeData);
+                sForeTimeData.TypeData.Add(sTypeData);
                 
 
 
-                ForeData.Add(CSingleForeTimeData);
+                ForeData.Add(sForeTimeData);
 
             }
 
@@ -363,17 +363,17 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CSingleForeTimeData ForeTimeDataFromTime(string sForeTime)
         {
-            CSingleForeTimeData CSingleForeTimeData = new CSingleForeTimeData();
+            CSingleForeTimeData sForeTimeData = new CSingleForeTimeData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].strForeTime == sForeTime)
                 {
-                    CSingleForeTimeData = this[i];
+                    sForeTimeData = this[i];
                     this.CurrentIndex = i;
                     break;
                 }
             }
-            return CSingleForeTimeData;
+            return sForeTimeData;
         }
 
         /// <summary>
@@ -470,16 +470,16 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CSingleTypeData TypeDataFromName(string sName)
         {
-            CSingleTypeData CSingleTypeData = new CSingleTypeData();
+            CSingleTypeData sTypeData = new CSingleTypeData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].Name == sName)
                 {
-                    CSingleTypeData = this[i];
+                    sTypeData = this[i];
                     break;
                 }
             }
-            return CSingleTypeData;
+            return sTypeData;
         }
 
 
@@ -498,8 +498,8 @@ namespace ZalneTix.CalsaZaData.ReadT213
             CenPoint.Long = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Long;
             CenPoint.Lat = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Lat;
 
-            float s = this[0].LayerData[0].LatDistance;
-            float s1 = this[0].LayerData[0].LongDistance;
+            float dLat = this[0].LayerData[0].LatDistance;
+            float dLong = this[0].LayerData[0].LongDistance;
 
             for (int i = 0; i < this[0].LayerData.Count; i++)
             {
@@ -523,22 +523,22 @@ namespace ZalneTix.CalsaZaData.ReadT213
             // of the sign of the grid steps.
             if (CenPoint.Lat > fLat)
             {
-                CurrentPointRange.North_Lat = CenPoint.Lat - Math.Abs(s);
+                CurrentPointRange.North_Lat = CenPoint.Lat - Math.Abs(dLat);
                 CurrentPointRange.South_Lat = CenPoint.Lat;
             }
             else
             {
                 CurrentPointRange.North_Lat = CenPoint.Lat;
-                CurrentPointRange.South_Lat = CenPoint.Lat + Math.Abs(s);
+                CurrentPointRange.South_Lat = CenPoint.Lat + Math.Abs(dLat);
             }
             if (CenPoint.Long > fLong)
             {
                 CurrentPointRange.East_Long = CenPoint.Long;
-                CurrentPointRange.West_Long = CenPoint.Long - Math.Abs(s1);
+                CurrentPointRange.West_Long = CenPoint.Long - Math.Abs(dLong);
             }
             else
             {
-                CurrentPointRange.East_Long = CenPoint.Long + Math.Abs(s1);
+                CurrentPointRange.East_Long = CenPoint.Long + Math.Abs(dLong);
                 CurrentPointRange.West_Long = CenPoint.Long;
             }
         }
@@ -557,8 +557,8 @@ namespace ZalneTix.CalsaZaData.ReadT213
             CenPoint.Long = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Long;
             CenPoint.Lat = this[0].LayerData[0].FindDataFromPoint(fLat, fLong).Lat;
 
-            float s = this[0].LayerData[0].LatDistance;
-            float s1 = this[0].LayerData[0].LongDistance;
+            float dLat = this[0].LayerData[0].LatDistance;
+            float dLong = this[0].LayerData[0].LongDistance;
 
             for (int i = 0; i < this[0].LayerData.Count; i++)
             {
@@ -577,22 +577,22 @@ namespace ZalneTix.CalsaZaData.ReadT213
 
             if (CenPoint.Lat > fLat)
             {
-                CurrentPointRange.North_Lat = CenPoint.Lat - s;
+                CurrentPointRange.North_Lat = CenPoint.Lat - dLat;
                 CurrentPointRange.South_Lat = CenPoint.Lat;
             }
             else
             {
                 CurrentPointRange.North_Lat = CenPoint.Lat;
-                CurrentPointRange.South_Lat = CenPoint.Lat + s;
+                CurrentPointRange.South_Lat = CenPoint.Lat + dLat;
             }
             if (CenPoint.Long > fLong)
             {
                 CurrentPointRange.East_Long = CenPoint.Long;
-                CurrentPointRange.West_Long = CenPoint.Long - s1;
+                CurrentPointRange.West_Long = CenPoint.Long - dLong;
             }
             else
             {
-                CurrentPointRange.East_Long = CenPoint.Long + s1;
+                CurrentPointRange.East_Long = CenPoint.Long + dLong;
                 CurrentPointRange.West_Long = CenPoint.Long;
             }
         }
@@ -653,16 +653,16 @@ namespace ZalneTix.CalsaZaData.ReadT213
         /// </summary>
         public CLayerData LayerDataFromHeight(string sPP)
         {
-            CLayerData CLayerData = new CLayerData();
+            CLayerData sLayerData = new CLayerData();
             for (int i = 0; i < Count; i++)
             {
                 if (this[i].PP == sPP)
                 {
-                    CLayerData = this[i];
+                    sLayerData = this[i];
                     break;
                 }
             }
-            return CLayerData;
+            return sLayerData;
         }
 
     }
@@ -757,7 +757,7 @@ namespace ZalneTix.CalsaZaData.ReadT213
         public virtual void LoadFile()
         {
             ValueData = new ArrayList();
-            ArrayList TP = new ArrayList();
+            ArrayList Values = new ArrayList();
 
             if (System.IO.File.Exists(sFileName) && !IsRead)
             {
@@ -789,11 +789,11 @@ namespace ZalneTix.CalsaZaData.ReadT213
 
                         for (int i = 0; i < CstringSpilt.OutString.Count; i++)
                         {
-                            TP.Add(CstringSpilt.OutString[i].ToString());
+                            Values.Add(CstringSpilt.OutString[i].ToString());
                         }
                     }
 
-                    int sum = 0;
+                    int index = 0;
                     // Extending MaxLong by one step lets the strict lo < MaxLong include the last
                     // column. A full 360-degree grid does not get this step, so its wrapped column
                     // is not read twice.
@@ -811,12 +811,12 @@ namespace ZalneTix.CalsaZaData.ReadT213
                             && lo >= LayerOption.Range.West_Long && lo <= LayerOption.Range.East_Long)
                             {
                                 G = new TGeoPoint(la, lo);
-                                G.Value = double.Parse(TP[sum].ToString());
+                                G.Value = double.Parse(Values[index].ToString());
                                 ValueData.Add(G);
                             }
                             // Counts every grid value, including those outside the range, so that
-                            // TP[sum] stays in line with the file order.
-                            sum++;
+                            // Values[index] stays in line with the file order.
+                            index++;
                         }
                     }
                     MaxLong = MaxLong - LongDistance;

@@ -462,8 +462,7 @@ namespace ZalneTix.Calsaza.Basic
 
         public PointTP ToPointTP()
         {
-            PointTP OutPointTP = new PointTP(P, T);
-            return OutPointTP;
+            return new PointTP(P, T);
         }
 
         public double sTv = 99999;
@@ -539,8 +538,7 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (sStsw == 99999 && IsPTd)
                 {
-                    double Temp_Dou = CPhysics.CPhysicsChange.SteA(CPhysics.CPhysicsChange.LCL(P, T, Td).P, CPhysics.CPhysicsChange.LCL(P, T, Td).T);
-                    sStsw = CPhysics.CPhysicsChange.TSteA2(1000, Temp_Dou);
+                    sStsw = CPhysics.CPhysicsChange.TSteA2(1000, CPhysics.CPhysicsChange.SteA(CPhysics.CPhysicsChange.LCL(P, T, Td).P, CPhysics.CPhysicsChange.LCL(P, T, Td).T));
                 }
                 return sStsw;
             }
@@ -671,27 +669,27 @@ namespace ZalneTix.Calsaza.Basic
             double[,] TdPValue = new double[2, this.Count + 1];
             double[,] uPValue = new double[2, this.Count + 1];
             double[,] vPValue = new double[2, this.Count + 1];
-            int iP = 0;
-            int iHP = 0;
-            int iTP = 0;
-            int iuvP = 0;
+            int iH = 0;
+            int iT = 0;
+            int iTd = 0;
+            int iuv = 0;
             for (int i = 0; i < this.Count; i++)
             {
                 // A zero pressure is excluded because ChaValueP takes its logarithm.
                 if (this[i].H < 99990 && this[i].P < 99990 && this[i].P != 0)
                 {
-                    iP++;
-                    HPValue[0, iP] = this[i].P;
-                    HPValue[1, iP] = this[i].H;
+                    iH++;
+                    HPValue[0, iH] = this[i].P;
+                    HPValue[1, iH] = this[i].H;
                 }
             }
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].P < 99990 && this[i].T < 9999 && this[i].P != 0)
                 {
-                    iHP++;
-                    TPValue[0, iHP] = this[i].P;
-                    TPValue[1, iHP] = this[i].T;
+                    iT++;
+                    TPValue[0, iT] = this[i].P;
+                    TPValue[1, iT] = this[i].T;
                 }
 
             }
@@ -699,9 +697,9 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].P < 99990 && this[i].Td < 9999 && this[i].P != 0)
                 {
-                    iTP++;
-                    TdPValue[0, iTP] = this[i].P;
-                    TdPValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdPValue[0, iTd] = this[i].P;
+                    TdPValue[1, iTd] = this[i].Td;
                 }
             }
 
@@ -709,11 +707,11 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].P < 99990 && this[i].u < 9999 && this[i].v < 9999 && this[i].P != 0)
                 {
-                    iuvP++;
-                    uPValue[0, iuvP] = this[i].P;
-                    vPValue[0, iuvP] = this[i].P;
-                    uPValue[1, iuvP] = this[i].u;
-                    vPValue[1, iuvP] = this[i].v;
+                    iuv++;
+                    uPValue[0, iuv] = this[i].P;
+                    vPValue[0, iuv] = this[i].P;
+                    uPValue[1, iuv] = this[i].u;
+                    vPValue[1, iuv] = this[i].v;
 
                 }
             }
@@ -727,11 +725,11 @@ namespace ZalneTix.Calsaza.Basic
             }
             //此处的求值是针对封闭地区，所以必须满足高度是递增关系的
 
-            OutPut.H = ChaValueP(PP, HPValue, iP);
-            OutPut.T = ChaValueP(PP, TPValue, iHP);
-            OutPut.Td = ChaValueP(PP, TdPValue, iTP);
-            OutPut.u = ChaValueP(PP, uPValue, iuvP);
-            OutPut.v = ChaValueP(PP, vPValue, iuvP);
+            OutPut.H = ChaValueP(PP, HPValue, iH);
+            OutPut.T = ChaValueP(PP, TPValue, iT);
+            OutPut.Td = ChaValueP(PP, TdPValue, iTd);
+            OutPut.u = ChaValueP(PP, uPValue, iuv);
+            OutPut.v = ChaValueP(PP, vPValue, iuv);
             return OutPut;
         }
         /// <summary>
@@ -749,7 +747,7 @@ namespace ZalneTix.Calsaza.Basic
             OutPut.v = 99999;
 
 
-            int iP, iHP, iTP, iuvP;
+            int iP, iT, iTd, iuv;
             double[,] PHValue = new double[2, this.Count + 1];
             double[,] THValue = new double[2, this.Count + 1];
             double[,] TdHValue = new double[2, this.Count + 1];
@@ -759,9 +757,9 @@ namespace ZalneTix.Calsaza.Basic
 
 
             iP = 0;
-            iHP = 0;
-            iTP = 0;
-            iuvP = 0;
+            iT = 0;
+            iTd = 0;
+            iuv = 0;
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].H < 99999 && this[i].P < 99999)
@@ -775,18 +773,18 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].T < 99999)
                 {
-                    iHP++;
-                    THValue[0, iHP] = this[i].H;
-                    THValue[1, iHP] = this[i].T;
+                    iT++;
+                    THValue[0, iT] = this[i].H;
+                    THValue[1, iT] = this[i].T;
                 }
             }
             for (int i = 0; i < this.Count; i++)
             {
                 if (this[i].H < 99999 && this[i].Td < 99999)
                 {
-                    iTP++;
-                    TdHValue[0, iTP] = this[i].H;
-                    TdHValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdHValue[0, iTd] = this[i].H;
+                    TdHValue[1, iTd] = this[i].Td;
                 }
             }
 
@@ -794,11 +792,11 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].u < 99999 && this[i].v < 99999)
                 {
-                    iuvP++;
-                    uHValue[0, iuvP] = this[i].H;
-                    vHValue[0, iuvP] = this[i].H;
-                    uHValue[1, iuvP] = this[i].u;
-                    vHValue[1, iuvP] = this[i].v;
+                    iuv++;
+                    uHValue[0, iuv] = this[i].H;
+                    vHValue[0, iuv] = this[i].H;
+                    uHValue[1, iuv] = this[i].u;
+                    vHValue[1, iuv] = this[i].v;
 
                 }
             }
@@ -817,10 +815,10 @@ namespace ZalneTix.Calsaza.Basic
             //此处的求值是针对封闭地区，所以必须满足高度是递增关系的
 
             OutPut.P = ChaValue(HH, PHValue, iP);
-            OutPut.T = ChaValue(HH, THValue, iHP);
-            OutPut.Td = ChaValue(HH, TdHValue, iTP);
-            OutPut.u = ChaValue(HH, uHValue, iuvP);
-            OutPut.v = ChaValue(HH, vHValue, iuvP);
+            OutPut.T = ChaValue(HH, THValue, iT);
+            OutPut.Td = ChaValue(HH, TdHValue, iTd);
+            OutPut.u = ChaValue(HH, uHValue, iuv);
+            OutPut.v = ChaValue(HH, vHValue, iuv);
             return OutPut;
         }
 
@@ -840,8 +838,8 @@ namespace ZalneTix.Calsaza.Basic
             double[,] TdTValue = new double[2, this.Count + 1];
 
             int iP = 0;
-            int iHP = 0;
-            int iTP = 0;
+            int iH = 0;
+            int iTd = 0;
             int iTT = 0;
             // iTT ends at the last (highest) level that has both H and T.
             for (int i = 0; i < this.Count; i++)
@@ -861,9 +859,9 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].H < 99999 && this[i].T < 99999)
                 {
-                    iHP++;
-                    HTValue[0, iHP] = this[i].T;
-                    HTValue[1, iHP] = this[i].H;
+                    iH++;
+                    HTValue[0, iH] = this[i].T;
+                    HTValue[1, iH] = this[i].H;
                 }
             }
             for (int i = 0; i < this.Count; i++)
@@ -880,15 +878,15 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (this[i].T < 99999 && this[i].Td < 99999)
                 {
-                    iTP++;
-                    TdTValue[0, iTP] = this[i].T;
-                    TdTValue[1, iTP] = this[i].Td;
+                    iTd++;
+                    TdTValue[0, iTd] = this[i].T;
+                    TdTValue[1, iTd] = this[i].Td;
                 }
             }
             OutPut.P = ChaValue(TT, PTValue, iP);
             OutPut.T = TT;
-            OutPut.Td = ChaValue(TT, TdTValue, iTP);
-            OutPut.H = ChaValue(TT, HTValue, iHP);
+            OutPut.Td = ChaValue(TT, TdTValue, iTd);
+            OutPut.H = ChaValue(TT, HTValue, iH);
             return OutPut;
         }
 
@@ -898,8 +896,8 @@ namespace ZalneTix.Calsaza.Basic
         /// </summary>
         private double ChaValue(double H0, double[,] HValue, int iH0)
         {
-            double OutPut;
-            double Temp = 99999;
+            double t;
+            double Result = 99999;
 
             // Valid samples sit at indices 1..iH0, and index 0 is an optional seed slot. The loop
             // stops at iH0-1 because it reads i+1. With fewer than two samples nothing matches and
@@ -911,12 +909,12 @@ namespace ZalneTix.Calsaza.Basic
                 // monotonic in the key.
                 if ((HValue[0, i] - H0) * (HValue[0, i + 1] - H0) <= 0)
                 {
-                    OutPut = (H0 - HValue[0, i]) / (HValue[0, i + 1] - HValue[0, i]);
-                    Temp = HValue[1, i] + OutPut * (HValue[1, i + 1] - HValue[1, i]);
+                    t = (H0 - HValue[0, i]) / (HValue[0, i + 1] - HValue[0, i]);
+                    Result = HValue[1, i] + t * (HValue[1, i + 1] - HValue[1, i]);
                     break;
                 }
             }
-            return Temp;
+            return Result;
 
         }
         /// <summary>
@@ -925,8 +923,8 @@ namespace ZalneTix.Calsaza.Basic
         /// </summary>
         private double ChaValueP(double P0, double[,] PValue, int iP0)
         {
-            double OutPut;
-            double Temp = 99999;
+            double t;
+            double Result = 99999;
             // A P0 below the last (top) sampled pressure is rejected up front. A sentinel P0 is
             // also rejected, so the result stays 99999.
             if (P0 >= PValue[0, iP0] && P0 < 99999)
@@ -940,13 +938,13 @@ namespace ZalneTix.Calsaza.Basic
 
                         // Interpolation is linear in ln(P), not in P. Example: P0=700 between 850
                         // and 500 gives (ln700-ln850)/(ln500-ln850), about 0.366.
-                        OutPut = (System.Math.Log(P0) - System.Math.Log(PValue[0, i])) / (System.Math.Log(PValue[0, i + 1]) - System.Math.Log(PValue[0, i]));
-                        Temp = PValue[1, i] + OutPut * (PValue[1, i + 1] - PValue[1, i]);
+                        t = (System.Math.Log(P0) - System.Math.Log(PValue[0, i])) / (System.Math.Log(PValue[0, i + 1]) - System.Math.Log(PValue[0, i]));
+                        Result = PValue[1, i] + t * (PValue[1, i + 1] - PValue[1, i]);
                         break;
                     }
                 }
             }
-            return Temp;
+            return Result;
 
         }
 
@@ -1130,41 +1128,41 @@ namespace ZalneTix.Calsaza.Basic
                 // T 0, so the sums start from zero.
                 if (sAvgSur100.No == 99999)
                 {
-                    double S = 0;
-                    int No = 0;
-                    int sum;
-                    // The reference pressure S comes from the first level after index 0 that has
+                    double SurP = 0;
+                    int StartNo = 0;
+                    int count;
+                    // The reference pressure SurP comes from the first level after index 0 that has
                     // P, T and Td.
                     for (int i = 1; i < Count; i++)
                     {
                         if (this[i].IsPTd)
                         {
-                            S = this[i].P;
-                            No = i;
+                            SurP = this[i].P;
+                            StartNo = i;
                             break;
                         }
                     }
-                    sum = 0;
-                    for (int i = No; i < Count; i++)
+                    count = 0;
+                    for (int i = StartNo; i < Count; i++)
                     {
                         // Every level from there on that has P, T and Td and lies at most 100 hPa
-                        // above S is averaged.
-                        if (this[i].IsPTd && S - this[i].P <= 100)
+                        // above SurP is averaged.
+                        if (this[i].IsPTd && SurP - this[i].P <= 100)
                         {
                             sAvgSur100.P = sAvgSur100.P + this[i].P;
                             sAvgSur100.T = sAvgSur100.T + this[i].T;
                             sAvgSur100.Td = sAvgSur100.Td + this[i].Td;
-                            sum = sum + 1;
+                            count = count + 1;
                         }
                     }
                     // When nothing qualifies, No stays 99999 and the accumulated fields are left
                     // as they are, so the next read adds to them again.
-                    if ((sum != 0))
+                    if ((count != 0))
                     {
                         sAvgSur100.No = 0 ;
-                        sAvgSur100.P = sAvgSur100.P / sum;
-                        sAvgSur100.T = sAvgSur100.T / sum;
-                        sAvgSur100.Td = sAvgSur100.Td / sum;
+                        sAvgSur100.P = sAvgSur100.P / count;
+                        sAvgSur100.T = sAvgSur100.T / count;
+                        sAvgSur100.Td = sAvgSur100.Td / count;
                     }
                 }
                 return sAvgSur100;
@@ -1177,36 +1175,36 @@ namespace ZalneTix.Calsaza.Basic
             {
                 if (sAvgSur200.No == 99999)
                 {
-                    double S = 0;
-                    int No = 0;
-                    int sum;
+                    double SurP = 0;
+                    int StartNo = 0;
+                    int count;
                     for (int i = 1; i < Count; i++)
                     {
                         if (this[i].IsPTd)
                         {
-                            S = this[i].P;
-                            No = i;
+                            SurP = this[i].P;
+                            StartNo = i;
                             break;
                         }
                     }
-                    sum = 0;
-                    for (int i = No; i < Count; i++)
+                    count = 0;
+                    for (int i = StartNo; i < Count; i++)
                     {
                         // Same as AvgSur100, but with a 200 hPa window.
-                        if (this[i].IsPTd && S - this[i].P <= 200)
+                        if (this[i].IsPTd && SurP - this[i].P <= 200)
                         {
                             sAvgSur200.P = sAvgSur200.P + this[i].P;
                             sAvgSur200.T = sAvgSur200.T + this[i].T;
                             sAvgSur200.Td = sAvgSur200.Td + this[i].Td;
-                            sum = sum + 1;
+                            count = count + 1;
                         }
                     }
-                    if ((sum != 0))
+                    if ((count != 0))
                     {
                         sAvgSur200.No = 0;
-                        sAvgSur200.P = sAvgSur200.P / sum;
-                        sAvgSur200.T = sAvgSur200.T / sum;
-                        sAvgSur200.Td = sAvgSur200.Td / sum;
+                        sAvgSur200.P = sAvgSur200.P / count;
+                        sAvgSur200.T = sAvgSur200.T / count;
+                        sAvgSur200.Td = sAvgSur200.Td / count;
                     }
                 }
                 return sAvgSur200;
