@@ -25,8 +25,8 @@ namespace ZalneTix.Calsaza.Basic
             get { return sInputString; }
             set
             {
-                // Each character of sp is a separator; an empty sp leaves the whole string as one
-                // item. Empty pieces are dropped and the rest are trimmed.
+                // Each character of sp is a separator; an empty sp splits at white space. Empty
+                // pieces are dropped and the rest are trimmed.
                 string[] tempstring = value.Split(sp.ToCharArray());
                 OutString = new ArrayList();
                 for (int i = 0; i < tempstring.Length; i++)
